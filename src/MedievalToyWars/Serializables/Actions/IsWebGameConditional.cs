@@ -1,0 +1,18 @@
+using peldador.NewToyWars;
+using peldador.NewToyWars.Levels.Identification;
+using peldador.NewToyWars.Serializables.Actions;
+
+namespace peldador.MedievalToyWars.Serializables.Actions
+{
+    /// <summary>
+    /// Always evaluates to false, ignoring both the level and the finish result.
+    /// </summary>
+    public class IsWebGameConditional : BaseConditional
+    {
+
+        public override bool Evaluate(LevelIdentification currentLevelIdentification, LevelFinishResult levelFinishResult)
+        {
+            return false;
+        }
+    }
+}

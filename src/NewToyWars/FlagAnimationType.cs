@@ -1,0 +1,16 @@
+using System;
+
+namespace peldador.NewToyWars
+{
+	/// <summary>
+	/// Kinds of flag animation on the map.
+	/// </summary>
+	[Serializable]
+	public enum FlagAnimationType
+	{
+		StarAppearance,
+		StarUpgrade,
+		Blocked,
+		Available
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace peldador.Utils
+{
+	public static class VectorExtensions
+	{
+		public static float GetDistanceSquared(Vector2 v1, Vector2 v2)
+		{
+			// Skipping the square root makes this fit for comparing distances, for example (0,0)
+			// to (3,4) gives 25.
+			return Mathf.Pow(v1.x-v2.x,2.0f) + Mathf.Pow(v1.y-v2.y,2.0f);
+		}
+
+		public static float GetDistanceSquared(Vector3 v1, Vector3 v2)
+		{
+			return Mathf.Pow(v1.x-v2.x,2.0f) + Mathf.Pow(v1.y-v2.y,2.0f) + Mathf.Pow(v1.z-v2.z,2.0f);
+		} 
+
+		public static float GetAngle(this Vector2 vector)
+		{
+			float magnitude = Mathf.Sqrt(Mathf.Pow(vector.x, 2f) + Mathf.Pow(vector.y, 2f));
+			// Acos returns 0 to pi only, so (1,1) and (1,-1) both give about 0.785; a zero vector
+			// divides by zero and gives NaN.
+			float angle = Mathf.Acos(vector.x / magnitude);
+			return angle;
+		}
+	}
+}
