@@ -33,7 +33,7 @@ namespace peldador.Utils
     /// Returns a value from 0 to 1. When minimum equals maximum the range is zero, and the division
     /// gives NaN.
     /// </summary>
-    public static float GetPercentageBetween(float value, float minimum, float maximum)
+    public static float GetPercentageBetween(this float value, float minimum, float maximum)
     {
       float range = maximum - minimum;
       value = Mathf.Clamp(value, minimum, maximum);

@@ -15,7 +15,7 @@ namespace peldador.Utils
     /// <summary>
     /// Any handler may be null; a null handler is simply skipped.
     /// </summary>
-    public void Initialize(Action<float> updateHandler, Action<float> fixedUpdateHandler, Action destroyHandler){
+    public void Initialize(Action<float> updateHandler, Action<float> fixedUpdateHandler = null, Action destroyHandler = null){
       mUpdateHandler = updateHandler;
       mFixedUpdateHandler = fixedUpdateHandler;
       mDestroyHandler = destroyHandler;

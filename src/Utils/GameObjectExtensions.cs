@@ -5,7 +5,7 @@ namespace peldador.Utils
 {
   static public class GameObjectExtensions
   {
-    static public Vector3 GetSize(this GameObject obj, bool recursive, bool includeInactive)
+    static public Vector3 GetSize(this GameObject obj, bool recursive = true, bool includeInactive = false)
     {
       return obj.GetBounds(recursive, includeInactive).size;
     }

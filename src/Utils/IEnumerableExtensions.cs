@@ -444,7 +444,7 @@ namespace peldador.Utils
 		/// <summary>
 		/// Converts a <see cref="TSource"/> into an <see cref="IEnumerable{TSource}"/>.
 		/// </summary>
-		public static IEnumerable<TSource> AsEnumerable<TSource>(TSource item)
+		public static IEnumerable<TSource> AsEnumerable<TSource>(this TSource item)
 		{
 			yield return item;
 		}
@@ -1052,9 +1052,9 @@ namespace peldador.Utils
 			if (count == 0)
 				return 0;
 			
-			// Rounds half the count up, so 5 items give 3 and 4 items give 2. An empty sequence
+			// Half the count rounded down, so 5 items give 2 and 4 items give 2. An empty sequence
 			// returns 0 here without counting further.
-			int index = (int)(Math.Ceiling(count / 2f));
+			int index = count / 2;
 			return index;
 		}
 		

@@ -45,7 +45,7 @@ namespace peldador.Utils
 					bounds.center += Vector3.right * bounds.size.x;
 					corners[currentCornerIndex++] = bounds.min;
 					bounds.center -= Vector3.right * bounds.size.x;
-					bounds.center += Vector3.up * bounds.size.y;
+					bounds.center -= Vector3.up * bounds.size.y;
 					bounds.center += Vector3.forward * bounds.size.z;
 					corners[currentCornerIndex++] = bounds.min;
 					bounds.center += Vector3.right * bounds.size.x;
@@ -70,9 +70,8 @@ namespace peldador.Utils
 						maxPosition = Vector3.Max(maxPosition, cornerPosition);
 					}
 
-					// This Bounds constructor takes a center and a size, so minPosition and
-					// maxPosition are passed in as center and size.
-					yield return new Bounds(minPosition, maxPosition);
+					// This Bounds constructor takes a center and a size.
+					yield return new Bounds((minPosition + maxPosition) / 2f, maxPosition - minPosition);
 				}
 			}
 		}

@@ -19,10 +19,10 @@ namespace peldador.Utils
 		public static float GetAngle(this Vector2 vector)
 		{
 			float magnitude = Mathf.Sqrt(Mathf.Pow(vector.x, 2f) + Mathf.Pow(vector.y, 2f));
-			// Acos returns 0 to pi only, so (1,1) and (1,-1) both give about 0.785; a zero vector
-			// divides by zero and gives NaN.
+			// Acos returns 0 to pi only, so a vector below the x axis gets the negative angle; a zero
+			// vector divides by zero and gives NaN.
 			float angle = Mathf.Acos(vector.x / magnitude);
-			return angle;
+			return vector.y < 0 ? -angle : angle;
 		}
 	}
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+using peldador.MedievalToyWars;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+  /// <summary>
+  /// Starts the game as the host does: a fresh engine, the Boot scene with the start object, run
+  /// until it has loaded the next scene.
+  /// </summary>
+  static class GameRun
+  {
+    public static void Start()
+    {
+      Engine.Reset();
+      Engine.Seed(1);
+      Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
+      Engine.LoadScene(Scenes.Boot.ToString());
+      Engine.RunFrames(1);
+    }
+  }
+}
