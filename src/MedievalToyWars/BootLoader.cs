@@ -1,4 +1,5 @@
 using UnityEngine;
+using peldador.NewToyWars;
 using peldador.Utils;
 
 namespace peldador.MedievalToyWars
@@ -8,8 +9,16 @@ namespace peldador.MedievalToyWars
   /// </summary>
   public class BootLoader : MonoBehaviour
   {
+    /// <summary>
+    /// The save key and vector, one a line.
+    /// </summary>
+    private const string PERSISTENCE_SETTINGS = "Settings/Persistence";
+
     void Awake()
     {
+      var persistenceSettings = Resources.Load<TextAsset>(PERSISTENCE_SETTINGS).text.Split('\n');
+      PersistenceBridge.Initialize(persistenceSettings[0].Trim(), persistenceSettings[1].Trim(), null);
+
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();
     }

@@ -8,12 +8,16 @@ namespace Game.Tests
 {
   /// <summary>
   /// Starts the game as the host does: a fresh engine, the Boot scene with the start object, run
-  /// until it has loaded the next scene.
+  /// until it has loaded the next scene. Saves start empty unless kept from the last start.
   /// </summary>
   static class GameRun
   {
-    public static void Start()
+    public static void Start(bool keepSaves = false)
     {
+      if (!keepSaves)
+      {
+        Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid() + ".json");
+      }
       Engine.Reset();
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
