@@ -1,5 +1,7 @@
 using UnityEngine;
+using peldador.MedievalToyWars.Databases;
 using peldador.NewToyWars;
+using peldador.NewToyWars.Finance;
 using peldador.Utils;
 
 namespace peldador.MedievalToyWars
@@ -21,6 +23,10 @@ namespace peldador.MedievalToyWars
 
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();
+
+      HatsDatabase.Initialize();
+      CannonsDatabase.Initialize();
+      CurrencyManager.Initialize();
     }
 
     void Start()

@@ -84,7 +84,7 @@ namespace peldador.MedievalToyWars.Finance.Shopping
         /// <summary>
         /// First() on an empty array throws, so check HasNonGemPrice before calling.
         /// </summary>
-        public static Price GetNonGemPrice(string itemAlias)
+        public static Price GetNonGemPrice(this string itemAlias)
         {
             var prices = GetNonGemPrices(itemAlias);
             return prices.First();
@@ -98,7 +98,7 @@ namespace peldador.MedievalToyWars.Finance.Shopping
         /// <summary>
         /// Reading Value throws when no diamonds price exists; check HasPriceInDiamonds first.
         /// </summary>
-        public static Price GetPriceInDiamonds(string itemAlias)
+        public static Price GetPriceInDiamonds(this string itemAlias)
         {
             return GetPriceInDiamondsInternal(itemAlias).Value;
         }
@@ -141,7 +141,7 @@ namespace peldador.MedievalToyWars.Finance.Shopping
             }), false, false);
         }
 
-        public static void TryBuyItWithDiamonds(IInputReceivable parentLayer, string itemAlias, bool offerVideo, bool offerStore, Action onBuy, Action onFail, object additionalData = null)
+        public static void TryBuyItWithDiamonds(this IInputReceivable parentLayer, string itemAlias, bool offerVideo, bool offerStore, Action onBuy, Action onFail, object additionalData = null)
         {
 
             // Retry used after a video or store visit; on a second failure nothing is called,

@@ -1,0 +1,42 @@
+using peldador.NewToyWars.Store;
+
+namespace peldador.MedievalToyWars.Store
+{
+    /// <summary>
+    /// A skin of the Hats or Cannons asset as the store offers it.
+    /// </summary>
+    public abstract class SkinStoreItem : IStoreItem, IBuyableItem
+    {
+        private readonly string _mAlias;
+        private readonly string _mLocalizedNameKey;
+
+        protected SkinStoreItem(string alias, string localizedNameKey)
+        {
+            _mAlias = alias;
+            _mLocalizedNameKey = localizedNameKey;
+        }
+
+        /// <summary>
+        /// The skin's alias in its asset.
+        /// </summary>
+        public string Alias
+        {
+            get { return _mAlias; }
+        }
+
+        public string LocalizedNameKey
+        {
+            get { return _mLocalizedNameKey; }
+        }
+
+        /// <summary>
+        /// The shop package and billing product of the skin.
+        /// </summary>
+        public abstract string StoreAlias { get; }
+
+        /// <summary>
+        /// Equips the skin when it is available; true when it did.
+        /// </summary>
+        public abstract bool UseSkin();
+    }
+}

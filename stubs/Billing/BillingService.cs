@@ -1,0 +1,48 @@
+// Stand-in for the store's billing service (in-app purchases): logs each request and answers unpaid; only a test's own call pays one.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Billing
+{
+  public static class BillingService
+  {
+    private static readonly Dictionary<string, string> sPrices = new Dictionary<string, string>();
+    private static readonly HashSet<string> sPaidProducts = new HashSet<string>();
+
+    /// <summary>
+    /// The price text of a product; "" when the catalogue has none.
+    /// </summary>
+    public static string GetPrice(string productId)
+    {
+      string price;
+      return sPrices.TryGetValue(productId, out price) ? price : "";
+    }
+
+    /// <summary>
+    /// Answers at once: unpaid, unless a test has called PayNextPurchase for the product.
+    /// </summary>
+    public static void RequestPurchase(string productId, Action<bool> onResult)
+    {
+      bool paid = sPaidProducts.Remove(productId);
+      Debug.Log("Billing: purchase of " + productId + (paid ? " paid" : " not paid"));
+      onResult(paid);
+    }
+
+    /// <summary>
+    /// For tests only: the next purchase of the product is paid.
+    /// </summary>
+    public static void PayNextPurchase(string productId)
+    {
+      sPaidProducts.Add(productId);
+    }
+
+    /// <summary>
+    /// For tests only: gives the product a price text.
+    /// </summary>
+    public static void SetPrice(string productId, string price)
+    {
+      sPrices[productId] = price;
+    }
+  }
+}
