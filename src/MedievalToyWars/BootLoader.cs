@@ -1,5 +1,10 @@
 using UnityEngine;
+using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars;
+using peldador.NewToyWars.Databases;
+using peldador.NewToyWars.Levels;
+using peldador.NewToyWars.Map;
+using peldador.NewToyWars.Messaging;
 using peldador.Utils;
 
 namespace peldador.MedievalToyWars
@@ -21,6 +26,12 @@ namespace peldador.MedievalToyWars
 
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();
+
+      MapElementsDatabase.Initialize();
+      MusicsDatabase.Initialize();
+      LevelStateManager.Initialize(new DefaultLevelStateNotifier());
+      MapMessageCentral.Create();
+      MapUnlocker.UnlockStartLevelsAndMapElements();
     }
 
     void Start()

@@ -11,6 +11,8 @@ namespace peldador.NewToyWars
 		StarAppearance,
 		StarUpgrade,
 		Blocked,
-		Available
+		Available,
+		// The stars first appear when a level is accomplished.
+		Accomplished = StarAppearance
 	}
 }

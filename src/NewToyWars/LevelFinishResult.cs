@@ -10,6 +10,10 @@ namespace peldador.NewToyWars
 	{
 		Accomplish,
 		UpgradeInStars,
-		DidntNeedToUpgrade
+		DidntNeedToUpgrade,
+		// Completed actions run only after a win, and each of these names its first accomplishment.
+		FirstTime = Accomplish,
+		Victory = Accomplish,
+		Win = Accomplish
 	}
 }

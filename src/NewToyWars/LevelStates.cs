@@ -11,6 +11,7 @@ namespace peldador.NewToyWars
 		Invisible,
 		Blocked,
 		Available,
-		Accomplished
+		Accomplished,
+		Unlocked = Available
 	}
 }
