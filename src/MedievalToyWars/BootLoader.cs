@@ -1,7 +1,12 @@
 using UnityEngine;
 using peldador.MedievalToyWars.Databases;
+using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars;
+using peldador.NewToyWars.Databases;
 using peldador.NewToyWars.Finance;
+using peldador.NewToyWars.Levels;
+using peldador.NewToyWars.Map;
+using peldador.NewToyWars.Messaging;
 using peldador.Utils;
 
 namespace peldador.MedievalToyWars
@@ -24,9 +29,14 @@ namespace peldador.MedievalToyWars
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();
 
+      MapElementsDatabase.Initialize();
+      MusicsDatabase.Initialize();
       HatsDatabase.Initialize();
       CannonsDatabase.Initialize();
       CurrencyManager.Initialize();
+      LevelStateManager.Initialize(new DefaultLevelStateNotifier());
+      MapMessageCentral.Create();
+      MapUnlocker.UnlockStartLevelsAndMapElements();
     }
 
     void Start()
