@@ -1,6 +1,8 @@
 using UnityEngine;
 using peldador.NewToyWars;
 using peldador.Utils;
+using peldador.NewToyWars.Databases;
+using peldador.Utils.UpdateSystem;
 
 namespace peldador.MedievalToyWars
 {
@@ -18,6 +20,8 @@ namespace peldador.MedievalToyWars
     {
       var persistenceSettings = Resources.Load<TextAsset>(PERSISTENCE_SETTINGS).text.Split('\n');
       PersistenceBridge.Initialize(persistenceSettings[0].Trim(), persistenceSettings[1].Trim(), null);
+      BundleIdentifierDatabase.Initialize();
+      new UpdateSystemManager<float>(new SaveVersionFetcher()).RunUpdates();
 
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();

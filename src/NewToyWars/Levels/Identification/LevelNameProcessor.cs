@@ -1,4 +1,5 @@
 using UnityEngine;
+using peldador.MedievalToyWars;
 
 namespace peldador.NewToyWars.Levels.Identification
 {
@@ -19,9 +20,14 @@ namespace peldador.NewToyWars.Levels.Identification
       return GetLevelIdentification(sceneName) != null;
     }
 
+    /// <summary>
+    /// Also keeps LoadingManagerAdditions.HigherLevelPlayed up to the loaded level.
+    /// </summary>
     public static LevelIdentification GetCurrentLevelIdentification()
     {
-      return GetLevelIdentification(Application.loadedLevelName);
+      var levelIdentification = GetLevelIdentification(Application.loadedLevelName);
+      LoadingManagerAdditions.OnLevelLoaded(levelIdentification);
+      return levelIdentification;
     }
 
     private static LevelIdentification GetLevelIdentification(string sceneName)
