@@ -8,6 +8,8 @@ using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
 using peldador.Utils;
+using peldador.NewToyWars.Databases;
+using peldador.Utils.UpdateSystem;
 
 namespace peldador.MedievalToyWars
 {
@@ -25,6 +27,8 @@ namespace peldador.MedievalToyWars
     {
       var persistenceSettings = Resources.Load<TextAsset>(PERSISTENCE_SETTINGS).text.Split('\n');
       PersistenceBridge.Initialize(persistenceSettings[0].Trim(), persistenceSettings[1].Trim(), null);
+      BundleIdentifierDatabase.Initialize();
+      new UpdateSystemManager<float>(new SaveVersionFetcher()).RunUpdates();
 
       GameTimeScheduler.Create();
       NextFrameScheduler.Create();
