@@ -8,7 +8,6 @@ using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
 using peldador.Utils;
-using peldador.NewToyWars.Databases;
 using peldador.Utils.UpdateSystem;
 
 namespace peldador.MedievalToyWars

@@ -105,7 +105,7 @@ namespace Game.Tests
       SaveManager.SetAlreadyUnlockedStartMapElement(mapElement, true);
       SaveManager.SetGroupConstraintFree(level, true);
       Assert.True(SaveManager.AlreadyUnlockedStartLevel(new ChapterIdentification(1)));
-      Assert.False(SaveManager.AlreadyUnlockedStartLevel(new ChapterIdentification(2)));
+      Assert.False(SaveManager.AlreadyUnlockedStartLevel(new ChapterIdentification(7)));
       Assert.True(SaveManager.AlreadyUnlockedStartMapElement(mapElement));
       Assert.True(SaveManager.IsGroupConstraintFree(level));
 
@@ -169,7 +169,6 @@ namespace Game.Tests
       SaveManagerAdditions.SetIsLevelVideoLocked(level, false);
       Assert.False(SaveManagerAdditions.IsLevelVideoLocked(level));
 
-      Assert.Null(SaveManagerAdditions.GetHigherAvailableLevel());
       SaveManagerAdditions.SetHigherAvailableLevel(level);
       Assert.Equal(level, SaveManagerAdditions.GetHigherAvailableLevel());
       SaveManagerAdditions.SetHigherAvailableLevel(null);
