@@ -96,6 +96,7 @@ namespace Game.Tests
       Assert.Equal(NumberOfStars.Two, LevelStateManager.GetLevelState(first).NumberOfStars);
       Assert.Equal(LevelFinishResult.UpgradeInStars, MapUnlocker.FinishLevel(first, NumberOfStars.Three));
       Assert.Equal(NumberOfStars.Three, LevelStateManager.GetLevelState(first).NumberOfStars);
+      Assert.Equal(3f, peldador.NewToyWars.Finance.CurrencyManager.Instance.GetCurrencyFromChapter(first).Value);
       Assert.True(SaveManager.IsPendingAnimation(first, FlagAnimationType.StarUpgrade));
       Assert.Equal(LevelStates.Available, State(L(0, 0, 1)));
       Assert.False(UnlockAdvisor.IsPending);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using peldador.NewToyWars.Databases;
+using peldador.NewToyWars.Finance;
 using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.NewToyWars.Serializables;
@@ -22,7 +23,8 @@ namespace peldador.NewToyWars.Map
         private const string LEVELS_TO_START_PATH = "ScriptableObjects/LevelsToStart";
 
         /// <summary>
-        /// Marks the level Accomplished and keeps its best stars.
+        /// Marks the level Accomplished and keeps its best stars; the stars gained go to the
+        /// chapter's currency.
         /// </summary>
         public static LevelFinishResult FinishLevel(LevelIdentification levelIdentification, NumberOfStars numberOfStars)
         {
@@ -34,11 +36,13 @@ namespace peldador.NewToyWars.Map
                 LevelStateManager.SetNumberOfStars(levelIdentification, numberOfStars);
                 LevelStateManager.SetLevelState(levelIdentification, LevelStates.Accomplished);
                 SaveManager.SetIsPendingAnimation(levelIdentification, FlagAnimationType.Accomplished, true);
+                CurrencyManager.Instance.GetCurrencyFromChapter(levelIdentification).AddValue((int)numberOfStars);
                 return LevelFinishResult.FirstTime;
             }
 
             if (numberOfStars > levelState.NumberOfStars.Value)
             {
+                CurrencyManager.Instance.GetCurrencyFromChapter(levelIdentification).AddValue(numberOfStars - levelState.NumberOfStars.Value);
                 LevelStateManager.SetNumberOfStars(levelIdentification, numberOfStars);
                 SaveManager.SetIsPendingAnimation(levelIdentification, FlagAnimationType.StarUpgrade, true);
                 return LevelFinishResult.UpgradeInStars;
