@@ -86,13 +86,14 @@ static class Program
     Console.WriteLine(new string(' ', depth * 2) + transform.name + " " + transform.position);
     foreach (var component in transform.GetComponents<Component>())
     {
-      foreach (var shown in new[] { "text", "CurrentSprite", "clip" })
+      foreach (var shown in new[] { "text", "CurrentSprite", "CurrentClip", "clip" })
       {
         var property = component.GetType().GetProperty(shown, BindingFlags.Public | BindingFlags.Instance);
         var value = property == null ? null : property.GetValue(component, null);
         if (value != null)
         {
-          Console.WriteLine(new string(' ', depth * 2 + 2) + component.GetType().Name + "." + shown + ": " + (value is UnityEngine.Object ? ((UnityEngine.Object)value).name : value));
+          var name = value.GetType().GetField("name");
+          Console.WriteLine(new string(' ', depth * 2 + 2) + component.GetType().Name + "." + shown + ": " + (value is UnityEngine.Object ? ((UnityEngine.Object)value).name : name != null ? name.GetValue(value) : value));
         }
       }
     }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Collections.Generic;
 using Billing;
 using Xunit;
@@ -91,6 +92,8 @@ namespace Game.Tests
       Assert.True(hat.UseSkin());
       Assert.True(hat.UseSkin());
       Assert.Equal("Paladin", SkinCentral.GetActualHat());
+      var wornHat = new GameObject("hat").AddComponent<HatReceiver>();
+      Assert.Equal(HatsDatabase.Instance.Entries["Paladin"].SpriteId, wornHat.GetComponent<tk2dBaseSprite>().spriteId);
 
       SkinCentral.SetIsCannonAvailable("Tribal", true);
       Assert.True(StoreConfiguration.CANNONS_ITEMS["Tribal"].UseSkin());
