@@ -32,6 +32,12 @@ namespace peldador.Utils
 
     internal const int LEFT_MOUSE_BUTTON_INDEX = 0; // 0 for left mouse button
 
+    /// <summary>
+    /// Where and how big the editor gizmo marks a movement's limits.
+    /// </summary>
+    internal const float LINEAR_MOVEMENT_CUBE_Z_POSITION = 0f;
+    internal static readonly Vector3 LINEAR_MOVEMENT_CUBE_SIZE = new Vector3(0.2f, 0.2f, 0.2f);
+
     internal const string LOCALE_FOLDER_NAME = "Locale";
 
     /// <summary>

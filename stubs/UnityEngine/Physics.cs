@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity 4): physics types (Collider, Rigidbody, Collision, Physics) as plain holders; no simulation yet.
+// Stand-in for UnityEngine (Unity 4): physics types (Collider, Rigidbody, Collision, Physics); the step is in PhysicsSimulation.cs.
 using System;
 using System.Collections.Generic;
 
@@ -240,9 +240,10 @@ namespace UnityEngine
       return result.ToArray();
     }
 
-    // Called by the driver after each fixed step; the simulation goes here.
+    // Called by the driver after each fixed step.
     internal static void Step()
     {
+      PhysicsSimulation.Step();
     }
   }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 using peldador.NewToyWars.Destroyer;
 using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Movements;
-using peldador.NewToyWars.Painting;
+using peldador.NewToyWars;
 using peldador.Utils;
 
 namespace peldador.MedievalToyWars.Levels.Elements

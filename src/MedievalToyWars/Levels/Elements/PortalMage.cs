@@ -1,4 +1,5 @@
 using System;
+using peldador.NewToyWars;
 using UnityEngine;
 using peldador.MedievalToyWars.Levels.Elements.Teleportation;
 using peldador.NewToyWars.Levels;
@@ -112,7 +113,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         void RemoveShield(Vector3 explosionPoint, float explosionRadius)
         {
             // Guard stops a dead mage or one without a shield from replaying the shield break.
-            if (CurrentCharacterState == CharacterStates.Normal && mShielded.IsUsingShield)
+            if (CurrentCharacterState == CharacterState.Alive && mShielded.IsUsingShield)
             {
                 SoundController.PlayShieldBreakSound(this);
 

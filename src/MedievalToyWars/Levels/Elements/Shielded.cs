@@ -1,4 +1,5 @@
 using peldador.NewToyWars.Levels.Elements;
+using peldador.NewToyWars;
 using UnityEngine;
 namespace peldador.MedievalToyWars.Levels.Elements
 {
@@ -43,7 +44,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         /// </summary>
         public void UseShield()
         {
-            if (mCharacter.CurrentCharacterState == CharacterStates.Normal && !IsUsingShield)
+            if (mCharacter.CurrentCharacterState == CharacterState.Alive && !IsUsingShield)
             {
                 if (CanUseShieldDelegate == null || CanUseShieldDelegate())
                 {
@@ -61,7 +62,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         /// </summary>
         public void RemoveShield()
         {
-            if (mCharacter.CurrentCharacterState == CharacterStates.Normal && IsUsingShield)
+            if (mCharacter.CurrentCharacterState == CharacterState.Alive && IsUsingShield)
             {
                 _mIsUsingShield = false;
 

@@ -2,6 +2,7 @@ using System;
 using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.Elements.Pieces;
 using peldador.Utils;
+using peldador.NewToyWars;
 using UnityEngine;
 namespace peldador.MedievalToyWars.Levels.Elements
 {
@@ -59,7 +60,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
 
         void RemoveShield(Vector3 explosionPoint, float explosionRadius)
         {
-            if (CurrentCharacterState == CharacterStates.Normal && mShielded.IsUsingShield)
+            if (CurrentCharacterState == CharacterState.Alive && mShielded.IsUsingShield)
             {
                 SoundController.PlayShieldBreakSound(this);
 

@@ -1,4 +1,5 @@
 using peldador.NewToyWars.Levels.Elements;
+using peldador.NewToyWars;
 using UnityEngine;
 
 namespace peldador.MedievalToyWars.Levels.Elements
@@ -40,7 +41,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         {
             // Explosions that arrive after death are ignored, so OnExplode runs at most once while
             // the character is Normal.
-            if (CurrentCharacterState == CharacterStates.Normal)
+            if (CurrentCharacterState == CharacterState.Alive)
             {
                 OnExplode(point, radius);
             }

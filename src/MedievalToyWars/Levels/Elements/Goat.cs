@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace peldador.MedievalToyWars.Levels.Elements
+{
+    /// <summary>
+    /// A goat: the first blast kills it.
+    /// </summary>
+    public partial class Goat : StaticCharacter
+    {
+        protected override void OnExplode(Vector3 point, float radius)
+        {
+            base.OnExplode(point, radius);
+
+            PlayDeathSound();
+        }
+
+        /// <summary>
+        /// In CharacterSounds.cs, once SoundController builds.
+        /// </summary>
+        partial void PlayDeathSound();
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+namespace peldador.MedievalToyWars.Levels.Elements
+{
+    /// <summary>
+    /// A villager; its shield absorbs a blast. Killing one loses the level.
+    /// </summary>
+    [RequireComponent(typeof(Animator))]
+    [RequireComponent(typeof(Shielded))]
+    public partial class Villager : StaticCharacter
+    {
+        private Animator mAnimator;
+        private Shielded mShielded;
+
+        protected override void Awake()
+        {
+            base.Awake();
+
+            mAnimator = GetComponent<Animator>();
+            mShielded = GetComponent<Shielded>();
+            mShielded.OnShieldedStateChanged += OnShieldedStateChanged;
+        }
+
+        void OnShieldedStateChanged(Shielded shielded)
+        {
+            mAnimator.Play((shielded.IsUsingShield ? VillagerAnimations.VillagerShield : VillagerAnimations.VillagerIdle).ToString());
+        }
+
+        protected override void OnExplode(Vector3 point, float radius)
+        {
+            if (mShielded.IsUsingShield)
+            {
+                PlayShieldBreakSound();
+
+                mShielded.RemoveShield();
+            }
+            else
+            {
+                base.OnExplode(point, radius);
+
+                mAnimator.Play(VillagerAnimations.VillagerDying.ToString());
+
+                PlayDeathSound();
+            }
+        }
+
+        /// <summary>
+        /// In CharacterSounds.cs, once SoundController builds.
+        /// </summary>
+        partial void PlayDeathSound();
+
+        partial void PlayShieldBreakSound();
+    }
+}
