@@ -16,6 +16,11 @@ static class Program
     Engine.ScreenWidth = 1280;
     Engine.ScreenHeight = 720;
     Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
+    // Each level scene: the level prefab (camera, controller, cannon, characters); its shells come from the level asset.
+    foreach (var levelFile in Directory.GetFiles(Path.Combine(Engine.ResourcesPath, "ScriptableObjects", "Levels"), "*.json"))
+    {
+      Engine.RegisterScene("Level_" + Path.GetFileNameWithoutExtension(levelFile), () => UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Level")));
+    }
     Engine.LoadScene(Scenes.Boot.ToString());
 
     string line;

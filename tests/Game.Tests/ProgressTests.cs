@@ -18,17 +18,6 @@ using peldador.NewToyWars.Serializables.Actions;
 
 namespace Game.Tests
 {
-  /// <summary>
-  /// Reads the completed actions of a Level asset while the Level class waits on area 05's ammunition.
-  /// </summary>
-  public class LevelActionsAsset : ScriptableObject
-  {
-    [SerializeField]
-    private ILevelCompletedAction[] _onLevelCompletedActions;
-
-    public ILevelCompletedAction[] OnLevelCompletedActions { get { return _onLevelCompletedActions; } }
-  }
-
   public class ProgressTests
   {
     static LevelIdentification L(int chapter, int group, int level) { return new LevelIdentification(chapter, group, level); }
@@ -41,27 +30,18 @@ namespace Game.Tests
 
     static ILevelCompletedAction[] Actions(LevelIdentification level)
     {
-      return Resources.Load<LevelActionsAsset>("ScriptableObjects/Levels/" + level.ToUnderscoreString()).OnLevelCompletedActions;
+      return LevelsDatabase.GetLevel(level).OnLevelCompletedActions;
     }
 
     /// <summary>
-    /// A won level as BaseLevelController.Endgame plays it: finish, completed actions, next level of the group.
+    /// Wins the level through its scene's controller.
     /// </summary>
     static LevelFinishResult Win(LevelIdentification level, NumberOfStars stars)
     {
-      var result = MapUnlocker.FinishLevel(level, stars);
-      var needsToExit = false;
-      foreach (var action in Actions(level) ?? new ILevelCompletedAction[0])
-      {
-        action.Run(level, result);
-        needsToExit |= action is BaseExitToMapAction && ((BaseExitToMapAction) action).NeedsToExit;
-      }
-      UnlockAdvisor.IsPending = needsToExit;
-      var next = ChaptersDatabase.GetChapter(level).TryGetNextLevel(level);
-      if (next != null && next.GroupId == level.GroupId)
-      {
-        MapUnlocker.TryUnlockLevel(next);
-      }
+      var result = LevelFinishResult.Victory;
+      var controller = LevelScene.Load(level);
+      controller.OnWinGame += (finishResult, numberOfStars) => result = finishResult;
+      controller.Endgame(true, stars);
       return result;
     }
 
