@@ -37,8 +37,8 @@ namespace peldador.Ads {
 		}
 
 		static void sInterstitialNetwork_OnFailToGetInterstitialAd() {
-			// sActualNumberOfFailures is never increased here, so the threshold is met whenever
-			// sNumberOfFailsToRetry is zero or less.
+			// Counts the failures; the network is re-initialized once they reach the retry count.
+			sActualNumberOfFailures++;
 			if (sActualNumberOfFailures >= sNumberOfFailsToRetry) {
 				sActualNumberOfFailures = 0;
 				sInterstitialNetwork.Initialize();

@@ -74,7 +74,7 @@ namespace peldador.AppLovin
                 this.InterstitialHidden.Invoke(this, EventArgs.Empty);
             }
 
-            if (eventName.Contains("LOADINTERFAILED "))
+            if (eventName.Contains("LOADINTERFAILED"))
             {
                 this.InterstitialFailedToLoad.Invoke(this, EventArgs.Empty);
             }

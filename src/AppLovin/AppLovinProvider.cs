@@ -76,7 +76,7 @@ namespace peldador.AppLovin
         private void HandleClicked (object sender, EventArgs e)
         {
             // Uses the last ad type shown; a click after a rewarded video does nothing here.
-            if (this.mCurrentAdType == AdType.Interstitial)
+            if (this.mCurrentAdType == AdType.Interstitial && this.mShowInterstitialCallback != null)
             {
                 // A click counts as a successful interstitial with the clicked flag set, and play
                 // resumes immediately without waiting for the hide event.

@@ -1,4 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
+using peldador.Adcolony;
+using peldador.Admob;
+using peldador.Ads;
+using peldador.Analytics;
+using peldador.AppLovin;
+using peldador.Chartboost;
+using peldador.Cloud;
+using peldador.Flurry;
 using peldador.MedievalToyWars.Databases;
 using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars;
@@ -21,6 +32,10 @@ namespace peldador.MedievalToyWars
     /// The save key and vector, one a line.
     /// </summary>
     private const string PERSISTENCE_SETTINGS = "Settings/Persistence";
+    /// <summary>
+    /// The analytics, ads and cloud settings, one "key=value" a line.
+    /// </summary>
+    private const string SERVICES_SETTINGS = "Settings/Services";
 
     void Awake()
     {
@@ -40,6 +55,28 @@ namespace peldador.MedievalToyWars
       LevelStateManager.Initialize(new DefaultLevelStateNotifier());
       MapMessageCentral.Create();
       MapUnlocker.UnlockStartLevelsAndMapElements();
+
+      var services = new Dictionary<string, string>();
+      foreach (var line in Resources.Load<TextAsset>(SERVICES_SETTINGS).text.Split('\n'))
+      {
+        var setting = line.Split(new[] { '=' }, 2);
+        if (setting.Length == 2) services[setting[0].Trim()] = setting[1].Trim();
+      }
+      AnalyticsManager.Initialize(new UnityConsolePlugin(),
+        new RemoteJSONPlugin(services["analyticsUrl"], AdsMediator.Instance.StartCoroutine, float.Parse(services["appVersion"], CultureInfo.InvariantCulture)),
+        new FlurryPlugin(services["flurryKey"], bool.Parse(services["flurryCollapseParameters"])));
+      AdsMediator.Instance.Init(new List<IAdProvider> {
+        new AdColonyProvider(services["appVersion"], services["adColonyAppId"], services["adColonyZone"]),
+        new AdMobProvider(services["adMobUnitId"]),
+        new AppLovinProvider(services["appLovinSdkKey"]),
+        new ChartboostProvider() }, float.Parse(services["interstitialCooldown"], CultureInfo.InvariantCulture));
+      AdsMediator.Instance.SetVideoActions(() => SoundManager.Mute(true), () => SoundManager.Mute(SaveManager.IsMuted()), watched => Debug.Log("Video watched: " + watched));
+      AdsMediator.Instance.SetVideoCooldownManager(new SlotVideoCooldownManager(int.Parse(services["videoSlots"]),
+        TimeSpan.FromMinutes(double.Parse(services["videoSlotMinutes"], CultureInfo.InvariantCulture)).Ticks, PersistenceBridge.PersistenceManager));
+      CloudIdentification.Initialize(services["cloudGameId"], services["cloudHost"]);
+      ExternalSettingsManager.Initialize(new HardcodedSettingsObject());
+
+      new GameObject("SoundManager").AddComponent<SoundManager>();
     }
 
     void Start()

@@ -1,5 +1,9 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using peldador.Ads;
+using peldador.Analytics;
 using peldador.MedievalToyWars;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,6 +23,13 @@ namespace Game.Tests
         Engine.PlayerPrefsPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid() + ".json");
       }
       Engine.Reset();
+      // As in a fresh process: an AdsMediator object (its static constructor made the first, which
+      // Reset destroyed) and no analytics plugins.
+      if (AdsMediator.Instance == null)
+      {
+        typeof(AdsMediator).GetProperty("Instance").SetValue(null, new GameObject("AdsMediator").AddComponent<AdsMediator>());
+      }
+      ((List<IAnalyticsPlugin>)typeof(AnalyticsManager).GetField("mPlugins", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
       Engine.LoadScene(Scenes.Boot.ToString());

@@ -99,9 +99,9 @@ namespace peldador.NotificationServices.NativeToolkit
 		/// </summary>
 		public void ClearLocalNotifications()
 		{
-			// Clears the native notifications, but the local dictionary is kept, so
-			// ScheduledLocalNotifications still lists them.
+			// Clears the native notifications and the local list of them.
 			global::NativeToolkit.ClearAllLocalNotifications();
+			this.mNotifications.Clear();
 		}
 
 		/// <summary>

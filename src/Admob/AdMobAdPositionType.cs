@@ -1,0 +1,6 @@
+namespace peldador.Admob {
+	public enum AdMobAdPositionType {
+		Top,
+		Bottom
+	}
+}

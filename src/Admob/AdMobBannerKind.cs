@@ -1,0 +1,5 @@
+namespace peldador.Admob {
+	public enum AdMobBannerKind {
+		SmartBanner
+	}
+}

@@ -1,0 +1,7 @@
+namespace peldador.Ads {
+	public interface IInterstitialProvider {
+		bool IsInterstitialCached();
+		void CacheInterstitial();
+		void ShowInterstitial(ProviderInterstitialResultHandler callback);
+	}
+}

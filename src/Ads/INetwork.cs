@@ -1,0 +1,5 @@
+namespace peldador.Ads {
+	public interface INetwork {
+		void Initialize();
+	}
+}

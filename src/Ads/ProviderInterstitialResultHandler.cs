@@ -1,0 +1,3 @@
+namespace peldador.Ads {
+	public delegate void ProviderInterstitialResultHandler(InterstitialResult result);
+}

@@ -1,0 +1,5 @@
+using System;
+
+namespace peldador.Ads {
+	public delegate void VideoResultHandler(VideoResult result, Type provider);
+}

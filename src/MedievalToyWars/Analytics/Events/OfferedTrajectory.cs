@@ -1,0 +1,58 @@
+namespace peldador.MedievalToyWars.Analytics.Events
+{
+    using peldador.Analytics;
+    using peldador.NewToyWars.Levels.Identification;
+
+    /// <summary>
+    /// Analytics event for the trajectory offered in a level, recording whether it was bought.
+    /// </summary>
+    public class OfferedTrajectory : BaseParametrizedEvent
+    {
+        #region Members
+
+        private LevelIdentification _mLevel;
+        private bool _mBought;
+
+        #endregion
+
+        #region Constructor
+
+        public OfferedTrajectory(LevelIdentification levelIdentification, bool bought)
+        {
+            _mLevel = levelIdentification;
+            _mBought = bought;
+        }
+
+        #endregion
+
+        #region Base Event Implementation
+
+        public override string EventName
+        {
+            get
+            {
+                return "OfferedTrajectory";
+            }
+        }
+
+        [EventParameter]
+        public string Level
+        {
+            get
+            {
+                return _mLevel.ToUnderscoreString();
+            }
+        }
+
+        [EventParameter]
+        public string Bought
+        {
+            get
+            {
+                return _mBought.ToString();
+            }
+        }
+
+        #endregion
+    }
+}
