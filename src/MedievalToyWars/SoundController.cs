@@ -5,7 +5,6 @@ using peldador.MedievalToyWars.Levels.Elements.Ammunitions;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.Identification;
-using peldador.NewToyWars.Recyclable;
 using peldador.Utils;
 using peldador.NewToyWars.Destroyer;
 using peldador.NewToyWars.Databases;
