@@ -21,12 +21,10 @@ namespace peldador.M2HLocalization {
 				if (supportedLanguages.Count(supportedLanguage => supportedLanguage.Equals(languageAlias)) == 0) {
 					languageAlias = Language.LanguageNameToCode(DEFAULT_LANGUAGE).ToString();
 					if (supportedLanguages.Count(supportedLanguage => supportedLanguage.Equals(languageAlias)) == 0) {
-						// Throws if the supported list is empty, since index 0 is read before the
-						// final membership check.
-						languageAlias = supportedLanguages[0];
-						if (supportedLanguages.Count(supportedLanguage => supportedLanguage.Equals(languageAlias)) == 0) {
+						if (supportedLanguages.Length == 0) {
 							return false;
 						}
+						languageAlias = supportedLanguages[0];
 					}
 				}
 			}

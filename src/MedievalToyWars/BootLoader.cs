@@ -7,7 +7,9 @@ using peldador.NewToyWars.Finance;
 using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
+using peldador.M2HLocalization;
 using peldador.Utils;
+using peldador.Utils.Review;
 using peldador.Utils.UpdateSystem;
 
 namespace peldador.MedievalToyWars
@@ -21,6 +23,10 @@ namespace peldador.MedievalToyWars
     /// The save key and vector, one a line.
     /// </summary>
     private const string PERSISTENCE_SETTINGS = "Settings/Persistence";
+    /// <summary>
+    /// The store's review page.
+    /// </summary>
+    private const string REVIEW_URL_SETTINGS = "Settings/ReviewUrl";
 
     void Awake()
     {
@@ -40,6 +46,8 @@ namespace peldador.MedievalToyWars
       LevelStateManager.Initialize(new DefaultLevelStateNotifier());
       MapMessageCentral.Create();
       MapUnlocker.UnlockStartLevelsAndMapElements();
+      LocalizationManager.Initialize(new M2HLocalizationParser(), Application.systemLanguage);
+      ReviewManager.ReviewMethod = new URLReviewMethod(Resources.Load<TextAsset>(REVIEW_URL_SETTINGS).text.Trim());
     }
 
     void Start()
