@@ -16,6 +16,8 @@ static class Program
     Engine.ScreenWidth = 1280;
     Engine.ScreenHeight = 720;
     Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
+    Engine.RegisterScene(Scenes.Splash.ToString(), () => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Splash")));
+    Engine.RegisterScene(Scenes.Map.ToString(), () => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));
     Engine.LoadScene(Scenes.Boot.ToString());
 
     string line;

@@ -21,6 +21,7 @@ namespace Game.Tests
       Engine.Reset();
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
+      Engine.RegisterScene(Scenes.Map.ToString(), () => Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));
       Engine.LoadScene(Scenes.Boot.ToString());
       Engine.RunFrames(1);
     }

@@ -28,6 +28,20 @@ namespace peldador.NewToyWars.Messaging
             mMessages.Add(message);
         }
 
+        /// <summary>
+        /// Takes the oldest message out of the queue; null when there is none.
+        /// </summary>
+        public BaseMessage TakeNext()
+        {
+            if (mMessages.Count == 0)
+            {
+                return null;
+            }
+            BaseMessage message = mMessages[0];
+            mMessages.RemoveAt(0);
+            return message;
+        }
+
         public bool ContainsAny(Predicate<BaseMessage> predicate)
         {
             return mMessages.Exists(predicate);

@@ -8,7 +8,7 @@ namespace peldador.NewToyWars.Levels.Identification
   /// by chapter, then group, then level.
   /// </summary>
   [Serializable]
-  public class LevelIdentification : GroupIdentification
+  public class LevelIdentification : GroupIdentification, IComparable<LevelIdentification>
   {
     [SerializeField]
     private int _levelId;
@@ -53,6 +53,11 @@ namespace peldador.NewToyWars.Levels.Identification
         return first.GroupId.CompareTo(second.GroupId);
       }
       return first._levelId.CompareTo(second._levelId);
+    }
+
+    public int CompareTo(LevelIdentification other)
+    {
+      return Compare(this, other);
     }
 
     public static bool operator <(LevelIdentification first, LevelIdentification second)

@@ -1,0 +1,261 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using peldador.MedievalToyWars.Messaging;
+using peldador.MedievalToyWars.Views;
+using peldador.NewToyWars.Databases;
+using peldador.NewToyWars.Levels;
+using peldador.NewToyWars.Levels.Identification;
+using peldador.NewToyWars.Loading;
+using peldador.NewToyWars.Map;
+using peldador.NewToyWars.Messaging;
+using peldador.NewToyWars.Serializables;
+using peldador.Utils;
+using peldador.Utils.LayerSystem;
+using UnityEngine;
+
+namespace peldador.NewToyWars.Views
+{
+    /// <summary>
+    /// The map screen: a flag per level, focused on the saved flag; it plays the queued map
+    /// messages one after another, then the pending flag animations. A tap on the flag of an
+    /// available or accomplished level loads that level, while no view layer is open.
+    /// </summary>
+    public class BaseMapView : MonoBehaviour, IMap
+    {
+        /// <summary>
+        /// The order a flag's pending animations play in.
+        /// </summary>
+        private static readonly FlagAnimationType[] ANIMATIONS_ORDER = { FlagAnimationType.Blocked, FlagAnimationType.Available, FlagAnimationType.StarAppearance, FlagAnimationType.StarUpgrade };
+        private const float FOCUS_ON_FLAG_TIME = 1f;
+
+        /// <summary>
+        /// Raised on a tap on a flag, before its level loads.
+        /// </summary>
+        public static event Action<BaseMapView, LevelShortcut> LevelShortcutClicked;
+
+        [SerializeField]
+        private GameObject _flagPrefab = null;
+
+        [SerializeField]
+        private int _numberOfChapters = 1;
+
+        /// <summary>
+        /// Distance between two flags of a chapter, and between the starts of two chapters.
+        /// </summary>
+        [SerializeField]
+        private Vector2 _flagSpacing = new Vector2(1.5f, 1f);
+
+        [SerializeField]
+        private float _chapterSpacing = 20f;
+
+        private readonly SortedDictionary<LevelIdentification, LevelShortcut> mFlags = new SortedDictionary<LevelIdentification, LevelShortcut>();
+        private readonly Dictionary<MapElementIdentification, MapElementShortcut> mMapElements = new Dictionary<MapElementIdentification, MapElementShortcut>();
+
+        public MapElementShortcut this[MapElementIdentification mapElementIdentification]
+        {
+            get
+            {
+                MapElementShortcut mapElement;
+                return mMapElements.TryGetValue(mapElementIdentification, out mapElement) ? mapElement : null;
+            }
+        }
+
+        public LevelShortcut this[LevelIdentification levelIdentification]
+        {
+            get
+            {
+                LevelShortcut flag;
+                return mFlags.TryGetValue(levelIdentification, out flag) ? flag : null;
+            }
+        }
+
+        private void Start()
+        {
+            for (int chapterId = 0; chapterId < _numberOfChapters; chapterId++)
+            {
+                Chapter chapter = ChaptersDatabase.GetChapter(new ChapterIdentification(chapterId));
+                int index = 0;
+                for (LevelIdentification level = new LevelIdentification(chapterId, 0, 0); level != null; level = chapter.TryGetNextLevel(level), index++)
+                {
+                    AddFlag(level, new Vector3(chapterId * _chapterSpacing + index * _flagSpacing.x, (index % 2) * _flagSpacing.y, 0f));
+                }
+            }
+            foreach (MapElementShortcut mapElement in FindObjectsOfType<MapElementShortcut>())
+            {
+                mMapElements[mapElement.Identification] = mapElement;
+                mapElement.gameObject.SetActive(SaveManager.IsMapElementVisible(mapElement.Identification));
+            }
+            foreach (LevelShortcut flag in mFlags.Values)
+            {
+                flag.OnLoaded();
+            }
+            LevelShortcut focused = this[SaveManager.GetFlagToFocus()];
+            if (focused != null)
+            {
+                Focus(focused.transform.position);
+            }
+            PlayNextMessage();
+        }
+
+        private void AddFlag(LevelIdentification level, Vector3 position)
+        {
+            // The template gets the level first, so the copy's Awake already knows it.
+            _flagPrefab.GetComponent<LevelShortcut>().Identification = level;
+            GameObject flag = (GameObject)Instantiate(_flagPrefab);
+            flag.name = "Flag_" + level.ToUnderscoreString();
+            flag.transform.parent = transform;
+            flag.transform.localPosition = position;
+            mFlags[level] = flag.GetComponent<LevelShortcut>();
+        }
+
+        public void Focus(Vector3 globalPosition)
+        {
+            Transform cameraTransform = Camera.main.transform;
+            cameraTransform.position = new Vector3(globalPosition.x, globalPosition.y, cameraTransform.position.z);
+        }
+
+        public void FocusWithVelocity(Vector3 globalPosition, float timeToArrive, Action onArriveAction = null)
+        {
+            StartCoroutine(Glide(globalPosition, timeToArrive, onArriveAction));
+        }
+
+        private IEnumerator Glide(Vector3 globalPosition, float timeToArrive, Action onArriveAction)
+        {
+            Vector3 start = Camera.main.transform.position;
+            for (float time = 0f; time < timeToArrive; time += Time.deltaTime)
+            {
+                Focus(Vector3.Lerp(start, globalPosition, time / timeToArrive));
+                yield return null;
+            }
+            Focus(globalPosition);
+            if (onArriveAction != null)
+            {
+                onArriveAction();
+            }
+        }
+
+        /// <summary>
+        /// Plays the pending flag animations, flag after flag in level order, waiting for each;
+        /// then every flag is ready.
+        /// </summary>
+        public void PlayAnimations()
+        {
+            StartCoroutine(PlayPendingAnimations());
+        }
+
+        private IEnumerator PlayPendingAnimations()
+        {
+            foreach (LevelShortcut flag in new List<LevelShortcut>(mFlags.Values))
+            {
+                List<FlagAnimationType> pending = new List<FlagAnimationType>();
+                foreach (FlagAnimationType animation in ANIMATIONS_ORDER)
+                {
+                    if (SaveManager.IsPendingAnimation(flag.Identification, animation))
+                    {
+                        pending.Add(animation);
+                    }
+                }
+                if (pending.Count == 0)
+                {
+                    continue;
+                }
+                flag.PrepareForPlayingMapElementAnimation(pending[0]);
+                for (int i = 0; i < pending.Count; i++)
+                {
+                    flag.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
+                    yield return new WaitForSeconds(flag.GetMapElementPlayTime(pending[i]));
+                    SaveManager.SetIsPendingAnimation(flag.Identification, pending[i], false);
+                }
+            }
+            foreach (LevelShortcut flag in mFlags.Values)
+            {
+                flag.OnReady();
+            }
+        }
+
+        /// <summary>
+        /// Plays the oldest queued message; the next one when it is done, and the pending
+        /// animations after the last.
+        /// </summary>
+        private void PlayNextMessage()
+        {
+            BaseMessage message = MapMessageCentral.Instance.TakeNext();
+            if (message == null)
+            {
+                PlayAnimations();
+            }
+            else
+            {
+                PlayMessage(message, PlayNextMessage);
+            }
+        }
+
+        protected virtual void PlayMessage(BaseMessage message, Action onPlayed)
+        {
+            if (message is SimpleMessage)
+            {
+                SimpleMessage simpleMessage = (SimpleMessage)message;
+                GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.KingChatView);
+                LayerManager.Instance.AddLayerOnTop(view, true, new KingChatDatapack(LocalizationManager.GetText(simpleMessage.Session, simpleMessage.Key), onPlayed));
+            }
+            else if (message is MessageWithImage)
+            {
+                MessageWithImage messageWithImage = (MessageWithImage)message;
+                GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.KingChatWithImageView);
+                LayerManager.Instance.AddLayerOnTop(view, true, new KingChatWithImageDatapack(messageWithImage.SessionTitle, messageWithImage.KeyTitle, messageWithImage.SessionMessage, messageWithImage.KeyMessage, messageWithImage.SpriteAlias, messageWithImage.Strip, null, onPlayed));
+            }
+            else if (message is FocusOnAvailableFlagMessage)
+            {
+                LevelIdentification level = ((FocusOnAvailableFlagMessage)message).LevelIdentification;
+                foreach (LevelShortcut flag in mFlags.Values)
+                {
+                    if (!(flag.Identification < level) && LevelStateManager.GetLevelState(flag.Identification).LevelState == LevelStates.Available)
+                    {
+                        FocusWithVelocity(flag.transform.position, FOCUS_ON_FLAG_TIME, onPlayed);
+                        return;
+                    }
+                }
+                onPlayed();
+            }
+            else
+            {
+                Debug.Log("Map: " + message.GetType().Name + " is not played");
+                onPlayed();
+            }
+        }
+
+        private void Update()
+        {
+            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != null || !LayerManager.Instance.ListenInputs)
+            {
+                return;
+            }
+            Vector3 point = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            foreach (LevelShortcut flag in mFlags.Values)
+            {
+                BoxCollider flagCollider = flag.GetComponent<BoxCollider>();
+                Bounds bounds = flagCollider.bounds;
+                if (flagCollider.enabled && bounds.Contains(new Vector3(point.x, point.y, bounds.center.z)))
+                {
+                    OnFlagTapped(flag);
+                    return;
+                }
+            }
+        }
+
+        private void OnFlagTapped(LevelShortcut flag)
+        {
+            LevelStates state = LevelStateManager.GetLevelState(flag.Identification).LevelState;
+            if (state != LevelStates.Available && state != LevelStates.Accomplished)
+            {
+                return;
+            }
+            if (LevelShortcutClicked != null)
+            {
+                LevelShortcutClicked(this, flag);
+            }
+            LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), null);
+        }
+    }
+}

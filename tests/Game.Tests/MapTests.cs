@@ -1,0 +1,89 @@
+using UnityEngine;
+using Xunit;
+using peldador.MedievalToyWars;
+using peldador.MedievalToyWars.Messaging;
+using peldador.NewToyWars;
+using peldador.NewToyWars.Levels;
+using peldador.NewToyWars.Levels.Identification;
+using peldador.NewToyWars.Messaging;
+using peldador.NewToyWars.Views;
+using peldador.Utils.LayerSystem;
+
+namespace Game.Tests
+{
+  public class MapTests
+  {
+    static BaseMapView LoadMap()
+    {
+      Engine.LoadScene(Scenes.Map.ToString());
+      Engine.RunFrames(1);
+      return Object.FindObjectOfType<BaseMapView>();
+    }
+
+    [Fact]
+    public void TheMapShowsAFlagPerLevelAndATapOnAnAvailableOneLoadsItsLevel()
+    {
+      GameRun.Start();
+      var map = LoadMap();
+      var first = map[new LevelIdentification(0, 0, 0)];
+      var second = map[new LevelIdentification(0, 0, 1)];
+      Assert.NotNull(map[new LevelIdentification(2, 0, 0)]);
+      Assert.Equal(LevelStates.Available, LevelStateManager.GetLevelState(first.Identification).LevelState);
+      Assert.Equal(first.transform.position.x, Camera.main.transform.position.x);
+      Assert.False(map[new LevelIdentification(0, 1, 0)].SpriteAnimator.renderer.enabled);
+      Engine.RunFrames(30);
+      Assert.Equal("AvailableFlagAppearance-2", first.SpriteAnimator.Sprite.CurrentSprite.name);
+
+      LevelShortcut tapped = null;
+      System.Action<BaseMapView, LevelShortcut> listener = (view, flag) => tapped = flag;
+      BaseMapView.LevelShortcutClicked += listener;
+      try
+      {
+        Assert.Equal("BlockedFlagAppearance-1", second.SpriteAnimator.Sprite.CurrentSprite.name);
+        ViewsTests.TapOn(second.gameObject);
+        Assert.Null(tapped);
+        Assert.Equal("Map", Application.loadedLevelName);
+        ViewsTests.TapOn(first.gameObject);
+        Assert.Equal(first, tapped);
+        Assert.Equal("Level_0_0_0", Application.loadedLevelName);
+      }
+      finally
+      {
+        BaseMapView.LevelShortcutClicked -= listener;
+      }
+    }
+
+    [Fact]
+    public void QueuedMessagesPlayOneAfterAnotherThenThePendingAnimationsAndTapsWaitForTheLayers()
+    {
+      GameRun.Start();
+      var level = new LevelIdentification(0, 0, 1);
+      LevelStateManager.SetLevelState(level, LevelStates.Available);
+      SaveManager.SetIsPendingAnimation(level, FlagAnimationType.Available, true);
+      MapMessageCentral.Instance.Add(new SimpleMessage("KING", "CAMPAIGN_1_0_0_UNLOCK"));
+      MapMessageCentral.Instance.Add(new SimpleMessage("KING", "CAMPAIGN_2_0_0_UNLOCK"));
+      var map = LoadMap();
+
+      GameObject chat = LayerManager.Instance.TopLayer;
+      Assert.Equal("KingChatView(Clone)", chat.name);
+      ViewsTests.TapOn(map[level].gameObject);
+      Assert.Equal("Map", Application.loadedLevelName);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Assert.NotEqual(chat, LayerManager.Instance.TopLayer);
+      Assert.NotNull(LayerManager.Instance.TopLayer);
+      Assert.True(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
+
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Assert.Null(LayerManager.Instance.TopLayer);
+      Engine.RunFrames(30);
+      Assert.Equal("AvailableFlagAppearance", map[level].SpriteAnimator.CurrentClip.name);
+      Assert.False(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
+    }
+  }
+}
