@@ -1,6 +1,5 @@
 using peldador.NewToyWars.Destroyer;
 using peldador.NewToyWars.Store;
-using peldador.NewToyWars.Utils;
 using UnityEngine;
 
 namespace peldador.MedievalToyWars.Store

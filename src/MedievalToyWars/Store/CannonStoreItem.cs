@@ -13,6 +13,11 @@ namespace peldador.MedievalToyWars.Store
         {
         }
 
+        protected override string NameSession
+        {
+            get { return LocalizationReferences.Sessions.CANNONS; }
+        }
+
         public override string StoreAlias
         {
             get { return string.Format(STORE_ALIAS_FORMAT, Alias); }

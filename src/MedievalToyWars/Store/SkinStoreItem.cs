@@ -1,4 +1,5 @@
 using peldador.NewToyWars.Store;
+using peldador.Utils;
 
 namespace peldador.MedievalToyWars.Store
 {
@@ -28,6 +29,19 @@ namespace peldador.MedievalToyWars.Store
         {
             get { return _mLocalizedNameKey; }
         }
+
+        /// <summary>
+        /// The skin's name in the player's language.
+        /// </summary>
+        public string Name
+        {
+            get { return LocalizationManager.GetText(NameSession, _mLocalizedNameKey); }
+        }
+
+        /// <summary>
+        /// The language sheet of the name.
+        /// </summary>
+        protected abstract string NameSession { get; }
 
         /// <summary>
         /// The shop package and billing product of the skin.

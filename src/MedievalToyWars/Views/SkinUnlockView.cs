@@ -20,7 +20,6 @@ namespace peldador.MedievalToyWars.Views
     using Utils.Text;
     using tk2d;
     using MedievalToyWars.Finance.Shopping;
-    using MedievalToyWars.Finance.Shopping.Durables;
     using NewToyWars.Finance.Shopping;
 
 #endregion

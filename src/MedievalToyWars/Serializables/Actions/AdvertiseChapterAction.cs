@@ -21,7 +21,7 @@ namespace peldador.MedievalToyWars.Serializables.Actions
         [SerializeField]
         private bool _focusOnNextAvailableLevel;
         [SerializeField]
-        private CampaignType _campaignType;
+        private CampaignAdvertisingTextType _campaignType;
 
         protected override System.Collections.Generic.IEnumerable<BaseMessage> CreateMessage(LevelIdentification currentLevelIdentification)
         {

@@ -1,0 +1,10 @@
+namespace peldador.MedievalToyWars
+{
+	/// <summary>
+	/// What opened the store.
+	/// </summary>
+	public enum OpenStoreIntent
+	{
+		FromInsuficientCoinsButton
+	}
+}
