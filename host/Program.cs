@@ -21,6 +21,8 @@ static class Program
     {
       Engine.RegisterScene("Level_" + Path.GetFileNameWithoutExtension(levelFile), () => UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Level")));
     }
+    Engine.RegisterScene(Scenes.Splash.ToString(), () => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Splash")));
+    Engine.RegisterScene(Scenes.Map.ToString(), () => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));
     Engine.LoadScene(Scenes.Boot.ToString());
 
     string line;

@@ -18,7 +18,9 @@ using peldador.NewToyWars.Finance;
 using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
+using peldador.M2HLocalization;
 using peldador.Utils;
+using peldador.Utils.Review;
 using peldador.Utils.UpdateSystem;
 
 namespace peldador.MedievalToyWars
@@ -36,6 +38,10 @@ namespace peldador.MedievalToyWars
     /// The analytics, ads and cloud settings, one "key=value" a line.
     /// </summary>
     private const string SERVICES_SETTINGS = "Settings/Services";
+    /// <summary>
+    /// The store's review page.
+    /// </summary>
+    private const string REVIEW_URL_SETTINGS = "Settings/ReviewUrl";
 
     void Awake()
     {
@@ -77,6 +83,9 @@ namespace peldador.MedievalToyWars
       ExternalSettingsManager.Initialize(new HardcodedSettingsObject());
 
       new GameObject("SoundManager").AddComponent<SoundManager>();
+
+      LocalizationManager.Initialize(new M2HLocalizationParser(), Application.systemLanguage);
+      ReviewManager.ReviewMethod = new URLReviewMethod(Resources.Load<TextAsset>(REVIEW_URL_SETTINGS).text.Trim());
     }
 
     void Start()

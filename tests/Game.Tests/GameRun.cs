@@ -32,6 +32,7 @@ namespace Game.Tests
       ((List<IAnalyticsPlugin>)typeof(AnalyticsManager).GetField("mPlugins", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
+      Engine.RegisterScene(Scenes.Map.ToString(), () => Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));
       Engine.LoadScene(Scenes.Boot.ToString());
       Engine.RunFrames(1);
     }
