@@ -10,6 +10,7 @@ using peldador.AppLovin;
 using peldador.Chartboost;
 using peldador.Cloud;
 using peldador.Flurry;
+using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.Databases;
 using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars;
@@ -81,6 +82,10 @@ namespace peldador.MedievalToyWars
         TimeSpan.FromMinutes(double.Parse(services["videoSlotMinutes"], CultureInfo.InvariantCulture)).Ticks, PersistenceBridge.PersistenceManager));
       CloudIdentification.Initialize(services["cloudGameId"], services["cloudHost"]);
       ExternalSettingsManager.Initialize(new HardcodedSettingsObject());
+      if (!SaveManagerAdditions.BroadcastedFirstSessionClosedTheGameOrOpenedLevel())
+      {
+        FirstSessionClosedTheGameOrOpenedFirstLevelListener.Create();
+      }
 
       new GameObject("SoundManager").AddComponent<SoundManager>();
 

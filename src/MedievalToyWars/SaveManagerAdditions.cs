@@ -76,6 +76,11 @@ namespace peldador.MedievalToyWars
             SetFlag(CAN_SHOW_VIDEO_REWARD_KEY, canShow);
         }
 
+        public static bool BroadcastedFirstSessionClosedTheGameOrOpenedLevel()
+        {
+            return GetFlag(BROADCASTED_FIRST_SESSION_KEY, false);
+        }
+
         public static void SetBroadcastedFirstSessionClosedTheGameOrOpenedLevel(bool broadcasted)
         {
             SetFlag(BROADCASTED_FIRST_SESSION_KEY, broadcasted);

@@ -6,7 +6,7 @@ using System.IO;
 namespace UnityEngine
 {
   // What Unity's player loop does, run on demand by the host or a test: settings, scenes, frames and input.
-  public static class Engine
+  public static partial class Engine
   {
     private static string sResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
     private static string sPlayerPrefsPath = Path.Combine(Path.GetTempPath(), "peldador-playerprefs.json");

@@ -13,9 +13,15 @@ using peldador.Cloud;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.Analytics.Events;
+using peldador.MedievalToyWars.Views;
+using peldador.NewToyWars.Finance;
+using peldador.NewToyWars.Levels.Identification;
+using peldador.NewToyWars.Views;
 using peldador.NotificationServices;
 using peldador.NotificationServices.NativeToolkit;
 using peldador.Utils;
+using peldador.Utils.LayerSystem;
+using peldador.tk2d;
 
 namespace Game.Tests
 {
@@ -24,7 +30,7 @@ namespace Game.Tests
     const int FRAMES_PER_SECOND = 30;
 
     // Writes down each event it is given, with the plugin's name.
-    class RecordingPlugin : IAnalyticsPlugin
+    internal class RecordingPlugin : IAnalyticsPlugin
     {
       readonly string mName;
       readonly List<string> mLog;
@@ -51,7 +57,7 @@ namespace Game.Tests
       }
     }
 
-    static string ConsoleOf(Action action)
+    internal static string ConsoleOf(Action action)
     {
       var output = new StringWriter();
       var standard = Console.Out;
@@ -239,6 +245,86 @@ namespace Game.Tests
       Assert.Equal(new[] { second }, service.ScheduledLocalNotifications);
       service.ClearLocalNotifications();
       Assert.Empty(service.ScheduledLocalNotifications);
+    }
+
+    static void TapOnMapFlag(LevelIdentification level)
+    {
+      Engine.LoadScene(Scenes.Map.ToString());
+      Engine.RunFrames(1);
+      ViewsTests.TapOn(UnityEngine.Object.FindObjectOfType<BaseMapView>()[level].gameObject);
+    }
+
+    [Fact]
+    public void TheFirstSessionIsReportedOnceWithItsSecondsButNotForAnAdOrInALaterRun()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      AnalyticsManager.Initialize(new RecordingPlugin("test", log));
+      Engine.RunFrames(3 * FRAMES_PER_SECOND);
+      AdsManager.TryShowVideo(VideoScenario.Store, (result, provider) => { });
+      Engine.RunFrames(1);
+      Assert.True(AdsMediator.Instance.IsShowingVideo);
+      Engine.PauseApplication(true);
+      Engine.RunFrames(10);
+      TapOnMapFlag(new LevelIdentification(0, 0, 0));
+      Engine.PauseApplication(true);
+      Assert.Equal(new[] { "test:FirstSessionClosedTheGameOrOpenedFirstLevel Action=OpenedFirstLevel Seconds=3" }, log.FindAll(e => e.Contains("FirstSession")));
+
+      GameRun.Start(keepSaves: true);
+      Assert.Null(UnityEngine.Object.FindObjectOfType<FirstSessionClosedTheGameOrOpenedFirstLevelListener>());
+
+      GameRun.Start();
+      log.Clear();
+      AnalyticsManager.Initialize(new RecordingPlugin("test", log));
+      Engine.RunFrames(3 * FRAMES_PER_SECOND);
+      Engine.PauseApplication(true);
+      Engine.PauseApplication(true);
+      Assert.Equal(new[] { "test:FirstSessionClosedTheGameOrOpenedFirstLevel Action=ClosedTheGame Seconds=3" }, log);
+    }
+
+    [Fact]
+    public void CampaignAndGateListenersLogEachLevelOpenedAcrossScenesThenOnceWhenTheGameCloses()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      AnalyticsManager.Initialize(new RecordingPlugin("test", log));
+      FinishedCampaignListener.Create(new LevelIdentification(0, 6, 1));
+      UnveiledGateListener.Create(new LevelIdentification(1, 0, 0));
+      Engine.RunFrames(3 * FRAMES_PER_SECOND);
+      TapOnMapFlag(new LevelIdentification(0, 0, 0));
+      Engine.PauseApplication(true);
+      Engine.RunFrames(1);
+      Engine.PauseApplication(true);
+      Assert.Equal(new[] {
+        "test:FinishedCampaign FinishedLevel=0_6_1 Action=OpenedLevel OpenedLevel=0_0_0",
+        "test:UnveiledGate GateLevel=1_0_0 Action=OpenedLevel OpenedLevel=0_0_0",
+        "test:FinishedCampaign FinishedLevel=0_6_1 Action=ClosedTheGame",
+        "test:UnveiledGate GateLevel=1_0_0 Action=ClosedTheGame" }, log.FindAll(e => !e.Contains("FirstSession")));
+    }
+
+    [Fact]
+    public void AVideoOfferedForAnItemGivesTheGemsItLacksOrCancelsWhenDeclined()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      AnalyticsManager.Initialize(new RecordingPlugin("test", log));
+      var diamonds = CurrencyManager.Instance.GetCurrency<BaseCurrencyType>("Diamonds");
+      diamonds.AddValue(3 - diamonds.Value);
+      var closes = new List<bool>();
+      VideoRewardIntent.Create().ShowWhenCantPay(null, "INSUFICIENT_GEMS_WITH_VIDEO_TEXT", "INTERFACE", "UnlockVideoLock", closes.Add, null);
+      Assert.Equal("Not enough gems. Watch a video to get more?", LayerManager.Instance.TopLayer.transform.Find("Text").GetComponent<tk2dTextMesh>().text);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(2);
+      Assert.Equal(new[] { true }, closes);
+      Assert.Equal(3f, diamonds.Value);
+
+      VideoRewardIntent.Create().ShowWhenCantPay(null, "INSUFICIENT_GEMS_WITH_VIDEO_TEXT", "INTERFACE", "UnlockVideoLock", closes.Add, null);
+      ViewsTests.TapOn(LayerManager.Instance.TopLayer.transform.Find("Button1").gameObject);
+      Engine.RunFrames(10);
+      Assert.Equal(new[] { true, false }, closes);
+      Assert.Equal(10f, diamonds.Value);
+      Assert.Contains(log, e => e.StartsWith("test:Video_OfferedTryingToBuy_Question") && e.EndsWith(" WatchedVideo=False ItemName=UnlockVideoLock"));
+      Assert.Contains(log, e => e.StartsWith("test:Video_OfferedTryingToBuy_Question") && e.EndsWith(" WatchedVideo=True ItemName=UnlockVideoLock"));
     }
 
     [Fact]
