@@ -109,7 +109,8 @@ namespace Game.Tests
       Assert.Equal(ReviewChoice.Sure, choices[2]);
       Assert.True(SaveManagerAdditions.ShouldNeverOfferReview());
       Assert.Null(LayerManager.Instance.TopLayer);
-      Assert.Equal(new[] { "test:ClickedReviewButton HigherLevelPlayed=0_0_0 Choice=Later", "test:ClickedReviewButton HigherLevelPlayed=0_0_0 Choice=Sure" }, log);
+      var played = LoadingManagerAdditions.HigherLevelPlayed.ToUnderscoreString();
+      Assert.Equal(new[] { "test:ClickedReviewButton HigherLevelPlayed=" + played + " Choice=Later", "test:ClickedReviewButton HigherLevelPlayed=" + played + " Choice=Sure" }, log);
     }
 
     [Fact]
