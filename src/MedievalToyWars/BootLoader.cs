@@ -70,12 +70,13 @@ namespace peldador.MedievalToyWars
         new AdMobProvider(services["adMobUnitId"]),
         new AppLovinProvider(services["appLovinSdkKey"]),
         new ChartboostProvider() }, float.Parse(services["interstitialCooldown"], CultureInfo.InvariantCulture));
-      AdsMediator.Instance.SetVideoActions(() => SoundManager.Mute(true), () => SoundManager.Mute(SaveManager.IsMuted()), watched => Debug.Log("Video watched: " + watched));
+      AdsMediator.Instance.SetVideoActions(() => SoundController.Mute(true, false), () => SoundController.Mute(SaveManager.IsMuted(), false), watched => Debug.Log("Video watched: " + watched));
       AdsMediator.Instance.SetVideoCooldownManager(new SlotVideoCooldownManager(int.Parse(services["videoSlots"]),
         TimeSpan.FromMinutes(double.Parse(services["videoSlotMinutes"], CultureInfo.InvariantCulture)).Ticks, PersistenceBridge.PersistenceManager));
       CloudIdentification.Initialize(services["cloudGameId"], services["cloudHost"]);
       ExternalSettingsManager.Initialize(new HardcodedSettingsObject());
 
+      SoundController.Initialize();
       new GameObject("SoundManager").AddComponent<SoundManager>();
     }
 

@@ -7,7 +7,7 @@ namespace peldador.MedievalToyWars.Levels
 	/// Turns a drag into the cannon's aim and shot: press starts aiming, the drag from the press
 	/// point gives the launch velocity, release fires while shooting is allowed.
 	/// </summary>
-	public partial class AimListener : MonoBehaviour
+	public class AimListener : MonoBehaviour
 	{
 		[SerializeField]
 		private float _velocityPerUnit = 1f;
@@ -36,7 +36,7 @@ namespace peldador.MedievalToyWars.Levels
 				mHasTarget = false;
 				mPressPoint = MouseWorldPoint();
 				mCannon.StartAiming();
-				PlayStartAimingSound();
+				SoundController.PlayCannonStartAiming(PoolAmmunitionGenerator.AmmunitionToGenerate);
 			}
 
 			if (!mAiming)
@@ -57,7 +57,7 @@ namespace peldador.MedievalToyWars.Levels
 				{
 					var ammunition = PoolAmmunitionGenerator.Instance.CreateAmmunition();
 					mCannon.Fire(ammunition);
-					PlayShotSound(ammunition);
+					SoundController.PlayCannonShot(ammunition);
 				}
 
 				mCannon.EndAiming();
@@ -68,12 +68,5 @@ namespace peldador.MedievalToyWars.Levels
 		{
 			return Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
-
-		/// <summary>
-		/// In AimListenerSounds.cs, once SoundController builds.
-		/// </summary>
-		partial void PlayStartAimingSound();
-
-		partial void PlayShotSound(Ammunition ammunition);
 	}
 }

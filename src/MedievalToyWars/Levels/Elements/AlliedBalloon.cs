@@ -2,6 +2,7 @@ using System;
 using peldador.MedievalToyWars.Effects;
 using peldador.MedievalToyWars.Levels.Elements;
 using peldador.NewToyWars;
+using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.Elements.Pieces;
 using peldador.NewToyWars.Movements;
 using peldador.Utils;

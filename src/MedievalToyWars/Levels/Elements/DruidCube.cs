@@ -3,6 +3,7 @@ using peldador.MedievalToyWars.Effects;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Levels.Elements;
+using peldador.Utils;
 using peldador.Utils.Animations;
 
 namespace peldador.MedievalToyWars.Levels.Elements

@@ -5,18 +5,13 @@ namespace peldador.MedievalToyWars.Levels.Elements
     /// <summary>
     /// A goat: the first blast kills it.
     /// </summary>
-    public partial class Goat : StaticCharacter
+    public class Goat : StaticCharacter
     {
         protected override void OnExplode(Vector3 point, float radius)
         {
             base.OnExplode(point, radius);
 
-            PlayDeathSound();
+            SoundController.PlayDeathSound(this);
         }
-
-        /// <summary>
-        /// In CharacterSounds.cs, once SoundController builds.
-        /// </summary>
-        partial void PlayDeathSound();
     }
 }

@@ -6,7 +6,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
     /// A mage with an eagle; its shield absorbs a blast.
     /// </summary>
     [RequireComponent(typeof(Shielded))]
-    public partial class MageWithEagle : StaticCharacter
+    public class MageWithEagle : StaticCharacter
     {
         private Shielded mShielded;
 
@@ -26,7 +26,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         {
             if (mShielded.IsUsingShield)
             {
-                PlayShieldBreakSound();
+                SoundController.PlayShieldBreakSound(this);
 
                 mShielded.RemoveShield();
             }
@@ -34,15 +34,8 @@ namespace peldador.MedievalToyWars.Levels.Elements
             {
                 base.OnExplode(point, radius);
 
-                PlayDeathSound();
+                SoundController.PlayDeathSound(this);
             }
         }
-
-        /// <summary>
-        /// In CharacterSounds.cs, once SoundController builds.
-        /// </summary>
-        partial void PlayDeathSound();
-
-        partial void PlayShieldBreakSound();
     }
 }

@@ -5,18 +5,13 @@ namespace peldador.MedievalToyWars.Levels.Elements
     /// <summary>
     /// A night elf soldier: the first blast kills it.
     /// </summary>
-    public partial class NightElfSoldier : StaticCharacter
+    public class NightElfSoldier : StaticCharacter
     {
         protected override void OnExplode(Vector3 point, float radius)
         {
             base.OnExplode(point, radius);
 
-            PlayDeathSound();
+            SoundController.PlayDeathSound(this);
         }
-
-        /// <summary>
-        /// In CharacterSounds.cs, once SoundController builds.
-        /// </summary>
-        partial void PlayDeathSound();
     }
 }

@@ -7,7 +7,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
     /// </summary>
     [RequireComponent(typeof(Animator))]
     [RequireComponent(typeof(Shielded))]
-    public partial class Villager : StaticCharacter
+    public class Villager : StaticCharacter
     {
         private Animator mAnimator;
         private Shielded mShielded;
@@ -30,7 +30,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         {
             if (mShielded.IsUsingShield)
             {
-                PlayShieldBreakSound();
+                SoundController.PlayShieldBreakSound(this);
 
                 mShielded.RemoveShield();
             }
@@ -40,15 +40,8 @@ namespace peldador.MedievalToyWars.Levels.Elements
 
                 mAnimator.Play(VillagerAnimations.VillagerDying.ToString());
 
-                PlayDeathSound();
+                SoundController.PlayDeathSound(this);
             }
         }
-
-        /// <summary>
-        /// In CharacterSounds.cs, once SoundController builds.
-        /// </summary>
-        partial void PlayDeathSound();
-
-        partial void PlayShieldBreakSound();
     }
 }

@@ -6,7 +6,7 @@ namespace peldador.MedievalToyWars.Levels.Elements.Teleportation
 	/// A trigger that sends a Teleportable entering it to the paired portal.
 	/// </summary>
 	[RequireComponent(typeof(Collider))]
-	public partial class Portal : MonoBehaviour
+	public class Portal : MonoBehaviour
 	{
 		[SerializeField]
 		private Portal _pairedPortal;
@@ -51,7 +51,7 @@ namespace peldador.MedievalToyWars.Levels.Elements.Teleportation
 			mPassing = teleportable;
 			teleportable.OnEndTeleport += OnPassingEnded;
 			teleportable.Teleport(this, _pairedPortal);
-			PlayPortalEffect();
+			SoundController.PlayPortalEffect();
 		}
 
 		private void OnPassingEnded(Teleportable teleportable, bool destroyedPrematurely)
@@ -66,15 +66,8 @@ namespace peldador.MedievalToyWars.Levels.Elements.Teleportation
 
 		private void Close()
 		{
-			PlayPortalClose();
+			SoundController.PlayPortalClose();
 			Destroy(gameObject);
 		}
-
-		/// <summary>
-		/// In PortalSounds.cs, once SoundController builds.
-		/// </summary>
-		partial void PlayPortalEffect();
-
-		partial void PlayPortalClose();
 	}
 }

@@ -1,0 +1,13 @@
+using System;
+
+namespace peldador.MedievalToyWars
+{
+	/// <summary>
+	/// Beholder animation clips.
+	/// </summary>
+	[Serializable]
+	public enum BeholderAnimations
+    {
+        Dying
+    }
+}

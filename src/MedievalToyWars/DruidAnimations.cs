@@ -1,0 +1,14 @@
+using System;
+
+namespace peldador.MedievalToyWars
+{
+	/// <summary>
+	/// Druid animation states.
+	/// </summary>
+	[Serializable]
+	public enum DruidAnimations
+    {
+        DruidIdle,
+        DruidDying
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace peldador.MedievalToyWars
+{
+	/// <summary>
+	/// Reflector animation states.
+	/// </summary>
+	[Serializable]
+	public enum ReflectorAnimations
+    {
+        Bouncing
+    }
+}
