@@ -1,11 +1,14 @@
+using peldador.MedievalToyWars.Levels.TrajectoryDrawers;
 using peldador.NewToyWars.Levels.Elements;
+using peldador.NewToyWars.Levels.TrajectoryDrawers;
 using UnityEngine;
 
 namespace peldador.MedievalToyWars.Levels
 {
 	/// <summary>
 	/// Turns a drag into the cannon's aim and shot: press starts aiming, the drag from the press
-	/// point gives the launch velocity, release fires while shooting is allowed.
+	/// point gives the launch velocity, release fires while shooting is allowed. While aiming it
+	/// draws the first seconds of the shell's path.
 	/// </summary>
 	public class AimListener : MonoBehaviour
 	{
@@ -15,7 +18,16 @@ namespace peldador.MedievalToyWars.Levels
 		[SerializeField]
 		private float _maximumVelocity = 3.74f;
 
+		/// <summary>
+		/// Seconds of flight the trajectory shows.
+		/// </summary>
+		[SerializeField]
+		private float _trajectoryTime = 0.4f;
+
+		private const int TRAJECTORY_SEGMENTS = 20;
+
 		private Cannon mCannon;
+		private TexturedLineRendererTrajectoryDrawer mTrajectoryDrawer;
 		private bool mAiming;
 		private bool mHasTarget;
 		private Vector3 mPressPoint;
@@ -26,6 +38,15 @@ namespace peldador.MedievalToyWars.Levels
 		{
 			mCannon = GetComponentInChildren<Cannon>();
 			CanShoot = true;
+
+			// Before the controller's Awake, which selects the first shell. The trajectory
+			// components come before this one on the object, so they are awake already.
+			var controller = GetComponent<BallisticLevelController>();
+			mTrajectoryDrawer = GetComponentInChildren<TexturedLineRendererTrajectoryDrawer>();
+			mTrajectoryDrawer.Initialize(controller);
+			GetComponentInChildren<TrajectorySizeModifier>().Initialize(controller);
+			GetComponentInChildren<TrajectoryColorModifier>().Initialize(mCannon);
+			GetComponentInChildren<TrajectoryAnimationModifier>().Initialize(controller, mCannon);
 		}
 
 		private void Update()
@@ -50,6 +71,12 @@ namespace peldador.MedievalToyWars.Levels
 				mHasTarget = mCannon.SetTurretTarget(Vector3.ClampMagnitude(drag, _maximumVelocity), -UnityEngine.Physics.gravity.y) || mHasTarget;
 			}
 
+			if (mHasTarget)
+			{
+				var exit = new Vector3(mCannon.BombExitPosition.x, mCannon.BombExitPosition.y, mCannon.transform.position.z);
+				mTrajectoryDrawer.Draw(new TrajectoryPayload(exit, mCannon.LaunchVelocity, -UnityEngine.Physics.gravity.y, _trajectoryTime, TRAJECTORY_SEGMENTS), CanShoot);
+			}
+
 			if (Input.GetMouseButtonUp(0))
 			{
 				mAiming = false;
@@ -61,6 +88,7 @@ namespace peldador.MedievalToyWars.Levels
 				}
 
 				mCannon.EndAiming();
+				mTrajectoryDrawer.Clear();
 			}
 		}
 
