@@ -77,7 +77,7 @@ namespace peldador.MedievalToyWars
         new AdMobProvider(services["adMobUnitId"]),
         new AppLovinProvider(services["appLovinSdkKey"]),
         new ChartboostProvider() }, float.Parse(services["interstitialCooldown"], CultureInfo.InvariantCulture));
-      AdsMediator.Instance.SetVideoActions(() => SoundManager.Mute(true), () => SoundManager.Mute(SaveManager.IsMuted()), watched => Debug.Log("Video watched: " + watched));
+      AdsMediator.Instance.SetVideoActions(() => SoundController.Mute(true, false), () => SoundController.Mute(SaveManager.IsMuted(), false), watched => Debug.Log("Video watched: " + watched));
       AdsMediator.Instance.SetVideoCooldownManager(new SlotVideoCooldownManager(int.Parse(services["videoSlots"]),
         TimeSpan.FromMinutes(double.Parse(services["videoSlotMinutes"], CultureInfo.InvariantCulture)).Ticks, PersistenceBridge.PersistenceManager));
       CloudIdentification.Initialize(services["cloudGameId"], services["cloudHost"]);
@@ -87,6 +87,7 @@ namespace peldador.MedievalToyWars
         FirstSessionClosedTheGameOrOpenedFirstLevelListener.Create();
       }
 
+      SoundController.Initialize();
       new GameObject("SoundManager").AddComponent<SoundManager>();
 
       LocalizationManager.Initialize(new M2HLocalizationParser(), Application.systemLanguage);
