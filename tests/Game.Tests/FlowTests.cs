@@ -32,7 +32,7 @@ namespace Game.Tests
       Assert.Equal("Killing orcs", TopLayerText("Title"));
       Engine.PressKey(KeyCode.Escape);
       Engine.RunFrames(2);
-      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
 
       controller.Endgame(false, null);
       Assert.True(TutorialManager.NeedsToPlayTutorial(Tutorials.KillingOrcs));
@@ -47,7 +47,7 @@ namespace Game.Tests
 
       LevelScene.Load(level);
       Engine.RunFrames(2);
-      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
     }
 
     [Fact]
@@ -61,7 +61,7 @@ namespace Game.Tests
         counter.AddCounter(level, TUTORIAL_COUNTER);
         LevelScene.Load(level);
         Engine.RunFrames(2);
-        Assert.Null(LayerManager.Instance.TopLayer);
+        Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
 
         counter.AddCounter(level, TUTORIAL_COUNTER);
         counter.AddCounter(level, TUTORIAL_COUNTER);

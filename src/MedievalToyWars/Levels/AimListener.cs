@@ -34,6 +34,15 @@ namespace peldador.MedievalToyWars.Levels
 
 		public bool CanShoot { get; set; }
 
+		/// <summary>
+		/// Seconds of flight the trajectory shows; the HUD lengthens it for the complete trajectory.
+		/// </summary>
+		public float TrajectoryTime
+		{
+			get { return _trajectoryTime; }
+			set { _trajectoryTime = value; }
+		}
+
 		private void Awake()
 		{
 			mCannon = GetComponentInChildren<Cannon>();

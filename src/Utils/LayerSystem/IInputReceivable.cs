@@ -63,6 +63,17 @@ namespace peldador.Utils.LayerSystem
 		}
 
 		/// <summary>
+		/// Stops listening to the taps on that object.
+		/// </summary>
+		protected internal void UnregisterButtonAction(GameObject button)
+		{
+			if (mButtonActions != null)
+			{
+				mButtonActions.RemoveAll(action => action.Button == button);
+			}
+		}
+
+		/// <summary>
 		/// The registered actions of the active buttons whose collider holds the screen point, seen
 		/// through the button's camera.
 		/// </summary>

@@ -6,6 +6,7 @@ using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars.Destroyer;
 using peldador.NewToyWars.Finance;
 using peldador.NewToyWars.Levels;
+using peldador.NewToyWars;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.Utils;
 using peldador.Utils.Animations;

@@ -1,0 +1,75 @@
+using peldador.MedievalToyWars.Levels;
+using peldador.MedievalToyWars.Levels.Elements;
+using peldador.NewToyWars.Finance;
+using peldador.tk2d;
+using peldador.Utils.LayerSystem;
+using peldador.Utils.Typing;
+using UnityEngine;
+
+namespace peldador.MedievalToyWars.Views
+{
+	/// <summary>
+	/// The gameplay HUD: the diamond counter the rewards fly to, and the consumables in use.
+	/// </summary>
+	public partial class HudGameplayView : IInputReceivable
+	{
+		/// <summary>
+		/// Seconds of flight the complete trajectory shows.
+		/// </summary>
+		private const float COMPLETE_TRAJECTORY_TIME = 3f;
+
+		[SerializeField]
+		private MarqueeBehaviour _diamondsCounter;
+
+		[SerializeField]
+		private tk2dTextMesh _diamondsText;
+
+		private BallisticLevelController mLevelController;
+
+		public MarqueeBehaviour DiamondsCurrencyCounter
+		{
+			get { return _diamondsCounter; }
+		}
+
+		private void Awake()
+		{
+			_diamondsCounter.TargetTextMesh = new Tk2dTextMeshContainer(_diamondsText);
+		}
+
+		public override void OnDataPackReceived(object dataPack)
+		{
+			mLevelController = ((HudGameplayDatapack)dataPack).BallisticLevelController;
+		}
+
+		/// <summary>
+		/// Shows the diamonds the player has.
+		/// </summary>
+		public override void OnStart()
+		{
+			float diamonds = CurrencyManager.Instance.GetCurrency<MonetaryCurrencyType>(TypeOfCurrencies.Diamonds.ToString()).Value;
+			_diamondsCounter.StartRunning(diamonds, diamonds, 0.5f);
+		}
+
+		/// <summary>
+		/// Shield: every shield bearer raises its shield. CompleteProjectileTrajectory: the aim
+		/// shows the whole flight.
+		/// </summary>
+		public void UseConsumable(Consumables consumable)
+		{
+			switch (consumable)
+			{
+				case Consumables.Shield:
+					foreach (Shielded shielded in FindObjectsOfType<Shielded>())
+					{
+						shielded.UseShield();
+					}
+					SoundController.PlayShieldUpSound();
+					break;
+
+				case Consumables.CompleteProjectileTrajectory:
+					mLevelController.GetComponent<AimListener>().TrajectoryTime = COMPLETE_TRAJECTORY_TIME;
+					break;
+			}
+		}
+	}
+}
