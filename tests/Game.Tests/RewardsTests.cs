@@ -1,6 +1,17 @@
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Effects;
+using peldador.MedievalToyWars.Levels.Elements;
+using peldador.MedievalToyWars.InterfaceElements;
+using peldador.MedievalToyWars.Views;
+using peldador.NewToyWars;
+using peldador.NewToyWars.Finance;
+using peldador.NewToyWars.Levels.Elements;
+using peldador.Utils.LayerSystem;
+using peldador.Utils.Pause;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.Utils;
 using peldador.Utils.Animations;
@@ -100,6 +111,98 @@ namespace Game.Tests
       Engine.RunFrames(FRAMES_PER_SECOND);
       Assert.Equal(new Vector3(2, 2, 1), box.transform.localScale);
       Assert.Equal(2, ends);
+    }
+
+    static float Diamonds()
+    {
+      return CurrencyManager.Instance.GetCurrency<MonetaryCurrencyType>("Diamonds").Value;
+    }
+
+    [Fact]
+    public void AKilledOrcMayDropADiamondBoxThatATapCreditsCountsAndLogs()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      peldador.Analytics.AnalyticsManager.Initialize(new ServicesTests.RecordingPlugin("test", log));
+      // The shared drop cooldown is static: a drop in an earlier test would hold it.
+      typeof(RandomDiamondDrop).GetField("sIsInCooldown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(2);
+      var orc = GameObject.Find("Orc1");
+      orc.GetComponent<RandomDiamondDrop>().Chance = 1f;
+      float before = Diamonds();
+
+      orc.GetComponent<Character>().Die();
+      Engine.RunFrames(FRAMES_PER_SECOND);
+      var box = Object.FindObjectOfType<DiamondBox>();
+      Assert.Equal(GameplayView.DynamicLayer.transform, box.transform.parent);
+      Assert.InRange(box.transform.position.x, -0.21f, -0.19f);
+      Assert.True(box.GetComponentInChildren<TutorialHand>().gameObject.activeSelf);
+
+      ViewsTests.TapOn(box.gameObject);
+      Assert.Equal(before + 5, Diamonds());
+      Assert.False(SaveManagerAdditions.NeedsToInstructDiamondBox());
+      Assert.Equal(5, PersistenceBridge.PersistenceManager.GetInt32("TotalDiamondsEarnedFromEnemies", 0));
+      Assert.Contains(log, e => e.StartsWith("test:DroppedADiamondChest") && e.Contains("True"));
+      Engine.RunFrames(FRAMES_PER_SECOND * 2);
+      Assert.False(box.gameObject.activeSelf);
+      Assert.Equal((before + 5).ToString(), Object.FindObjectOfType<HudGameplayView>().DiamondsCurrencyCounter.GetComponent<tk2dTextMesh>().text);
+    }
+
+    [Fact]
+    public void PausingHoldsADiamondBoxAndNoHandShowsOnceTaught()
+    {
+      GameRun.Start();
+      SaveManagerAdditions.SetNeedsToInstructDiamondBox(false);
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(2);
+      var box = PoolManager.Instance.PopWithoutPoolElement<DiamondBox>();
+      box.Show(GameplayView.DynamicLayer, Vector3.zero, 5, null, null);
+      Engine.RunFrames(3);
+      PhysicsPauseManager.Instance.Pause();
+      var scale = box.transform.localScale;
+      Assert.NotEqual(Vector3.one, scale);
+      Engine.RunFrames(FRAMES_PER_SECOND);
+      Assert.Equal(scale, box.transform.localScale);
+      PhysicsPauseManager.Instance.Resume();
+      Engine.RunFrames(FRAMES_PER_SECOND * 2);
+      Assert.Equal(Vector3.one, box.transform.localScale);
+      Assert.Equal(0f, box.transform.localPosition.y, 3);
+      Assert.False(box.GetComponentInChildren<TutorialHand>(true).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ACoinBreakingEffectRisesPlaysItsChapterClipFadesOutAndGoesBackToItsPool()
+    {
+      GameRun.Start();
+      var coin = PoolManager.Instance.PopWithoutPoolElement<CoinBreakingEffect>();
+      var sprite = coin.GetComponent<tk2dBaseSprite>();
+      coin.transform.position = Vector3.zero;
+      coin.Play(new ChapterIdentification(1));
+      Assert.Equal(2, sprite.spriteId);
+      string console = ServicesTests.ConsoleOf(() => Engine.RunFrames(FRAMES_PER_SECOND * 2));
+      Assert.Contains("PlaySFX: sfx-star-loss", console);
+      Assert.Equal("C01", coin.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
+      Assert.Equal(0f, sprite.color.a);
+      Assert.False(coin.gameObject.activeSelf);
+
+      coin = PoolManager.Instance.PopWithoutPoolElement<CoinBreakingEffect>();
+      Assert.Equal(1f, coin.GetComponent<tk2dBaseSprite>().color.a);
+    }
+
+    [Fact]
+    public void TheLoadingViewTurnsInputOffAboveTheLayersAndCloseGivesItBack()
+    {
+      GameRun.Start();
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(1);
+      var loading = PoolManager.Instance.PopWithoutPoolElement<LoadingView>();
+      loading.Show();
+      Assert.False(LayerManager.Instance.ListenInputs);
+      Assert.Equal(Camera.main.depth + 1, loading.camera.depth);
+      loading.Close();
+      Assert.True(LayerManager.Instance.ListenInputs);
+      Assert.False(loading.gameObject.activeSelf);
     }
   }
 }
