@@ -4,6 +4,7 @@ using UnityEngine;
 using Xunit;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Effects;
+using peldador.MedievalToyWars.Levels;
 using peldador.MedievalToyWars.Levels.Elements;
 using peldador.MedievalToyWars.InterfaceElements;
 using peldador.MedievalToyWars.Views;
@@ -203,6 +204,29 @@ namespace Game.Tests
       loading.Close();
       Assert.True(LayerManager.Instance.ListenInputs);
       Assert.False(loading.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AWatchedConsumablesVideoUsesEveryConsumableClosesAndLogsTheOffer()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      peldador.Analytics.AnalyticsManager.Initialize(new ServicesTests.RecordingPlugin("test", log));
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(2);
+      var closed = new List<bool>();
+      var view = ViewLoader.Instance.LoadView(ViewsNames.ConsumablesVideoOfferView);
+      LayerManager.Instance.AddLayerOnTop(view, true, new ConsumablesVideoOfferDatapack(ConsumablesVideoOfferType.Help, closed.Add));
+      Assert.Equal("NEED HELP?", view.transform.Find("Title").GetComponent<tk2dTextMesh>().text);
+      Assert.True(Object.FindObjectOfType<BallisticLevelController>().GetComponent<PausableBehaviour>().IsPaused);
+
+      ViewsTests.TapOn(view.transform.Find("WatchVideoButton").gameObject);
+      Engine.RunFrames(5);
+      Assert.Equal(new[] { true }, closed);
+      Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
+      Assert.Equal(3f, Object.FindObjectOfType<AimListener>().TrajectoryTime);
+      Assert.False(Object.FindObjectOfType<BallisticLevelController>().GetComponent<PausableBehaviour>().IsPaused);
+      Assert.Contains(log, e => e.StartsWith("test:Video_OfferedForConsumables") && e.Contains("True"));
     }
   }
 }
