@@ -5,6 +5,10 @@ namespace peldador.MedievalToyWars
 	/// </summary>
 	public enum OpenStoreIntent
 	{
-		FromInsuficientCoinsButton
+		FromInsuficientCoinsButton,
+		/// <summary>
+		/// The store control of a skin card in unlock mode.
+		/// </summary>
+		FromSkinCard
 	}
 }

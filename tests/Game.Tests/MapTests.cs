@@ -1,7 +1,12 @@
 using UnityEngine;
 using Xunit;
 using peldador.MedievalToyWars;
+using peldador.MedievalToyWars.Analytics;
+using peldador.MedievalToyWars.ChapterDecoration;
 using peldador.MedievalToyWars.Messaging;
+using peldador.MedievalToyWars.Store;
+using peldador.MedievalToyWars.Views;
+using peldador.Utils;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Levels;
 using peldador.NewToyWars.Levels.Identification;
@@ -84,6 +89,49 @@ namespace Game.Tests
       Engine.RunFrames(30);
       Assert.Equal("AvailableFlagAppearance", map[level].SpriteAnimator.CurrentClip.name);
       Assert.False(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
+    }
+
+    [Fact]
+    public void AQueuedChapterAdvertisementHoldsTheAnimationsUntilItsCloseControlAndFallsBackToTheAdvertisingText()
+    {
+      GameRun.Start();
+      var level = new LevelIdentification(0, 0, 1);
+      LevelStateManager.SetLevelState(level, LevelStates.Available);
+      SaveManager.SetIsPendingAnimation(level, FlagAnimationType.Available, true);
+      MapMessageCentral.Instance.Add(new AdvertiseChapterMessage(new LevelIdentification(1, 5, 0), CampaignAdvertisingTextType.GateUnlockHint));
+      var map = LoadMap();
+
+      var advertising = LayerManager.Instance.TopLayer.GetComponent<ChapterAdvertisingView>();
+      Assert.NotNull(advertising);
+      Assert.Equal(ChapterDataRetriever.GetTitle(new LevelIdentification(1, 5, 0)), advertising.GetComponentInChildren<BaseChapterCard>().GetComponentInChildren<tk2dTextMesh>().text);
+      advertising.KingChat.FinishTyping();
+      Assert.Equal(LocalizationManager.GetText("KING", "CAMPAIGN_1_5_0_ADVERTISING"), advertising.KingChat.GetComponentInChildren<tk2dTextMesh>().text);
+      Engine.RunFrames(30);
+      Assert.True(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
+
+      ViewsTests.TapOn(advertising.transform.Find("AdvertisingAnchor").GetComponentInChildren<BaseChapterCard>().transform.Find("CloseButton").gameObject);
+      Assert.Null(LayerManager.Instance.TopLayer);
+      Engine.RunFrames(30);
+      Assert.Equal("AvailableFlagAppearance", map[level].SpriteAnimator.CurrentClip.name);
+      Assert.False(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
+    }
+
+    [Fact]
+    public void TheBroadcasterReviewAndInterstitialMessagesPlayInTurnAnInterstitialBeforeItsCooldownIsSkipped()
+    {
+      GameRun.Start();
+      MapMessageCentral.Instance.Add(new FinishLevelEventBroadcasterMessage(new LevelIdentification(0, 6, 0)));
+      MapMessageCentral.Instance.Add(new ShowReviewMessage(new LevelIdentification(0, 6, 0), true));
+      MapMessageCentral.Instance.Add(new ShowInterstitialMessage());
+      MapMessageCentral.Instance.Add(new SimpleMessage("KING", "CAMPAIGN_1_0_0_UNLOCK"));
+      LoadMap();
+
+      Assert.NotNull(Object.FindObjectOfType<FinishedCampaignListener>());
+      GameObject review = LayerManager.Instance.TopLayer;
+      Assert.Equal("PopupView(Clone)", review.name);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Assert.Equal("KingChatView(Clone)", LayerManager.Instance.TopLayer.name);
     }
   }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using peldador.NewToyWars.Levels.Identification;
+using peldador.NewToyWars.Store;
 using peldador.Utils;
 using Keys = LocalizationReferences.Keys;
 
@@ -11,6 +12,8 @@ namespace peldador.MedievalToyWars.Store
     /// </summary>
     public static class StoreConfiguration
     {
+        private const string CARDS_FOLDER = "Prefabs/Store/";
+
         public static readonly IDictionary<LevelIdentification, ChapterStoreItem> BUYABLE_CHAPTERS_ITEMS = new ChapterStoreItem[]
         {
             new ChapterStoreItem(new LevelIdentification(0, 6, 0)),
@@ -55,5 +58,14 @@ namespace peldador.MedievalToyWars.Store
             new CannonStoreItem("Epic", Keys.EPIC_CANNON_NAME),
             new CannonStoreItem("Legendary", Keys.LEGENDARY_CANNON_NAME)
         }.ToDictionary(item => item.Alias);
+
+        /// <summary>
+        /// The card builders of the tables above, declared after them.
+        /// </summary>
+        public static readonly IStoreBuilder<ChapterStoreItem, BaseChapterCard> CHAPTER_POPUP_BUILDER = new StoreBuilder<ChapterStoreItem, BaseChapterCard>(CARDS_FOLDER + "ChapterCard", BUYABLE_CHAPTERS_ITEMS.Values);
+
+        public static readonly IStoreBuilder<HatStoreItem, HatCard> HAT_STORE_BUILDER = new StoreBuilder<HatStoreItem, HatCard>(CARDS_FOLDER + "HatCard", HATS_ITEMS.Values);
+
+        public static readonly IStoreBuilder<CannonStoreItem, CannonCard> CANNON_STORE_BUILDER = new StoreBuilder<CannonStoreItem, CannonCard>(CARDS_FOLDER + "CannonCard", CANNONS_ITEMS.Values);
     }
 }

@@ -13,7 +13,18 @@ namespace peldador.NewToyWars.Store
 		public TStoreItem StoreItem
 		{
 			get { return _storeItem; }
-			internal set { _storeItem = value; }
+			internal set
+			{
+				_storeItem = value;
+				OnStoreItemBound();
+			}
+		}
+
+		/// <summary>
+		/// Shows the bound item; called by the builder.
+		/// </summary>
+		protected virtual void OnStoreItemBound()
+		{
 		}
 
 		public abstract void Remove();

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using peldador.Ads;
+using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars.Databases;
@@ -51,6 +53,12 @@ namespace peldador.NewToyWars.Views
 
         private readonly SortedDictionary<LevelIdentification, LevelShortcut> mFlags = new SortedDictionary<LevelIdentification, LevelShortcut>();
         private readonly Dictionary<MapElementIdentification, MapElementShortcut> mMapElements = new Dictionary<MapElementIdentification, MapElementShortcut>();
+
+        /// <summary>
+        /// The animations wait for the messages, and play once.
+        /// </summary>
+        private bool mPlayingMessage;
+        private bool mAnimationsStarted;
 
         public MapElementShortcut this[MapElementIdentification mapElementIdentification]
         {
@@ -137,10 +145,15 @@ namespace peldador.NewToyWars.Views
 
         /// <summary>
         /// Plays the pending flag animations, flag after flag in level order, waiting for each;
-        /// then every flag is ready.
+        /// then every flag is ready. Once a map load, and not while a message is shown.
         /// </summary>
         public void PlayAnimations()
         {
+            if (mPlayingMessage || mAnimationsStarted)
+            {
+                return;
+            }
+            mAnimationsStarted = true;
             StartCoroutine(PlayPendingAnimations());
         }
 
@@ -181,6 +194,7 @@ namespace peldador.NewToyWars.Views
         private void PlayNextMessage()
         {
             BaseMessage message = MapMessageCentral.Instance.TakeNext();
+            mPlayingMessage = message != null;
             if (message == null)
             {
                 PlayAnimations();
@@ -216,6 +230,38 @@ namespace peldador.NewToyWars.Views
                         return;
                     }
                 }
+                onPlayed();
+            }
+            else if (message is AdvertiseChapterMessage)
+            {
+                // The view plays the held animations itself when it closes; the next message
+                // comes first when there is one.
+                AdvertiseChapterMessage advertiseChapterMessage = (AdvertiseChapterMessage)message;
+                GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterAdvertisingView);
+                view.GetComponent<ChapterAdvertisingView>().OnClose += advertisingView => onPlayed();
+                LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(advertiseChapterMessage.LevelConstraint, MedievalToyWars.SellChapterIntent.FromOtherCampaignOffer, advertiseChapterMessage.TextType));
+            }
+            else if (message is ShowInterstitialMessage)
+            {
+                // The mediator skips the show, without calling back, before its cooldown.
+                bool returned = false;
+                AdsMediator.Instance.ShowInterstitial((result, provider) =>
+                {
+                    returned = true;
+                    onPlayed();
+                });
+                if (!returned && !AdsMediator.Instance.IsShowingInterstitial)
+                {
+                    onPlayed();
+                }
+            }
+            else if (message is ShowReviewMessage)
+            {
+                ReviewDialogCreator.ShowReviewDialog(choice => onPlayed());
+            }
+            else if (message is FinishLevelEventBroadcasterMessage)
+            {
+                FinishedCampaignListener.Create(((FinishLevelEventBroadcasterMessage)message).LevelIdentification);
                 onPlayed();
             }
             else

@@ -63,6 +63,19 @@ namespace peldador.Utils.LayerSystem
 		}
 
 		/// <summary>
+		/// Listens to the taps on a button given by itself, for parts whose buttons share a name
+		/// (the cards of a list).
+		/// </summary>
+		internal void RegisterButtonAction(GameObject button, Action<GameObject> onPress, Action<GameObject> onRelease)
+		{
+			if (mButtonActions == null)
+			{
+				mButtonActions = new List<ButtonAction>();
+			}
+			mButtonActions.Add(new ButtonAction { Button = button, OnPress = onPress, OnRelease = onRelease });
+		}
+
+		/// <summary>
 		/// The registered actions of the active buttons whose collider holds the screen point, seen
 		/// through the button's camera.
 		/// </summary>
