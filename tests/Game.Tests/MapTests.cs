@@ -3,6 +3,7 @@ using Xunit;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.ChapterDecoration;
+using peldador.MedievalToyWars.Map;
 using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Store;
 using peldador.MedievalToyWars.Views;
@@ -132,6 +133,22 @@ namespace Game.Tests
       Engine.PressKey(KeyCode.Escape);
       Engine.RunFrames(1);
       Assert.Equal("KingChatView(Clone)", LayerManager.Instance.TopLayer.name);
+    }
+
+    [Fact]
+    public void AMapIndicatorStaysAtTheViewsEdgeTowardsAnOffScreenFlagAndHidesWhenItIsInView()
+    {
+      GameRun.Start();
+      var map = LoadMap();
+      var far = map[new LevelIdentification(0, 5, 0)];
+      var indicator = MapIndicatorManager.CreateMapIndicator();
+      indicator.BeginTrack(far.SpriteAnimator.renderer, MapIndicatorType.Swords);
+      var icon = indicator.GetComponentInChildren<tk2dBaseSprite>(true);
+      Assert.True(icon.gameObject.activeSelf);
+      Assert.Equal(Camera.main.transform.position.x + Camera.main.orthographicSize * Camera.main.aspect - 0.5f, indicator.transform.position.x, 3);
+      map.Focus(far.transform.position);
+      Engine.RunFrames(1);
+      Assert.False(icon.gameObject.activeSelf);
     }
   }
 }
