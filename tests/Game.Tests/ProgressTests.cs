@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 using peldador.MedievalToyWars;
+using peldador.MedievalToyWars.ChapterDecoration;
 using peldador.MedievalToyWars.GamingSocialNetwork;
 using peldador.MedievalToyWars.Levels;
 using peldador.MedievalToyWars.Map;
@@ -226,6 +227,20 @@ namespace Game.Tests
       bool? signedIn = null;
       SocialNetwork.Authenticate(success => signedIn = success);
       Assert.False(signedIn);
+    }
+
+    [Fact]
+    public void ChapterDataNamesTheChaptersAssetsAndStoreEntries()
+    {
+      GameRun.Start();
+      var gate = L(1, 0, 0);
+      Assert.Equal("SpecificGuiElements_C01", ChapterDataRetriever.GetSpecificGuiElementsCollectionName(gate));
+      Assert.Equal("C01", ChapterDataRetriever.GetCoinBreakingAnimationName(gate));
+      Assert.Equal("bg_coinC01", ChapterDataRetriever.GetCoinBackgroundName(gate));
+      Assert.Equal("Chapter 1", ChapterDataRetriever.GetTitle(gate));
+      Assert.Equal("Campaign1_0_0", ChapterDataRetriever.GetChapterStoreAlias(gate));
+      Assert.Equal(new Color(0f, 1f, 0f, 1f), ChapterDataRetriever.GetCurrencyTextColor(L(2, 5, 0)));
+      Assert.Throws<IndexOutOfRangeException>(() => ChapterDataRetriever.GetLostLevelMarkColor(L(3, 0, 0)));
     }
   }
 }

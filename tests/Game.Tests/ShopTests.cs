@@ -9,6 +9,7 @@ using peldador.MedievalToyWars.Skins;
 using peldador.MedievalToyWars.Store;
 using peldador.NewToyWars.Finance;
 using peldador.NewToyWars.Finance.Shopping;
+using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.Purchasing;
 using peldador.Utils;
@@ -98,6 +99,12 @@ namespace Game.Tests
       SkinCentral.SetIsCannonAvailable("Tribal", true);
       Assert.True(StoreConfiguration.CANNONS_ITEMS["Tribal"].UseSkin());
       Assert.Equal("Tribal", SkinCentral.GetActualCannon());
+      LevelScene.Load(new LevelIdentification(0, 0, 0));
+      Engine.RunFrames(1);
+      var cannon = Object.FindObjectOfType<Cannon>();
+      Assert.Equal(1, GameObject.Find("Cannon").GetComponent<tk2dBaseSprite>().spriteId);
+      Assert.Equal(new Vector2(0.1f, 0.05f), cannon.BombExitOffset);
+      Assert.Equal(new Vector2(0.02f, 0.1f), (Vector2)cannon.transform.Find("Turret").localPosition);
       Assert.Equal(new[] { "Paladin", "Tribal" }, equipped);
       SkinCentral.OnSkinEquip -= onEquip;
     }
