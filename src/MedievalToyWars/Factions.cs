@@ -9,7 +9,6 @@ namespace peldador.MedievalToyWars
 	public enum Factions
 	{
 		Ally,
-		Enemy,
-		Neutral
+		Enemy
 	}
 }
