@@ -228,5 +228,26 @@ namespace Game.Tests
       Assert.False(Object.FindObjectOfType<BallisticLevelController>().GetComponent<PausableBehaviour>().IsPaused);
       Assert.Contains(log, e => e.StartsWith("test:Video_OfferedForConsumables") && e.Contains("True"));
     }
+
+    [Fact]
+    public void BuyingAnAdvertisedConsumableWithDiamondsUsesItClosesAndLogsTheOffer()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      peldador.Analytics.AnalyticsManager.Initialize(new ServicesTests.RecordingPlugin("test", log));
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(2);
+      CurrencyManager.Instance.GetCurrency<MonetaryCurrencyType>("Diamonds").AddValue(10 - Diamonds());
+      var view = ViewLoader.Instance.LoadView(ViewsNames.ConsumableAdvertisingView);
+      LayerManager.Instance.AddLayerOnTop(view, true, new ConsumableAdvertisingDatapack(Consumables.CompleteProjectileTrajectory));
+      Assert.Equal("5", view.transform.Find("ConsumablePrice").GetComponent<tk2dTextMesh>().text);
+      Assert.Equal((int)ConsumableAdvertisingIcon.CompleteProjectileTrajectory, view.transform.Find("ConsumableArt").GetComponent<tk2dBaseSprite>().spriteId);
+
+      ViewsTests.TapOn(view.transform.Find("BuyButton").gameObject);
+      Assert.Equal(5f, Diamonds());
+      Assert.Equal(3f, Object.FindObjectOfType<AimListener>().TrajectoryTime);
+      Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
+      Assert.Contains(log, e => e.StartsWith("test:") && e.Contains("Trajectory") && e.Contains("True"));
+    }
   }
 }
