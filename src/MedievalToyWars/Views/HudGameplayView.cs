@@ -1,3 +1,5 @@
+using System;
+using peldador.MedievalToyWars.Finance.Shopping;
 using peldador.MedievalToyWars.Levels;
 using peldador.MedievalToyWars.Levels.Elements;
 using peldador.NewToyWars.Finance;
@@ -11,7 +13,7 @@ namespace peldador.MedievalToyWars.Views
 	/// <summary>
 	/// The gameplay HUD: the diamond counter the rewards fly to, and the consumables in use.
 	/// </summary>
-	public partial class HudGameplayView : IInputReceivable
+	public class HudGameplayView : IInputReceivable
 	{
 		/// <summary>
 		/// Seconds of flight the complete trajectory shows.
@@ -70,6 +72,19 @@ namespace peldador.MedievalToyWars.Views
 					mLevelController.GetComponent<AimListener>().TrajectoryTime = COMPLETE_TRAJECTORY_TIME;
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Buys the consumable with diamonds, offering a video or the store when short (as
+		/// TryBuyItWithDiamonds), then uses it; else the default cannot-buy message.
+		/// </summary>
+		public void TryToUseConsumableBuying(Consumables consumable, bool offerVideo, bool offerStore, Action onUsed)
+		{
+			this.TryBuyItWithDiamonds(consumable.ToShopPackageAlias().ToString(), offerVideo, offerStore, () =>
+			{
+				UseConsumable(consumable);
+				onUsed();
+			}, ShoppingManagerExtensions.ShowDefaultCantBuyMessage);
 		}
 	}
 }
