@@ -150,5 +150,18 @@ namespace Game.Tests
       Engine.RunFrames(1);
       Assert.False(icon.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void TheCongratulationsOfAFinishedCampaignShowTheChapterCompletedViewAndTheNextMessageWaitsForIt()
+    {
+      GameRun.Start();
+      MapMessageCentral.Instance.Add(new CongratulateEndGameMessage(new LevelIdentification(2, 6, 0)));
+      MapMessageCentral.Instance.Add(new SimpleMessage("KING", "CAMPAIGN_1_0_0_UNLOCK"));
+      LoadMap();
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<ChapterCompletedView>());
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Assert.Equal("KingChatView(Clone)", LayerManager.Instance.TopLayer.name);
+    }
   }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using peldador.Analytics;
 using peldador.M2HLocalization;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Views;
@@ -161,6 +163,30 @@ namespace Game.Tests
       mesh.FormatTextMeshFollowingTemplate("SHORT");
       Assert.Equal("SHORT", mesh.text);
       Assert.Equal(1f, mesh.scale.x);
+    }
+
+    [Fact]
+    public void TheChapterCompletedViewShowsItsAuraAndOffersTheReviewUntilItIsTakenLoggingHowItWasLeft()
+    {
+      GameRun.Start();
+      var log = new List<string>();
+      AnalyticsManager.Initialize(new ServicesTests.RecordingPlugin("test", log));
+      GameObject view = ViewLoader.Instance.LoadView(ViewsNames.ChapterCompletedView);
+      string console = ServicesTests.ConsoleOf(() => LayerManager.Instance.AddLayerOnTop(view, true, null));
+      Assert.Contains("SoundManager.PlaySFX: sfx-unlock", console);
+      Assert.True(view.transform.Find("OuterAura").gameObject.activeSelf);
+      Assert.True(view.GetComponentInChildren<ParticleSystem>().isPlaying);
+      TapOn(view.transform.Find("ReviewButton").gameObject);
+      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.True(SaveManagerAdditions.ShouldNeverOfferReview());
+
+      view = ViewLoader.Instance.LoadView(ViewsNames.ChapterCompletedView);
+      LayerManager.Instance.AddLayerOnTop(view, true, null);
+      Assert.False(view.transform.Find("ReviewButton").gameObject.activeSelf);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
+      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.Equal(new[] { "test:OpenedEndgamePopUp Option=Rate", "test:OpenedEndgamePopUp Option=Closed" }, log.FindAll(e => e.Contains("Endgame")));
     }
   }
 }

@@ -62,7 +62,7 @@ namespace peldador.MedievalToyWars.Views
         {
             // The view closes with true only on the success callback; a failed purchase shows the
             // default message and leaves the view open.
-            this.TryBuyItWithDiamonds(UNLOCK_VIDEO_LOCK_SHOP_GOOD, false, true, () => Close(true), ShoppingManagerExtensions.ShowDefaultCantBuyMessage, mLevelIdentification);
+            this.TryBuyItWithDiamonds(UNLOCK_VIDEO_LOCK_SHOP_GOOD, false, false, () => Close(true), ShoppingManagerExtensions.ShowDefaultCantBuyMessage, mLevelIdentification);
         }
        
 

@@ -264,6 +264,12 @@ namespace peldador.NewToyWars.Views
                 FinishedCampaignListener.Create(((FinishLevelEventBroadcasterMessage)message).LevelIdentification);
                 onPlayed();
             }
+            else if (message is CongratulateEndGameMessage)
+            {
+                GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterCompletedView);
+                view.GetComponent<ChapterCompletedView>().OnClose += completedView => onPlayed();
+                LayerManager.Instance.AddLayerOnTop(view, true, null);
+            }
             else
             {
                 Debug.Log("Map: " + message.GetType().Name + " is not played");
