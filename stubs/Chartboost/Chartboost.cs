@@ -91,13 +91,5 @@ namespace ChartboostSDK
 
   public enum CBImpressionError
   {
-    Internal,
-    InternetUnavailable,
-    TooManyConnections,
-    WrongOrientation,
-    FirstSessionInterstitialsDisabled,
-    NetworkFailure,
-    NoAdFound,
-    SessionNotStarted
   }
 }

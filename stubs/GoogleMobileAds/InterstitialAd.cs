@@ -56,6 +56,5 @@ namespace GoogleMobileAds.Api
 
   public class AdFailedToLoadEventArgs : EventArgs
   {
-    public string Message { get; set; }
   }
 }

@@ -18,31 +18,18 @@ namespace UnityEngine
       set { if (_mGameObject != null) _mGameObject.tag = value; }
     }
 
-    public bool CompareTag(string tagName) { return _mGameObject != null && _mGameObject.CompareTag(tagName); }
-
-    public Component GetComponent(Type type) { return _mGameObject != null ? _mGameObject.GetComponent(type) : null; }
     public T GetComponent<T>() { return _mGameObject != null ? _mGameObject.GetComponent<T>() : default(T); }
     public T[] GetComponents<T>() { return _mGameObject != null ? _mGameObject.GetComponents<T>() : new T[0]; }
-    public Component[] GetComponents(Type type) { return _mGameObject != null ? _mGameObject.GetComponents(type) : new Component[0]; }
     public T GetComponentInChildren<T>() { return _mGameObject != null ? _mGameObject.GetComponentInChildren<T>() : default(T); }
     public T GetComponentInChildren<T>(bool includeInactive) { return _mGameObject != null ? _mGameObject.GetComponentInChildren<T>(includeInactive) : default(T); }
-    public Component GetComponentInChildren(Type type) { return _mGameObject != null ? _mGameObject.GetComponentInChildren(type) : null; }
     public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
     public T[] GetComponentsInChildren<T>(bool includeInactive) { return _mGameObject != null ? _mGameObject.GetComponentsInChildren<T>(includeInactive) : new T[0]; }
     public T GetComponentInParent<T>() { return _mGameObject != null ? _mGameObject.GetComponentInParent<T>() : default(T); }
-    public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-    public T[] GetComponentsInParent<T>(bool includeInactive) { return _mGameObject != null ? _mGameObject.GetComponentsInParent<T>(includeInactive) : new T[0]; }
-
-    public void SendMessage(string methodName) { Runtime.SendMessage(_mGameObject, methodName, null, false); }
-    public void SendMessage(string methodName, object value) { Runtime.SendMessage(_mGameObject, methodName, value, true); }
 
     public Renderer renderer { get { return GetComponent<Renderer>(); } }
     public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
     public Collider collider { get { return GetComponent<Collider>(); } }
     public Camera camera { get { return GetComponent<Camera>(); } }
-    public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-    public Animation animation { get { return GetComponent<Animation>(); } }
-    public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
   }
 
   public class Behaviour : Component
@@ -59,11 +46,6 @@ namespace UnityEngine
         MonoBehaviour mb = this as MonoBehaviour;
         if (mb != null) Runtime.Refresh(mb);
       }
-    }
-
-    public bool isActiveAndEnabled
-    {
-      get { return _mEnabled && _mGameObject != null && _mGameObject.activeInHierarchy; }
     }
   }
 
@@ -93,34 +75,10 @@ namespace UnityEngine
       return co;
     }
 
-    public Coroutine StartCoroutine_Auto(IEnumerator routine)
-    {
-      return StartCoroutine(routine);
-    }
-
-    public void StopCoroutine(IEnumerator routine)
-    {
-      if (_mCoroutines == null) return;
-      foreach (Coroutine co in _mCoroutines.ToArray())
-      {
-        if (co._mRoutine == routine) Coroutines.Finish(co);
-      }
-    }
-
-    public void StopCoroutine(Coroutine routine)
-    {
-      if (routine != null && routine._mOwner == this) Coroutines.Finish(routine);
-    }
-
     public void StopAllCoroutines()
     {
       if (_mCoroutines == null) return;
       foreach (Coroutine co in _mCoroutines.ToArray()) Coroutines.Finish(co);
-    }
-
-    public static void print(object message)
-    {
-      Debug.Log(message);
     }
   }
 
@@ -157,10 +115,6 @@ namespace UnityEngine
   }
 
   public sealed class WaitForEndOfFrame : YieldInstruction
-  {
-  }
-
-  public sealed class WaitForFixedUpdate : YieldInstruction
   {
   }
 
@@ -272,12 +226,6 @@ namespace UnityEngine
     }
   }
 
-  public enum Space
-  {
-    World = 0,
-    Self = 1
-  }
-
   public class Transform : Component, IEnumerable
   {
     [NonSerialized] internal Vector3 _mLocalPosition = Vector3.zero;
@@ -291,7 +239,6 @@ namespace UnityEngine
     }
 
     public Vector3 localPosition { get { return _mLocalPosition; } set { _mLocalPosition = value; } }
-    public Quaternion localRotation { get { return _mLocalRotation; } set { _mLocalRotation = value; } }
     public Vector3 localScale { get { return _mLocalScale; } set { _mLocalScale = value; } }
 
     public Vector3 position
@@ -306,26 +253,12 @@ namespace UnityEngine
       set { _mLocalRotation = _mParent == null ? value : Quaternion.Inverse(_mParent.rotation) * value; }
     }
 
-    public Vector3 eulerAngles
-    {
-      get { return rotation.eulerAngles; }
-      set { rotation = Quaternion.Euler(value); }
-    }
-
-    public Vector3 localEulerAngles
-    {
-      get { return _mLocalRotation.eulerAngles; }
-      set { _mLocalRotation = Quaternion.Euler(value); }
-    }
-
     public Vector3 lossyScale
     {
       get { return _mParent == null ? _mLocalScale : Vector3.Scale(_mParent.lossyScale, _mLocalScale); }
     }
 
     public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-    public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-    public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.FromToRotation(Vector3.forward, value); } }
 
     public Transform parent
     {
@@ -344,11 +277,6 @@ namespace UnityEngine
     }
 
     public int childCount { get { return _mChildren.Count; } }
-
-    public void SetParent(Transform newParent)
-    {
-      SetParent(newParent, true);
-    }
 
     public void SetParent(Transform newParent, bool worldPositionStays)
     {
@@ -418,80 +346,16 @@ namespace UnityEngine
       return false;
     }
 
-    public void DetachChildren()
-    {
-      foreach (Transform child in _mChildren.ToArray()) child.SetParent(null, true);
-    }
-
-    public int GetSiblingIndex()
-    {
-      return _mParent == null ? 0 : _mParent._mChildren.IndexOf(this);
-    }
-
-    public void SetSiblingIndex(int index)
-    {
-      if (_mParent == null) return;
-      _mParent._mChildren.Remove(this);
-      _mParent._mChildren.Insert(Mathf.Clamp(index, 0, _mParent._mChildren.Count), this);
-    }
-
-    public void SetAsFirstSibling() { SetSiblingIndex(0); }
-    public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
     public Vector3 TransformPoint(Vector3 point)
     {
       Vector3 inParent = _mLocalPosition + _mLocalRotation * Vector3.Scale(_mLocalScale, point);
       return _mParent == null ? inParent : _mParent.TransformPoint(inParent);
     }
 
-    public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
-
     public Vector3 InverseTransformPoint(Vector3 point)
     {
       Vector3 inParent = _mParent == null ? point : _mParent.InverseTransformPoint(point);
       return Divide(Quaternion.Inverse(_mLocalRotation) * (inParent - _mLocalPosition), _mLocalScale);
-    }
-
-    public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-    public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-    public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-    public Vector3 TransformVector(Vector3 vector) { return TransformPoint(vector) - TransformPoint(Vector3.zero); }
-    public Vector3 InverseTransformVector(Vector3 vector) { return InverseTransformPoint(vector) - InverseTransformPoint(Vector3.zero); }
-
-    public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-    public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-    public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-    public void Translate(Vector3 translation, Space relativeTo)
-    {
-      position += relativeTo == Space.World ? translation : TransformDirection(translation);
-    }
-
-    public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-    public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-    public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-
-    public void Rotate(Vector3 eulerAngles, Space relativeTo)
-    {
-      Quaternion q = Quaternion.Euler(eulerAngles);
-      if (relativeTo == Space.Self) _mLocalRotation = _mLocalRotation * q;
-      else rotation = q * rotation;
-    }
-
-    public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-    public void Rotate(Vector3 axis, float angle, Space relativeTo)
-    {
-      Quaternion q = Quaternion.AngleAxis(angle, axis);
-      if (relativeTo == Space.Self) _mLocalRotation = _mLocalRotation * q;
-      else rotation = q * rotation;
-    }
-
-    public void RotateAround(Vector3 point, Vector3 axis, float angle)
-    {
-      Quaternion q = Quaternion.AngleAxis(angle, axis);
-      position = point + q * (position - point);
-      rotation = q * rotation;
     }
 
     public IEnumerator GetEnumerator()
@@ -518,13 +382,7 @@ namespace UnityEngine
 
     public bool orthographic = true;
     public float orthographicSize = 5f;
-    public float fieldOfView = 60f;
-    public float nearClipPlane = 0.3f;
-    public float farClipPlane = 1000f;
     public float depth;
-    public int cullingMask = -1;
-    public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-    public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
     // The first enabled camera of an active object tagged "MainCamera", else the first enabled active camera.
     public static Camera main
@@ -547,27 +405,13 @@ namespace UnityEngine
       }
     }
 
-    public static Camera current { get { return null; } }
-
-    public static Camera[] allCameras
-    {
-      get { return FindObjectsOfType<Camera>(); }
-    }
-
     public float aspect
     {
       get { return _mAspect > 0f ? _mAspect : (float)Engine.ScreenWidth / Engine.ScreenHeight; }
       set { _mAspect = value; }
     }
 
-    public void ResetAspect()
-    {
-      _mAspect = -1f;
-    }
-
-    public int pixelWidth { get { return Engine.ScreenWidth; } }
     public int pixelHeight { get { return Engine.ScreenHeight; } }
-    public Rect pixelRect { get { return new Rect(0f, 0f, Engine.ScreenWidth, Engine.ScreenHeight); } }
 
     // Orthographic mapping from the camera's position (its rotation is ignored): screen (0,0) is bottom-left.
     public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -590,22 +434,6 @@ namespace UnityEngine
       return new Vector3(x, y, position.z - cam.z);
     }
 
-    public Vector3 ViewportToWorldPoint(Vector3 position)
-    {
-      return ScreenToWorldPoint(new Vector3(position.x * Engine.ScreenWidth, position.y * Engine.ScreenHeight, position.z));
-    }
-
-    public Vector3 WorldToViewportPoint(Vector3 position)
-    {
-      Vector3 s = WorldToScreenPoint(position);
-      return new Vector3(s.x / Engine.ScreenWidth, s.y / Engine.ScreenHeight, s.z);
-    }
-
-    public Ray ScreenPointToRay(Vector3 position)
-    {
-      return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane)), transform.forward);
-    }
-
     // True when a world point lies inside this camera's orthographic rectangle.
     internal bool SeesPoint(Vector3 point)
     {
@@ -618,24 +446,6 @@ namespace UnityEngine
 
   public class ScriptableObject : Object
   {
-    public static T CreateInstance<T>() where T : ScriptableObject
-    {
-      return (T)CreateInstance(typeof(T));
-    }
-
-    public static ScriptableObject CreateInstance(Type type)
-    {
-      ScriptableObject so = CreateSilently(type);
-      if (so != null) Awaken(so);
-      return so;
-    }
-
-    public static ScriptableObject CreateInstance(string className)
-    {
-      Type t = Resources.FindType(className);
-      return t == null ? null : CreateInstance(t);
-    }
-
     internal static ScriptableObject CreateSilently(Type type)
     {
       if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
@@ -667,7 +477,6 @@ namespace UnityEngine
     internal string _mText = "";
 
     public string text { get { return _mText; } }
-    public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_mText); } }
     public override string ToString() { return _mText; }
   }
 

@@ -249,14 +249,8 @@ namespace UnityEngine
 
     // Scaled; inside FixedUpdate it is the fixed step, as in Unity.
     public static float deltaTime { get { return sInFixedStep ? sFixedDeltaTime : sDeltaTime; } }
-    public static float smoothDeltaTime { get { return sDeltaTime; } }
     public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
     public static float time { get { return (float)(sInFixedStep ? sFixedTime : sTime); } }
-    public static float fixedTime { get { return (float)sFixedTime; } }
-    public static float unscaledTime { get { return (float)sUnscaledTime; } }
-    public static float timeSinceLevelLoad { get { return (float)(sTime - sLevelLoadTime); } }
-    // Simulated: the unscaled time the driver has run, so runs are repeatable.
-    public static float realtimeSinceStartup { get { return (float)sUnscaledTime; } }
     // The number of the current frame (1 during the first frame); between frames, the last one run.
     public static int frameCount { get { return sFrameCount; } }
 
@@ -301,31 +295,7 @@ namespace UnityEngine
     internal static string sLoadedLevelName = "";
 
     public static string loadedLevelName { get { return sLoadedLevelName; } }
-    public static bool isLoadingLevel { get { return false; } }
-    public static bool isEditor { get { return false; } }
-    public static bool isPlaying { get { return true; } }
-    public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
     public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-    public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-    public static string bundleIdentifier { get { return ""; } }
-    public static string version { get { return "1.0"; } }
-    public static string unityVersion { get { return "4.6.0f1"; } }
-    public static int targetFrameRate { get; set; } = -1;
-    public static bool runInBackground { get; set; }
-
-    public static string persistentDataPath
-    {
-      get
-      {
-        string path = Path.Combine(Path.GetTempPath(), "peldador-data");
-        Directory.CreateDirectory(path);
-        return path;
-      }
-    }
-
-    public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-    public static string dataPath { get { return AppContext.BaseDirectory; } }
-    public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
     public static void LoadLevel(string name)
     {
@@ -336,25 +306,10 @@ namespace UnityEngine
     {
       Debug.Log("OpenURL: " + url);
     }
-
-    public static void Quit()
-    {
-      Debug.Log("Application.Quit");
-    }
   }
 
   public static class Screen
   {
-    public static int width { get { return Engine.ScreenWidth; } }
     public static int height { get { return Engine.ScreenHeight; } }
-    public static float dpi { get { return 160f; } }
-    public static int sleepTimeout { get; set; }
-    public static bool fullScreen { get; set; } = true;
-  }
-
-  public static class SleepTimeout
-  {
-    public const int NeverSleep = -1;
-    public const int SystemSetting = -2;
   }
 }

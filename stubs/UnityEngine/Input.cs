@@ -5,18 +5,8 @@ namespace UnityEngine
 {
   public enum KeyCode
   {
-    None = 0,
-    Backspace = 8,
-    Tab = 9,
-    Return = 13,
     Escape = 27,
-    Space = 32,
-    Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-    A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-    Delete = 127,
-    UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-    Menu = 319,
-    Mouse0 = 323, Mouse1, Mouse2
+    Mouse0 = 323, Mouse2 = 325
   }
 
   public static class Input
@@ -33,12 +23,7 @@ namespace UnityEngine
     private static HashSet<KeyCode> sKeysDown = new HashSet<KeyCode>();
 
     public static Vector3 mousePosition { get { return sMousePosition; } }
-    public static int touchCount { get { return 0; } }
-    public static bool multiTouchEnabled { get; set; }
-    public static bool anyKey { get { return sKeysDown.Count > 0 || sHeld[0] || sHeld[1] || sHeld[2]; } }
-    public static bool anyKeyDown { get { return sKeysDown.Count > 0 || sDown[0] || sDown[1] || sDown[2]; } }
 
-    public static bool GetMouseButton(int button) { return Valid(button) && sHeld[button]; }
     public static bool GetMouseButtonDown(int button) { return Valid(button) && sDown[button]; }
     public static bool GetMouseButtonUp(int button) { return Valid(button) && sUp[button]; }
 
@@ -47,25 +32,6 @@ namespace UnityEngine
       if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) return GetMouseButtonDown(key - KeyCode.Mouse0);
       return sKeysDown.Contains(key);
     }
-
-    // A pressed key counts as held for the one frame it is down.
-    public static bool GetKey(KeyCode key)
-    {
-      if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) return GetMouseButton(key - KeyCode.Mouse0);
-      return sKeysDown.Contains(key);
-    }
-
-    public static bool GetKeyUp(KeyCode key)
-    {
-      if (key >= KeyCode.Mouse0 && key <= KeyCode.Mouse2) return GetMouseButtonUp(key - KeyCode.Mouse0);
-      return false;
-    }
-
-    public static float GetAxis(string axisName) { return 0f; }
-    public static float GetAxisRaw(string axisName) { return 0f; }
-    public static bool GetButton(string buttonName) { return false; }
-    public static bool GetButtonDown(string buttonName) { return false; }
-    public static bool GetButtonUp(string buttonName) { return false; }
 
     private static bool Valid(int button)
     {

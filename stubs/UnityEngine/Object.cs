@@ -36,34 +36,9 @@ namespace UnityEngine
       }
     }
 
-    public int GetInstanceID()
-    {
-      return _mInstanceId;
-    }
-
-    internal void RenewInstanceId()
-    {
-      _mInstanceId = ++sNextInstanceId;
-    }
-
     public static void Destroy(Object obj)
     {
       Runtime.DestroyLater(obj, 0f);
-    }
-
-    public static void Destroy(Object obj, float t)
-    {
-      Runtime.DestroyLater(obj, t);
-    }
-
-    public static void DestroyImmediate(Object obj)
-    {
-      Runtime.DestroyNow(obj);
-    }
-
-    public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-    {
-      Runtime.DestroyNow(obj);
     }
 
     public static void DontDestroyOnLoad(Object target)
@@ -78,11 +53,6 @@ namespace UnityEngine
     public static Object Instantiate(Object original)
     {
       return Runtime.Clone(original, false, Vector3.zero, Quaternion.identity);
-    }
-
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-    {
-      return Runtime.Clone(original, true, position, rotation);
     }
 
     public static T Instantiate<T>(T original) where T : Object
@@ -114,16 +84,6 @@ namespace UnityEngine
       return found.Count > 0 ? found[0] : null;
     }
 
-    public static Object[] FindObjectsOfType(Type type)
-    {
-      return Runtime.FindObjects(type, false).ToArray();
-    }
-
-    private static bool IsNullOrDead(Object o)
-    {
-      return (object)o == null || o._mDestroyed;
-    }
-
     public static bool operator ==(Object a, Object b)
     {
       bool aNull = (object)a == null;
@@ -137,11 +97,6 @@ namespace UnityEngine
     public static bool operator !=(Object a, Object b)
     {
       return !(a == b);
-    }
-
-    public static implicit operator bool(Object o)
-    {
-      return !IsNullOrDead(o);
     }
 
     public override bool Equals(object other)
@@ -297,16 +252,6 @@ namespace UnityEngine
       return result.ToArray();
     }
 
-    public Component[] GetComponents(Type type)
-    {
-      List<Component> result = new List<Component>();
-      foreach (Component c in _mComponents)
-      {
-        if (type.IsInstanceOfType(c)) result.Add(c);
-      }
-      return result.ToArray();
-    }
-
     public T GetComponentInChildren<T>()
     {
       return GetComponentInChildren<T>(false);
@@ -323,19 +268,6 @@ namespace UnityEngine
         if (found != null) return found;
       }
       return default(T);
-    }
-
-    public Component GetComponentInChildren(Type type)
-    {
-      if (!activeInHierarchy) return null;
-      Component own = GetComponent(type);
-      if (own != null) return own;
-      foreach (Transform child in _mTransform._mChildren.ToArray())
-      {
-        Component found = child.gameObject.GetComponentInChildren(type);
-        if (found != null) return found;
-      }
-      return null;
     }
 
     public T[] GetComponentsInChildren<T>()
@@ -371,11 +303,6 @@ namespace UnityEngine
       return default(T);
     }
 
-    public T[] GetComponentsInParent<T>()
-    {
-      return GetComponentsInParent<T>(false);
-    }
-
     public T[] GetComponentsInParent<T>(bool includeInactive)
     {
       List<T> result = new List<T>();
@@ -390,11 +317,6 @@ namespace UnityEngine
       return result.ToArray();
     }
 
-    public void SendMessage(string methodName)
-    {
-      Runtime.SendMessage(this, methodName, null, false);
-    }
-
     public void SendMessage(string methodName, object value)
     {
       Runtime.SendMessage(this, methodName, value, true);
@@ -403,10 +325,6 @@ namespace UnityEngine
     public Renderer renderer { get { return GetComponent<Renderer>(); } }
     public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
     public Collider collider { get { return GetComponent<Collider>(); } }
-    public Camera camera { get { return GetComponent<Camera>(); } }
-    public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-    public Animation animation { get { return GetComponent<Animation>(); } }
-    public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
     public static GameObject Find(string name)
     {
@@ -427,30 +345,6 @@ namespace UnityEngine
         }
       }
       return null;
-    }
-
-    public static GameObject FindWithTag(string tag)
-    {
-      return FindGameObjectWithTag(tag);
-    }
-
-    public static GameObject FindGameObjectWithTag(string tag)
-    {
-      foreach (GameObject go in Runtime.LiveObjects())
-      {
-        if (go.activeInHierarchy && go._mTag == tag) return go;
-      }
-      return null;
-    }
-
-    public static GameObject[] FindGameObjectsWithTag(string tag)
-    {
-      List<GameObject> result = new List<GameObject>();
-      foreach (GameObject go in Runtime.LiveObjects())
-      {
-        if (go.activeInHierarchy && go._mTag == tag) result.Add(go);
-      }
-      return result.ToArray();
     }
   }
 

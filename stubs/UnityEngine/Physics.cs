@@ -17,31 +17,18 @@ namespace UnityEngine
 
   public enum CollisionDetectionMode
   {
-    Discrete = 0,
-    Continuous = 1,
     ContinuousDynamic = 2
   }
 
   [Flags]
   public enum RigidbodyConstraints
   {
-    None = 0,
     FreezePositionX = 2,
     FreezePositionY = 4,
     FreezePositionZ = 8,
     FreezeRotationX = 16,
     FreezeRotationY = 32,
     FreezeRotationZ = 64,
-    FreezePosition = 14,
-    FreezeRotation = 112,
-    FreezeAll = 126
-  }
-
-  public enum RigidbodyInterpolation
-  {
-    None = 0,
-    Interpolate = 1,
-    Extrapolate = 2
   }
 
   public class Collider : Component
@@ -101,30 +88,10 @@ namespace UnityEngine
     public bool useGravity = true;
     public float mass = 1f;
     public float drag;
-    public float angularDrag = 0.05f;
     public bool freezeRotation;
     public RigidbodyConstraints constraints;
     public CollisionDetectionMode collisionDetectionMode;
-    public RigidbodyInterpolation interpolation;
     [NonSerialized] internal bool _mSleeping;
-
-    public Vector3 position
-    {
-      get { return transform.position; }
-      set { transform.position = value; }
-    }
-
-    public Quaternion rotation
-    {
-      get { return transform.rotation; }
-      set { transform.rotation = value; }
-    }
-
-    public void MovePosition(Vector3 target) { transform.position = target; }
-    public void MoveRotation(Quaternion target) { transform.rotation = target; }
-
-    public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-    public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
 
     public void AddForce(Vector3 force, ForceMode mode)
     {
@@ -140,16 +107,6 @@ namespace UnityEngine
       _mSleeping = false;
     }
 
-    public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
-    {
-      AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force);
-    }
-
-    public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
-    {
-      AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force);
-    }
-
     // Pushes from the explosion point (lowered by upwardsModifier) towards the body, fading to nothing at the radius.
     public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
     {
@@ -162,10 +119,6 @@ namespace UnityEngine
       if (direction == Vector3.zero) direction = Vector3.up;
       AddForce(direction * (explosionForce * falloff), mode);
     }
-
-    public void Sleep() { _mSleeping = true; }
-    public void WakeUp() { _mSleeping = false; }
-    public bool IsSleeping() { return _mSleeping; }
 
     private Vector3 VelocityChange(Vector3 amount, ForceMode mode)
     {
@@ -188,9 +141,6 @@ namespace UnityEngine
     internal Collider _mOtherCollider;
 
     public Vector3 point { get { return _mPoint; } }
-    public Vector3 normal { get { return _mNormal; } }
-    public Collider thisCollider { get { return _mThisCollider; } }
-    public Collider otherCollider { get { return _mOtherCollider; } }
   }
 
   // What OnCollisionEnter receives: the other side of the contact.
@@ -201,27 +151,8 @@ namespace UnityEngine
     internal ContactPoint[] _mContacts = new ContactPoint[0];
     internal Vector3 _mRelativeVelocity;
 
-    public Collider collider { get { return _mCollider; } }
-    public Rigidbody rigidbody { get { return _mRigidbody; } }
     public GameObject gameObject { get { return _mCollider != null ? _mCollider.gameObject : (_mRigidbody != null ? _mRigidbody.gameObject : null); } }
-    public Transform transform { get { return gameObject != null ? gameObject.transform : null; } }
     public ContactPoint[] contacts { get { return _mContacts; } }
-    public Vector3 relativeVelocity { get { return _mRelativeVelocity; } }
-  }
-
-  public struct RaycastHit
-  {
-    internal Vector3 _mPoint;
-    internal Vector3 _mNormal;
-    internal float _mDistance;
-    internal Collider _mCollider;
-
-    public Vector3 point { get { return _mPoint; } }
-    public Vector3 normal { get { return _mNormal; } }
-    public float distance { get { return _mDistance; } }
-    public Collider collider { get { return _mCollider; } }
-    public Transform transform { get { return _mCollider != null ? _mCollider.transform : null; } }
-    public Rigidbody rigidbody { get { return _mCollider != null ? _mCollider.attachedRigidbody : null; } }
   }
 
   public static class Physics

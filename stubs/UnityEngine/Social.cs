@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
 {
   public interface ILocalUser
   {
-    bool authenticated { get; }
     void Authenticate(Action<bool> callback);
   }
 }
@@ -17,11 +16,6 @@ namespace UnityEngine
   {
     private class LocalUser : ILocalUser
     {
-      public bool authenticated
-      {
-        get { return false; }
-      }
-
       public void Authenticate(Action<bool> callback)
       {
         Debug.Log("Social: sign-in asked; not signed in");
