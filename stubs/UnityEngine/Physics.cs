@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-// The internal fields of Collision, ContactPoint and RaycastHit are for the simulation to fill.
+// The internal fields of Collision and ContactPoint are for the simulation to fill.
 #pragma warning disable 0649
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity 4): value types (Vector2/3/4, Quaternion, Color, Color32, Bounds, Rect, Ray), Mathf and Random.
+// Stand-in for UnityEngine (Unity 4): value types (Vector2/3/4, Quaternion, Color, Bounds, Rect), Mathf and Random.
 using System;
 using System.Globalization;
 
