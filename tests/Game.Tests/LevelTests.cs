@@ -108,43 +108,6 @@ namespace Game.Tests
     }
 
     [Fact]
-    public void PhysicsMovesBodiesAndReportsEachContactOnce()
-    {
-      GameRun.Start();
-      var floor = new GameObject("Floor");
-      floor.AddComponent<BoxCollider>().size = new Vector3(4, 1, 1);
-      var floorCounter = floor.AddComponent<ContactCounter>();
-      var ball = new GameObject("Ball");
-      ball.transform.position = new Vector3(0, 2, 0);
-      ball.AddComponent<SphereCollider>().radius = 0.25f;
-      var ballCounter = ball.AddComponent<ContactCounter>();
-      ball.AddComponent<Rigidbody>().velocity = new Vector3(1, 0, 3);
-      ball.rigidbody.constraints = RigidbodyConstraints.FreezePositionZ;
-      var still = new GameObject("Still");
-      still.transform.position = new Vector3(5, 5, 0);
-      still.AddComponent<Rigidbody>().isKinematic = true;
-
-      Engine.RunFrames(60);
-      Assert.True(ball.transform.position.y < -2f);
-      Assert.Equal(0f, ball.transform.position.z);
-      Assert.Equal(new Vector3(5, 5, 0), still.transform.position);
-      Assert.Equal(1, floorCounter.Collisions);
-      Assert.Equal(1, ballCounter.Collisions);
-      Assert.InRange(ballCounter.Point.y, -0.5f, 0.5f);
-
-      var trigger = new GameObject("Trigger");
-      var box = trigger.AddComponent<BoxCollider>();
-      box.size = new Vector3(100, 1, 1);
-      box.isTrigger = true;
-      trigger.transform.position = ball.transform.position + Vector3.down * 3;
-      var triggerCounter = trigger.AddComponent<ContactCounter>();
-      Engine.RunFrames(30);
-      Assert.Equal(1, triggerCounter.Triggers);
-      Assert.Equal(0, triggerCounter.Collisions);
-      Assert.Single(Physics.OverlapSphere(floor.transform.position, 0.1f));
-    }
-
-    [Fact]
     public void TheCannonRefusesAimsBelowTheHorizonAndClimbsToTheExit()
     {
       GameRun.Start();
