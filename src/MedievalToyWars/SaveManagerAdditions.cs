@@ -26,7 +26,7 @@ namespace peldador.MedievalToyWars
         private const string NEEDS_TO_INSTRUCT_FLAG_KEY = "NeedsToInstructFlag";
 
         /// <summary>
-        /// The skin every player starts with, in the Hats and Cannons assets.
+        /// The skin every player starts with and owns, in the Hats and Cannons assets.
         /// </summary>
         private const string DEFAULT_SKIN_ALIAS = "Normal";
         #endregion
@@ -105,7 +105,7 @@ namespace peldador.MedievalToyWars
 
         public static bool IsCannonAvailable(string cannonAlias)
         {
-            return GetFlag(string.Format(IS_CANNON_AVAILABLE_KEY_FORMAT, cannonAlias), false);
+            return GetFlag(string.Format(IS_CANNON_AVAILABLE_KEY_FORMAT, cannonAlias), cannonAlias == DEFAULT_SKIN_ALIAS);
         }
 
         public static void SetIsCannonAvailable(string cannonAlias, bool isAvailable)
@@ -125,7 +125,7 @@ namespace peldador.MedievalToyWars
 
         public static bool IsHatAvailable(string hatAlias)
         {
-            return GetFlag(string.Format(IS_HAT_AVAILABLE_KEY_FORMAT, hatAlias), false);
+            return GetFlag(string.Format(IS_HAT_AVAILABLE_KEY_FORMAT, hatAlias), hatAlias == DEFAULT_SKIN_ALIAS);
         }
 
         public static void SetIsHatAvailable(string hatAlias, bool isAvailable)

@@ -105,7 +105,8 @@ namespace Game.Tests
       Assert.Equal(1, GameObject.Find("Cannon").GetComponent<tk2dBaseSprite>().spriteId);
       Assert.Equal(new Vector2(0.1f, 0.05f), cannon.BombExitOffset);
       Assert.Equal(new Vector2(0.02f, 0.1f), (Vector2)cannon.transform.Find("Turret").localPosition);
-      Assert.Equal(new[] { "Paladin", "Tribal" }, equipped);
+      Assert.True(StoreConfiguration.HATS_ITEMS["Normal"].UseSkin());
+      Assert.Equal(new[] { "Paladin", "Tribal", "Normal" }, equipped);
       SkinCentral.OnSkinEquip -= onEquip;
     }
 
