@@ -36,6 +36,7 @@ namespace Game.Tests
       Assert.NotNull(map[new LevelIdentification(2, 0, 0)]);
       Assert.Equal(LevelStates.Available, LevelStateManager.GetLevelState(first.Identification).LevelState);
       Assert.Equal(first.transform.position.x, Camera.main.transform.position.x);
+      Assert.Equal("NTO-map-music-intro", SoundManager.GetCurrentSong().name);
       Assert.False(map[new LevelIdentification(0, 1, 0)].SpriteAnimator.renderer.enabled);
       Engine.RunFrames(30);
       Assert.Equal("AvailableFlagAppearance-2", first.SpriteAnimator.Sprite.CurrentSprite.name);

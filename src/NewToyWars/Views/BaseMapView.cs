@@ -103,6 +103,7 @@ namespace peldador.NewToyWars.Views
             {
                 Focus(focused.transform.position);
             }
+            MedievalToyWars.SoundController.PlayMapMusic();
             PlayNextMessage();
         }
 
