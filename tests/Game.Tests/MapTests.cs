@@ -50,7 +50,7 @@ namespace Game.Tests
         ViewsTests.TapOn(second.gameObject);
         Assert.Null(tapped);
         Assert.Equal("Map", Application.loadedLevelName);
-        ViewsTests.TapOn(first.gameObject);
+        Assert.Contains("SoundManager.PlaySFX: sfx-flag-click", ServicesTests.ConsoleOf(() => ViewsTests.TapOn(first.gameObject)));
         Assert.Equal(first, tapped);
         Assert.Equal("Level_0_0_0", Application.loadedLevelName);
       }

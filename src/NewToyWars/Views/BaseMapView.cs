@@ -308,6 +308,7 @@ namespace peldador.NewToyWars.Views
             {
                 LevelShortcutClicked(this, flag);
             }
+            MedievalToyWars.SoundController.PlayFlagClick();
             LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), null);
         }
     }
