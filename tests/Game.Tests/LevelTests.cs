@@ -74,6 +74,7 @@ namespace Game.Tests
       controller.CannonShot += remaining => shotsLeft = remaining;
       Engine.RunFrames(2);
       Assert.Equal(LevelControllerState.Running, controller.State);
+      Assert.Equal("bgm-chapter0", SoundManager.GetCurrentSong().name);
 
       LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
       Assert.Equal(2, shotsLeft);

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace peldador.MedievalToyWars.Views
 {
 	/// <summary>
-	/// The level scene's view: holds the layer for objects added at run time and opens the HUD
-	/// with the scene's level controller.
+	/// The level scene's view: holds the layer for objects added at run time, opens the HUD
+	/// with the scene's level controller and starts the chapter's music.
 	/// </summary>
 	public class GameplayView : MonoBehaviour
 	{
@@ -31,6 +31,7 @@ namespace peldador.MedievalToyWars.Views
 			hud.transform.parent = transform;
 			hud.OnDataPackReceived(new HudGameplayDatapack(FindObjectOfType<BallisticLevelController>()));
 			hud.OnStart();
+			SoundController.PlayGameplayMusic(FindObjectOfType<BallisticLevelController>().LevelIdentification);
 		}
 
 		private void OnDestroy()
