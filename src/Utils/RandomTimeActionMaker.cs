@@ -4,8 +4,8 @@ using UnityEngine;
 namespace peldador.Utils
 {
   /// <summary>
-  /// Fires its action again and again, each time after a random delay, so that characters of the
-  /// same kind do not play their idle clips together.
+  /// Fires its action once, after a random delay, so that characters of the same kind do not play
+  /// their start clips together.
   /// </summary>
   public class RandomTimeActionMaker : MonoBehaviour
   {
@@ -23,17 +23,12 @@ namespace peldador.Utils
 
     void Start()
     {
-      ScheduleNext();
+      GameTimeScheduler.Schedule(GameTimeScheduler.ScheduleType.Normal, DoAction, 1, UnityEngine.Random.Range(_minimumDelay, _maximumDelay));
     }
 
     void OnDestroy()
     {
       GameTimeScheduler.RemoveAll(DoAction);
-    }
-
-    private void ScheduleNext()
-    {
-      GameTimeScheduler.Schedule(GameTimeScheduler.ScheduleType.Normal, DoAction, 1, UnityEngine.Random.Range(_minimumDelay, _maximumDelay));
     }
 
     private void DoAction()
@@ -42,7 +37,6 @@ namespace peldador.Utils
       {
         mDoActionDelegate();
       }
-      ScheduleNext();
     }
   }
 }

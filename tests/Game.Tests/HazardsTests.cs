@@ -280,5 +280,56 @@ namespace Game.Tests
       Assert.Equal(1, closedHidden);
       Assert.True(opened <= 1);
     }
+  
+
+    [Fact]
+    public void ARoguesStartClipPlaysOnceSoItNeverStandsWhileHidden()
+    {
+      var rogue = Spawn("Rogue", new Vector3(0, -0.4f, 0));
+      var sprite = rogue.transform.Find("Sprite").gameObject;
+      // The start clip plays 20 to 30 s in; from then on the timers alone choose the clip.
+      Engine.RunFrames(30 * FRAMES_PER_SECOND);
+      for (int frame = 0; frame < 200 * FRAMES_PER_SECOND; frame++)
+      {
+        Engine.RunFrames(1);
+        Assert.False(!rogue.collider.enabled && Clip(sprite) == "Idle");
+      }
+    }
+
+    [Fact]
+    public void ASoldiersShieldRaisedAgainTakesTheNextShellWhichEndsSoTheCannonFiresOn()
+    {
+      GameRun.Start();
+      var controller = LevelScene.Load(new LevelIdentification(0, 0, 0));
+      int shotsLeft = -1;
+      controller.CannonShot += remaining => shotsLeft = remaining;
+      var soldierObject = new GameObject("Soldier");
+      soldierObject.SetActive(false);
+      soldierObject.transform.parent = GameObject.Find("Level").transform;
+      soldierObject.transform.localPosition = new Vector3(-0.8f, -0.5f, 0);
+      var shield = new GameObject("Shield");
+      shield.transform.parent = soldierObject.transform;
+      shield.transform.localPosition = Vector3.zero;
+      shield.AddComponent<tk2dBaseSprite>();
+      shield.AddComponent<peldador.NewToyWars.Levels.Elements.Pieces.FlyingPiece>();
+      soldierObject.AddComponent<tk2dBaseSprite>();
+      var soldier = soldierObject.AddComponent<Soldier>();
+      typeof(Soldier).GetField("_shieldRoot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(soldier, shield);
+      soldierObject.GetComponent<BoxCollider>().size = new Vector3(0.3f, 1.2f, 1);
+      soldierObject.SetActive(true);
+      Engine.RunFrames(2);
+
+      for (int shot = 0; shot < 2; shot++)
+      {
+        soldierObject.GetComponent<Shielded>().UseShield();
+        LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
+        Engine.RunFrames(30);
+        Assert.False(soldierObject.GetComponent<Shielded>().IsUsingShield);
+        Assert.Null(Object.FindObjectOfType<BombAmmunition>());
+      }
+      Assert.Equal(CharacterState.Alive, soldier.CurrentCharacterState);
+      LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
+      Assert.Equal(0, shotsLeft);
+    }
   }
 }

@@ -21,11 +21,12 @@ namespace peldador.NewToyWars.Levels.Elements.Pieces
 		}
 
 		/// <summary>
-		/// Undo removes the Rigidbody, so a later Run would find none unless Awake runs again.
+		/// Undo puts the piece back, its body kinematic again as in Awake, so a later Run can use it.
 		/// </summary>
 		public override void CustomizedUndo()
 		{
-			Destroy(rigidbody);
+			rigidbody.velocity = Vector3.zero;
+			rigidbody.isKinematic = true;
 			transform.position = mOriginalPosition;
 		}
 
