@@ -12,6 +12,7 @@ using peldador.Cloud;
 using peldador.Flurry;
 using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.Databases;
+using peldador.MedievalToyWars.Finance.Shopping;
 using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Databases;
@@ -59,6 +60,7 @@ namespace peldador.MedievalToyWars
       HatsDatabase.Initialize();
       CannonsDatabase.Initialize();
       CurrencyManager.Initialize();
+      PurchaseReceiver.Subscribe();
       LevelStateManager.Initialize(new DefaultLevelStateNotifier());
       MapMessageCentral.Create();
       MapUnlocker.UnlockStartLevelsAndMapElements();

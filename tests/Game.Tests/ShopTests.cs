@@ -64,7 +64,8 @@ namespace Game.Tests
       PurchaseManager.PurchaseSuccessful += onBought;
       InternalPurchaseManager.OnClosePopupView += onClosed;
 
-      Assert.Equal("", InternalPurchaseManager.GetLocalizedItemPrice("PaladinHat_Sale"));
+      Assert.Equal("$0.99", InternalPurchaseManager.GetLocalizedItemPrice("PaladinHat_Sale"));
+      Assert.Equal("", InternalPurchaseManager.GetLocalizedItemPrice("NormalHat_Sale"));
       InternalPurchaseManager.BeginPurchasing("PaladinHat_Sale");
       Assert.Empty(bought);
       Assert.Equal(1, closed);

@@ -48,11 +48,15 @@ namespace Game.Tests
       stars.AddValue(20);
       ViewsTests.TapOn(dwarven.transform.Find("BuyButton").gameObject);
       Assert.Equal(SkinCardMode.Selling, dwarven.Mode);
+      Assert.Equal(LocalizationManager.GetText("INTERFACE", "INSUFICIENT_GEMS_TEXT"), LayerManager.Instance.TopLayer.transform.Find("Text").GetComponent<tk2dTextMesh>().text);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
       ViewsTests.TapOn(paladin.transform.Find("BuyButton").gameObject);
       Assert.Equal(5, stars.Value);
       Assert.Equal("Paladin", SkinCentral.GetActualHat());
       Assert.Equal(SkinCardMode.Equipped, paladin.Mode);
-      Assert.NotEqual(SkinCardMode.Equipped, Hat(store, "Normal").Mode);
+      Assert.Equal(SkinCardMode.Unlocked, Hat(store, "Normal").Mode);
+      Assert.False(Hat(store, "Normal").transform.Find("Equipped").gameObject.activeSelf);
 
       ViewsTests.TapOn(store.transform.Find("CannonsTab").gameObject);
       Assert.Null(Hat(store, "Paladin"));

@@ -74,9 +74,7 @@ namespace Game.Tests
       var closes = new List<bool>();
       var templar = StoreConfiguration.HATS_ITEMS["Templar"];
       var datapack = new SaleDatapack(templar, true, closes.Add);
-      Assert.False(SaleView.CanShow(datapack));
-      BillingService.SetPrice("TemplarHat", "$1.99");
-      BillingService.SetPrice("TemplarHat_Sale", "$0.99");
+      Assert.False(SaleView.CanShow(new SaleDatapack(StoreConfiguration.HATS_ITEMS["Normal"], true, closes.Add)));
       Assert.True(SaleView.CanShow(datapack));
 
       GameObject view = ViewLoader.Instance.LoadView(ViewsNames.SaleView);
@@ -89,14 +87,13 @@ namespace Game.Tests
       Assert.Equal(view, LayerManager.Instance.TopLayer);
       Assert.Empty(closes);
 
-      // UseSkin equips only an available hat.
-      SkinCentral.SetIsHatAvailable("Templar", true);
+      // The purchase receiver gives the package TemplarHat, whose durable makes the hat available.
       BillingService.PayNextPurchase("TemplarHat_Sale");
       ViewsTests.TapOn(view.transform.Find("BuyButton").gameObject);
       Assert.Equal(new[] { true }, closes);
       Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.True(SkinCentral.IsHatAvailable("Templar"));
       Assert.Equal("Templar", SkinCentral.GetActualHat());
-      SaveManager.SetDurableGoodBuyed(ShoppingManager.SearchBuyableGood<DurableGood>("TemplarHat"), true);
       Assert.False(SaleView.CanShow(datapack));
     }
 

@@ -22,8 +22,8 @@ namespace peldador.MedievalToyWars.Skins
 
 		/// <summary>
 		/// The old value is read before saving so the comparison sees the previous choice.
-		/// Equipping the same cannon again reports nothing and raises no event. Throws if no cannon
-		/// was saved before, because Equals is called on the old value.
+		/// Equipping the same cannon again reports nothing and raises no event. With no cannon
+		/// saved, the old value is the default Normal cannon.
 		/// </summary>
 		public static void SetActualCannon(string cannonName)
 		{

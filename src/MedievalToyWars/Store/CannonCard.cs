@@ -21,10 +21,5 @@ namespace peldador.MedievalToyWars.Store
         {
             get { return SkinCentral.IsCannonAvailable(StoreItem.Alias); }
         }
-
-        protected override void MakeAvailable()
-        {
-            SkinCentral.SetIsCannonAvailable(StoreItem.Alias, true);
-        }
     }
 }

@@ -21,10 +21,5 @@ namespace peldador.MedievalToyWars.Store
         {
             get { return SkinCentral.IsHatAvailable(StoreItem.Alias); }
         }
-
-        protected override void MakeAvailable()
-        {
-            SkinCentral.SetIsHatAvailable(StoreItem.Alias, true);
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using peldador.MedievalToyWars.Finance.Shopping;
 using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars.Finance.Shopping;
 using peldador.Utils.LayerSystem;
@@ -70,8 +71,6 @@ namespace peldador.MedievalToyWars.Store
 
         protected abstract bool IsAvailable { get; }
 
-        protected abstract void MakeAvailable();
-
         /// <summary>
         /// Registers the card's controls on the layer that shows it, once per layer. The two
         /// middle arguments are unused.
@@ -124,24 +123,31 @@ namespace peldador.MedievalToyWars.Store
         }
 
         /// <summary>
-        /// Buys the skin with the currency of its price when it covers it, and equips it.
+        /// Buys the skin with the currency of its price when it covers it, and equips it; the
+        /// package's durable makes it available. Else shows the default cannot-buy message.
         /// </summary>
         private void Buy()
         {
             Price price = GetPrice();
             if (!ShoppingManager.CanBuy(StoreItem.StoreAlias, price.CurrencyAlias))
             {
+                ShoppingManagerExtensions.ShowDefaultCantBuyMessage();
                 return;
             }
             ShoppingManager.Buy(StoreItem.StoreAlias, price.CurrencyAlias, false, null);
-            MakeAvailable();
             Equip();
         }
 
+        /// <summary>
+        /// Refreshes every card of the tab, so the card equipped before shows it no more.
+        /// </summary>
         private void Equip()
         {
             StoreItem.UseSkin();
-            Refresh();
+            foreach (SkinCard<TSkinStoreItem> card in transform.parent.GetComponentsInChildren<SkinCard<TSkinStoreItem>>())
+            {
+                card.Refresh();
+            }
         }
 
         private void OpenStore()

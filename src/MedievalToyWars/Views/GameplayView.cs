@@ -6,7 +6,8 @@ namespace peldador.MedievalToyWars.Views
 {
 	/// <summary>
 	/// The level scene's view: holds the layer for objects added at run time, opens the HUD
-	/// with the scene's level controller and starts the chapter's music.
+	/// with the scene's level controller, starts the chapter's music and announces the skins
+	/// that the level's end unlocks.
 	/// </summary>
 	public class GameplayView : MonoBehaviour
 	{
@@ -32,6 +33,7 @@ namespace peldador.MedievalToyWars.Views
 			hud.OnDataPackReceived(new HudGameplayDatapack(FindObjectOfType<BallisticLevelController>()));
 			hud.OnStart();
 			SoundController.PlayGameplayMusic(FindObjectOfType<BallisticLevelController>().LevelIdentification);
+			SkinUnlockAnnouncer.Listen(FindObjectOfType<BallisticLevelController>());
 		}
 
 		private void OnDestroy()

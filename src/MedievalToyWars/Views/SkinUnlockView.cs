@@ -20,6 +20,7 @@ namespace peldador.MedievalToyWars.Views
     using Utils.Text;
     using tk2d;
     using MedievalToyWars.Finance.Shopping;
+    using MedievalToyWars.Finance.Shopping.Durables;
     using NewToyWars.Finance.Shopping;
 
 #endregion

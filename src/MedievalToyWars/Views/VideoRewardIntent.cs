@@ -29,7 +29,8 @@ namespace peldador.MedievalToyWars.Views
 		/// <summary>
 		/// NO/YES popup with the text. NO (also the back key) closes it with canceled = true; YES shows
 		/// a video, and a watched one gives the gems the item lacks and closes with canceled = false.
-		/// The parent layer and the last argument are not read.
+		/// With no video, YES shows the no-video text and closes with canceled = true. The parent
+		/// layer and the last argument are not read.
 		/// </summary>
 		public void ShowWhenCantPay(IInputReceivable parentLayer, string textKey, string textSession, string itemAlias, Action<bool> onClose, object additionalData)
 		{
@@ -46,6 +47,13 @@ namespace peldador.MedievalToyWars.Views
 				new PopupDatapack.ButtonDefinition(LocalizationManager.GetText("INTERFACE", "YES_TEXT").ToUpperInvariant(), () =>
 				{
 					LayerManager.Instance.RemoveLayer(popupView, false, true);
+					if (!AdsManager.IsVideoAndInternetAvailable())
+					{
+						ShowNoVideoMessage();
+						Report(questionNumber, false, itemAlias);
+						onClose(true);
+						return;
+					}
 					AdsManager.TryShowVideo(VideoScenario.InsufficientCoinsOffer, (VideoResult result, Type provider) =>
 					{
 						if (result.Success)
@@ -57,6 +65,12 @@ namespace peldador.MedievalToyWars.Views
 					});
 				}, false)
 			}), false, false);
+		}
+
+		public static void ShowNoVideoMessage()
+		{
+			GameObject messageView = ViewLoader.Instance.LoadView(ViewsNames.PopupView);
+			LayerManager.Instance.AddLayerOnTop(messageView, true, new PopupDatapack(PopupType.SimpleMessage, PopupSizes.Tiny, LocalizationManager.GetText("INTERFACE", "NO_VIDEO_AVAILABLE_TEXT")), false, false);
 		}
 
 		private static void GiveMissingDiamonds(string itemAlias)

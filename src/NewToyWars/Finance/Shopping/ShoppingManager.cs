@@ -63,14 +63,18 @@ namespace peldador.NewToyWars.Finance.Shopping
 
 		/// <summary>
 		/// Takes the price without checking CanBuy, marks the durable goods bought and tells the
-		/// package's listener. The flag and additionalData are not read here.
+		/// package's listener. A null currency gives the package without a price, as a paid
+		/// real-money product or a reward does. The flag and additionalData are not read here.
 		/// </summary>
 		public static void Buy(string alias, string currencyAlias, bool flag, object additionalData)
 		{
 			ShopPackage package = ShopItems.GetPackage(alias);
-			Price price = GetPrice(package, currencyAlias).Value;
+			Price? price = currencyAlias == null ? (Price?)null : GetPrice(package, currencyAlias).Value;
 
-			CurrencyManager.Instance.GetCurrency<BaseCurrencyType>(currencyAlias).AddValue(-price.Amount);
+			if (price != null)
+			{
+				CurrencyManager.Instance.GetCurrency<BaseCurrencyType>(currencyAlias).AddValue(-price.Value.Amount);
+			}
 			foreach (object good in package.Goods)
 			{
 				if (good is DurableGood)
