@@ -20,6 +20,7 @@ namespace peldador.MedievalToyWars
         private const string IS_CANNON_AVAILABLE_KEY_FORMAT = "IsCannonAvailable{0}";
         private const string ACTUAL_HAT_KEY = "ActualHat";
         private const string IS_HAT_AVAILABLE_KEY_FORMAT = "IsHatAvailable{0}";
+        private const string TIMES_SALE_OFFERED_KEY_FORMAT = "TimesSaleOffered{0}";
         private const string IS_LEVEL_VIDEO_LOCKED_KEY_FORMAT = "IsLevelVideoLocked{0}";
         private const string HIGHER_AVAILABLE_LEVEL_KEY = "HigherAvailableLevel";
         private const string NEEDS_TO_INSTRUCT_DIAMOND_BOX_KEY = "NeedsToInstructDiamondBox";
@@ -71,6 +72,11 @@ namespace peldador.MedievalToyWars
         #endregion
 
         #region Rewards and analytics
+        public static bool CanShowVideoReward()
+        {
+            return GetFlag(CAN_SHOW_VIDEO_REWARD_KEY, false);
+        }
+
         public static void SetCanShowVideoReward(bool canShow)
         {
             SetFlag(CAN_SHOW_VIDEO_REWARD_KEY, canShow);
@@ -121,6 +127,16 @@ namespace peldador.MedievalToyWars
         public static void SetActualHat(string hatAlias)
         {
             PersistenceBridge.PersistenceManager.SetString(ACTUAL_HAT_KEY, hatAlias);
+        }
+
+        public static int GetTimesSaleOffered(string storeAlias)
+        {
+            return PersistenceBridge.PersistenceManager.GetInt32(string.Format(TIMES_SALE_OFFERED_KEY_FORMAT, storeAlias), 0);
+        }
+
+        public static void SetTimesSaleOffered(string storeAlias, int times)
+        {
+            PersistenceBridge.PersistenceManager.SetInt32(string.Format(TIMES_SALE_OFFERED_KEY_FORMAT, storeAlias), times);
         }
 
         public static bool IsHatAvailable(string hatAlias)

@@ -60,6 +60,18 @@ namespace peldador.MedievalToyWars.Store
         }.ToDictionary(item => item.Alias);
 
         /// <summary>
+        /// The gems packages, smallest first; the free one comes for a video.
+        /// </summary>
+        public static readonly CoinStoreItem[] COINS_ITEMS =
+        {
+            new CoinStoreItem(ShopPackages.FreeGems, Keys.FREE_GEMS_NAME),
+            new CoinStoreItem(ShopPackages.PileOfGems, Keys.PILE_OF_GEMS_NAME),
+            new CoinStoreItem(ShopPackages.SackOfGems, Keys.SACK_OF_GEMS_NAME),
+            new CoinStoreItem(ShopPackages.BoxOfGems, Keys.BOX_OF_GEMS_NAME),
+            new CoinStoreItem(ShopPackages.ChestOfGems, Keys.CHEST_OF_GEMS_NAME)
+        };
+
+        /// <summary>
         /// The card builders of the tables above, declared after them.
         /// </summary>
         public static readonly IStoreBuilder<ChapterStoreItem, BaseChapterCard> CHAPTER_POPUP_BUILDER = new StoreBuilder<ChapterStoreItem, BaseChapterCard>(CARDS_FOLDER + "ChapterCard", BUYABLE_CHAPTERS_ITEMS.Values);
@@ -67,5 +79,7 @@ namespace peldador.MedievalToyWars.Store
         public static readonly IStoreBuilder<HatStoreItem, HatCard> HAT_STORE_BUILDER = new StoreBuilder<HatStoreItem, HatCard>(CARDS_FOLDER + "HatCard", HATS_ITEMS.Values);
 
         public static readonly IStoreBuilder<CannonStoreItem, CannonCard> CANNON_STORE_BUILDER = new StoreBuilder<CannonStoreItem, CannonCard>(CARDS_FOLDER + "CannonCard", CANNONS_ITEMS.Values);
+
+        public static readonly IStoreBuilder<CoinStoreItem, CoinCard> COIN_STORE_BUILDER = new StoreBuilder<CoinStoreItem, CoinCard>(CARDS_FOLDER + "CoinCard", COINS_ITEMS);
     }
 }

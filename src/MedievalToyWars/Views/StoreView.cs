@@ -7,9 +7,9 @@ using UnityEngine;
 namespace peldador.MedievalToyWars.Views
 {
 	/// <summary>
-	/// The store layer: the cards of one tab in a row, the tab controls and a close control. It
-	/// opens on the datapack's tab and runs the datapack's OnClose once removed. The gems tab has
-	/// no table of items yet, so it shows no card.
+	/// The store layer: the cards of one tab in a row, a page of them at a time with previous and
+	/// next controls, the tab controls and a close control. It opens on the datapack's tab and
+	/// runs the datapack's OnClose once removed. The gems tab shows the packs that are offered.
 	/// </summary>
 	public class StoreView : IInputReceivable
 	{
@@ -28,8 +28,19 @@ namespace peldador.MedievalToyWars.Views
 		[SerializeField]
 		private float _cardsSpacing = 2.5f;
 
+		[SerializeField]
+		private int _cardsPerPage = 5;
+
+		[SerializeField]
+		private GameObject _previousButton;
+
+		[SerializeField]
+		private GameObject _nextButton;
+
 		private StoreDatapack mDatapack;
 		private readonly List<Action> mRemoveCards = new List<Action>();
+		private Vector3 mCardsPosition;
+		private int mFirstCard;
 
 		public StoreTabs Tab { get; private set; }
 
@@ -54,6 +65,9 @@ namespace peldador.MedievalToyWars.Views
 				StoreTabs tab = (StoreTabs)i;
 				RegisterButtonAction(_tabButtons[i].name, button => { }, button => ShowTab(tab));
 			}
+			mCardsPosition = _cardsAnchor.transform.localPosition;
+			RegisterButtonAction(_previousButton.name, button => { }, button => ShowPage(mFirstCard - _cardsPerPage));
+			RegisterButtonAction(_nextButton.name, button => { }, button => ShowPage(mFirstCard + _cardsPerPage));
 		}
 
 		public override void OnStart()
@@ -89,7 +103,7 @@ namespace peldador.MedievalToyWars.Views
 		}
 
 		/// <summary>
-		/// Gives the shown cards back and lays out the tab's cards.
+		/// Gives the shown cards back and lays out the tab's cards, from its first page.
 		/// </summary>
 		public void ShowTab(StoreTabs tab)
 		{
@@ -97,6 +111,14 @@ namespace peldador.MedievalToyWars.Views
 			RemoveCards();
 			switch (tab)
 			{
+				case StoreTabs.Gems:
+					foreach (CoinCard card in StoreConfiguration.COIN_STORE_BUILDER.BuildFiltering(CoinCard.IsOffered))
+					{
+						card.RegisterInputs(this);
+						AddCard(card.gameObject, card.Remove);
+					}
+					break;
+
 				case StoreTabs.Hats:
 					foreach (HatCard card in StoreConfiguration.HAT_STORE_BUILDER.BuildAll())
 					{
@@ -113,6 +135,23 @@ namespace peldador.MedievalToyWars.Views
 					}
 					break;
 			}
+			ShowPage(0);
+		}
+
+		/// <summary>
+		/// Slides the row so that the page starting at the card is in view; a page past either end
+		/// of the row is not shown.
+		/// </summary>
+		private void ShowPage(int firstCard)
+		{
+			if (firstCard < 0 || (firstCard > 0 && firstCard >= mRemoveCards.Count))
+			{
+				return;
+			}
+			mFirstCard = firstCard;
+			_cardsAnchor.transform.localPosition = mCardsPosition - new Vector3(firstCard * _cardsSpacing, 0f, 0f);
+			_previousButton.SetActive(firstCard > 0);
+			_nextButton.SetActive(firstCard + _cardsPerPage < mRemoveCards.Count);
 		}
 
 		private void AddCard(GameObject card, Action remove)

@@ -198,6 +198,8 @@ namespace peldador.NewToyWars.Views
             mPlayingMessage = message != null;
             if (message == null)
             {
+                // The skin sale on offer, if any, comes before the animations.
+                mPlayingMessage = MedievalToyWars.Views.SaleOffer.TryToShow(() => { mPlayingMessage = false; PlayAnimations(); });
                 PlayAnimations();
             }
             else
