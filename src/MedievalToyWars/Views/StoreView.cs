@@ -139,15 +139,11 @@ namespace peldador.MedievalToyWars.Views
 		}
 
 		/// <summary>
-		/// Slides the row so that the page starting at the card is in view; a page past either end
-		/// of the row is not shown.
+		/// Slides the row so that the page starting at the card is in view; the previous and next
+		/// controls show only where there is a page to go to.
 		/// </summary>
 		private void ShowPage(int firstCard)
 		{
-			if (firstCard < 0 || (firstCard > 0 && firstCard >= mRemoveCards.Count))
-			{
-				return;
-			}
 			mFirstCard = firstCard;
 			_cardsAnchor.transform.localPosition = mCardsPosition - new Vector3(firstCard * _cardsSpacing, 0f, 0f);
 			_previousButton.SetActive(firstCard > 0);
