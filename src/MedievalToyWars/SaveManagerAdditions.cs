@@ -90,6 +90,11 @@ namespace peldador.MedievalToyWars
         {
             return GetFlag(string.Format(IS_CONSUMABLE_AVAILABLE_KEY_FORMAT, consumable), false);
         }
+
+        public static void SetIsConsumableAvailable(Consumables consumable, bool isAvailable)
+        {
+            SetFlag(string.Format(IS_CONSUMABLE_AVAILABLE_KEY_FORMAT, consumable), isAvailable);
+        }
         #endregion
 
         #region Skins

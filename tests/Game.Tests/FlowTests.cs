@@ -37,9 +37,10 @@ namespace Game.Tests
       controller.Endgame(false, null);
       Assert.True(TutorialManager.NeedsToPlayTutorial(Tutorials.KillingOrcs));
 
+      // The loss counted a retry, so the tutorial waits for the retry limit.
       controller = LevelScene.Load(level);
       Engine.RunFrames(2);
-      Assert.Equal("TutorialView(Clone)", LayerManager.Instance.TopLayer.name);
+      Assert.Equal("Level", LayerManager.Instance.TopLayer.name);
       LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
       Engine.RunFrames(60);
       Assert.Equal(peldador.NewToyWars.LevelControllerState.Ended, controller.State);

@@ -73,6 +73,8 @@ namespace Game.Tests
       controller.OnEndGame += (w, s, next) => { won = w; stars = s; };
       controller.CannonShot += remaining => shotsLeft = remaining;
       Engine.RunFrames(2);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
       Assert.Equal(LevelControllerState.Running, controller.State);
       Assert.Equal("bgm-chapter0", SoundManager.GetCurrentSong().name);
 
@@ -97,6 +99,8 @@ namespace Game.Tests
       bool? won = null;
       controller.OnEndGame += (w, s, next) => won = w;
       Engine.RunFrames(2);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
       for (int shot = 0; shot < 3; shot++)
       {
         // Almost straight up: the shell falls back behind the cannon onto the ground.

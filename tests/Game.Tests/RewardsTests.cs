@@ -29,6 +29,8 @@ namespace Game.Tests
       GameRun.Start();
       LevelScene.Load(new LevelIdentification(0, 0, 0));
       Engine.RunFrames(2);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
       var line = Object.FindObjectOfType<LineRenderer>();
 
       Engine.SetMousePosition(new Vector2(400, 300));

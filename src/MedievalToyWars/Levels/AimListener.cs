@@ -1,6 +1,7 @@
 using peldador.MedievalToyWars.Levels.TrajectoryDrawers;
 using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.TrajectoryDrawers;
+using peldador.Utils.LayerSystem;
 using UnityEngine;
 
 namespace peldador.MedievalToyWars.Levels
@@ -8,7 +9,8 @@ namespace peldador.MedievalToyWars.Levels
 	/// <summary>
 	/// Turns a drag into the cannon's aim and shot: press starts aiming, the drag from the press
 	/// point gives the launch velocity, release fires while shooting is allowed. While aiming it
-	/// draws the first seconds of the shell's path.
+	/// draws the first seconds of the shell's path. Only the level's own layer takes the drag: no
+	/// view over it, and no button of it under the press.
 	/// </summary>
 	public class AimListener : MonoBehaviour
 	{
@@ -60,7 +62,7 @@ namespace peldador.MedievalToyWars.Levels
 
 		private void Update()
 		{
-			if (Input.GetMouseButtonDown(0) && CanShoot)
+			if (Input.GetMouseButtonDown(0) && CanShoot && IsLevelOnTop() && GetComponent<IInputReceivable>().GetButtonActionsAt(Input.mousePosition).Count == 0)
 			{
 				mAiming = true;
 				mHasTarget = false;
@@ -89,7 +91,7 @@ namespace peldador.MedievalToyWars.Levels
 			if (Input.GetMouseButtonUp(0))
 			{
 				mAiming = false;
-				if (mHasTarget && CanShoot)
+				if (mHasTarget && CanShoot && IsLevelOnTop())
 				{
 					var ammunition = PoolAmmunitionGenerator.Instance.CreateAmmunition();
 					mCannon.Fire(ammunition);
@@ -99,6 +101,11 @@ namespace peldador.MedievalToyWars.Levels
 				mCannon.EndAiming();
 				mTrajectoryDrawer.Clear();
 			}
+		}
+
+		private bool IsLevelOnTop()
+		{
+			return LayerManager.Instance.ListenInputs && LayerManager.Instance.TopLayer == gameObject;
 		}
 
 		private Vector3 MouseWorldPoint()

@@ -1,4 +1,7 @@
 using peldador.MedievalToyWars.Levels;
+using peldador.MedievalToyWars.Levels.Elements;
+using peldador.NewToyWars;
+using peldador.NewToyWars.Levels.Identification;
 using peldador.Utils.LayerSystem;
 using UnityEngine;
 
@@ -6,14 +9,21 @@ namespace peldador.MedievalToyWars.Views
 {
 	/// <summary>
 	/// The level scene's view: holds the layer for objects added at run time, opens the HUD
-	/// with the scene's level controller and starts the chapter's music.
+	/// with the scene's level controller and starts the chapter's music. After the retries the
+	/// consumable counter asks for, it offers consumables: all for a video when one can be shown,
+	/// else one to buy. A lost level counts a retry; an ended one opens the LevelEndedView.
 	/// </summary>
 	public class GameplayView : MonoBehaviour
 	{
 		[SerializeField]
 		private DynamicInputReceivable _dynamicLayer;
 
+		private const string CONSUMABLE_ADVERTISING_COUNTER = "CONSUMABLE_ADVERTISING_COUNTER";
+		private const string RETRIES_TO_SHOW_TUTORIAL_COUNTER = "RETRIES_TO_SHOW_TUTORIAL_COUNTER";
+
 		private static GameplayView sInstance;
+
+		private BallisticLevelController mLevelController;
 
 		public static DynamicInputReceivable DynamicLayer
 		{
@@ -27,11 +37,46 @@ namespace peldador.MedievalToyWars.Views
 
 		private void Start()
 		{
+			mLevelController = FindObjectOfType<BallisticLevelController>();
 			var hud = ViewLoader.Instance.LoadView(ViewsNames.HudGameplayView).GetComponent<HudGameplayView>();
 			hud.transform.parent = transform;
-			hud.OnDataPackReceived(new HudGameplayDatapack(FindObjectOfType<BallisticLevelController>()));
+			hud.OnDataPackReceived(new HudGameplayDatapack(mLevelController));
 			hud.OnStart();
-			SoundController.PlayGameplayMusic(FindObjectOfType<BallisticLevelController>().LevelIdentification);
+			SoundController.PlayGameplayMusic(mLevelController.LevelIdentification);
+			mLevelController.OnEndGame += OnEndGame;
+			OfferConsumables();
+		}
+
+		private void OfferConsumables()
+		{
+			LevelIdentification level = mLevelController.LevelIdentification;
+			if (!ConsumableAdvertisingManager.CanMakeAdvertising(level) || !RetryCounters.LevelRetryCounter.IsCounterReached(CONSUMABLE_ADVERTISING_COUNTER, true))
+			{
+				return;
+			}
+			if (AdsManager.IsVideoAndInternetAvailable())
+			{
+				var videoOfferView = ViewLoader.Instance.LoadView(ViewsNames.ConsumablesVideoOfferView);
+				LayerManager.Instance.AddLayerOnTop(videoOfferView, true, new ConsumablesVideoOfferDatapack(ConsumablesVideoOfferType.Help, null));
+			}
+			else
+			{
+				int numberOfShieldedCharacters = mLevelController.GetComponentsInChildren<Shielded>().Length;
+				var advertisingView = ViewLoader.Instance.LoadView(ViewsNames.ConsumableAdvertisingView);
+				LayerManager.Instance.AddLayerOnTop(advertisingView, true, new ConsumableAdvertisingDatapack(ConsumableAdvertisingManager.GetConsumableToAdvertise(level, numberOfShieldedCharacters)));
+			}
+		}
+
+		private void OnEndGame(bool won, NumberOfStars? numberOfStars, LevelIdentification nextLevelToGo)
+		{
+			LevelIdentification level = mLevelController.LevelIdentification;
+			if (!won)
+			{
+				RetryCounters.LevelRetryCounter.AddCounter(level, RETRIES_TO_SHOW_TUTORIAL_COUNTER);
+				RetryCounters.LevelRetryCounter.AddCounter(level, CONSUMABLE_ADVERTISING_COUNTER);
+			}
+			var levelEndedView = ViewLoader.Instance.LoadView(ViewsNames.LevelEndedView);
+			LayerManager.Instance.AddLayerOnTop(levelEndedView, true, new LevelEndedDatapack(level, won, numberOfStars, nextLevelToGo));
 		}
 
 		private void OnDestroy()

@@ -7,7 +7,8 @@ namespace peldador.MedievalToyWars.Views
 {
 	/// <summary>
 	/// Shows a tutorial's title and text (INTERFACE TUTORIAL_{name}_TITLE and TUTORIAL_{name});
-	/// the close button or the back key removes it.
+	/// the close button or the back key removes it. A consumable's tutorial makes that consumable
+	/// available.
 	/// </summary>
 	public class TutorialView : IInputReceivable
 	{
@@ -37,6 +38,15 @@ namespace peldador.MedievalToyWars.Views
 			Tutorials tutorial = ((TutorialDatapack)dataPack).Tutorial;
 			_title.FormatTextMeshFollowingTemplate(LocalizationManager.GetText("INTERFACE", string.Format(TUTORIAL_TITLE_KEY_FORMAT, tutorial)));
 			_text.FormatTextMeshFollowingTemplate(LocalizationManager.GetText("INTERFACE", string.Format(TUTORIAL_KEY_FORMAT, tutorial)));
+			switch (tutorial)
+			{
+				case Tutorials.CompleteProjectileTrajectory:
+					SaveManagerAdditions.SetIsConsumableAvailable(Consumables.CompleteProjectileTrajectory, true);
+					break;
+				case Tutorials.SoldierShield:
+					SaveManagerAdditions.SetIsConsumableAvailable(Consumables.Shield, true);
+					break;
+			}
 		}
 
 		public override bool OnEscapeKeyDown()

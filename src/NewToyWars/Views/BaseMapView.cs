@@ -309,7 +309,9 @@ namespace peldador.NewToyWars.Views
                 LevelShortcutClicked(this, flag);
             }
             MedievalToyWars.SoundController.PlayFlagClick();
-            LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), null);
+            LoadingView loadingView = PoolManager.Instance.PopWithoutPoolElement<LoadingView>();
+            loadingView.Show();
+            LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), loadingView);
         }
     }
 }
