@@ -167,6 +167,29 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void ShortOfDiamondsTheAdvertisedConsumableIsOfferedForAVideoThatGivesThemAll()
+    {
+      GameRun.Start();
+      var log = new System.Collections.Generic.List<string>();
+      peldador.Analytics.AnalyticsManager.Initialize(new ServicesTests.RecordingPlugin("test", log));
+      LevelScene.Load(new LevelIdentification(0, 0, 1));
+      Engine.RunFrames(2);
+      var diamonds = peldador.NewToyWars.Finance.CurrencyManager.Instance.GetCurrency<peldador.NewToyWars.Finance.MonetaryCurrencyType>("Diamonds");
+      diamonds.AddValue(-diamonds.Value);
+      var advertising = ViewLoader.Instance.LoadView(ViewsNames.ConsumableAdvertisingView);
+      LayerManager.Instance.AddLayerOnTop(advertising, true, new ConsumableAdvertisingDatapack(Consumables.CompleteProjectileTrajectory));
+
+      ViewsTests.TapOn(advertising.transform.Find("BuyButton").gameObject);
+      Assert.Equal("NOT ENOUGH GEMS", Top.transform.Find("Title").GetComponent<tk2dTextMesh>().text);
+      ViewsTests.TapOn(Top.transform.Find("WatchVideoButton").gameObject);
+      Engine.RunFrames(5);
+      Assert.Equal("Level", Top.name);
+      Assert.Equal(3f, Object.FindObjectOfType<peldador.MedievalToyWars.Levels.AimListener>().TrajectoryTime);
+      Assert.Contains(log, e => e.StartsWith("test:Video_OfferedTryingToBuyConsumable") && e.Contains("True"));
+      Assert.Contains(log, e => e.StartsWith("test:OfferedTrajectory") && e.Contains("True"));
+    }
+
+    [Fact]
     public void ADragUnderAViewFiresNothing()
     {
       GameRun.Start();

@@ -3,6 +3,7 @@ using peldador.MedievalToyWars.Finance.Shopping;
 using peldador.MedievalToyWars.Levels;
 using peldador.MedievalToyWars.Levels.Elements;
 using peldador.NewToyWars.Finance;
+using peldador.NewToyWars.Finance.Shopping;
 using peldador.tk2d;
 using peldador.Utils.LayerSystem;
 using peldador.Utils.Typing;
@@ -75,12 +76,26 @@ namespace peldador.MedievalToyWars.Views
 		}
 
 		/// <summary>
-		/// Buys the consumable with diamonds, offering a video or the store when short (as
-		/// TryBuyItWithDiamonds), then uses it; else the default cannot-buy message.
+		/// Buys the consumable with diamonds, then uses it. Short of diamonds, a video to offer opens
+		/// the consumables video (NoDiamonds), whose video gives them all; else the store offer (as
+		/// TryBuyItWithDiamonds), else the default cannot-buy message.
 		/// </summary>
 		public void TryToUseConsumableBuying(Consumables consumable, bool offerVideo, bool offerStore, Action onUsed)
 		{
-			this.TryBuyItWithDiamonds(consumable.ToShopPackageAlias().ToString(), offerVideo, offerStore, () =>
+			string itemAlias = consumable.ToShopPackageAlias().ToString();
+			if (offerVideo && !ShoppingManager.CanBuy(itemAlias, TypeOfCurrencies.Diamonds.ToString()) && AdsManager.IsVideoAndInternetAvailable())
+			{
+				var videoOfferView = ViewLoader.Instance.LoadView(ViewsNames.ConsumablesVideoOfferView);
+				LayerManager.Instance.AddLayerOnTop(videoOfferView, true, new ConsumablesVideoOfferDatapack(ConsumablesVideoOfferType.NoDiamonds, watchedVideo =>
+				{
+					if (watchedVideo)
+					{
+						onUsed();
+					}
+				}));
+				return;
+			}
+			this.TryBuyItWithDiamonds(itemAlias, false, offerStore, () =>
 			{
 				UseConsumable(consumable);
 				onUsed();
