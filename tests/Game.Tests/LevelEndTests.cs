@@ -198,6 +198,12 @@ namespace Game.Tests
       LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
       Assert.Null(Object.FindObjectOfType<Ammunition>());
       CloseTutorial();
+      // A press on a button of the level's own layer, as on a diamond box, is no aim either.
+      var orc = GameObject.Find("Orc1");
+      GameplayView.DynamicLayer.AddClickableObject(orc, button => { }, button => { });
+      Vector3 screen = Camera.main.WorldToScreenPoint(orc.transform.position);
+      LevelScene.Drag(new Vector2(screen.x, screen.y), new Vector2(screen.x + 200, screen.y + 200));
+      Assert.Null(Object.FindObjectOfType<Ammunition>());
       LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
       Assert.NotNull(Object.FindObjectOfType<Ammunition>());
     }
