@@ -30,6 +30,7 @@ namespace Game.Tests
         typeof(AdsMediator).GetProperty("Instance").SetValue(null, new GameObject("AdsMediator").AddComponent<AdsMediator>());
       }
       ((List<IAnalyticsPlugin>)typeof(AnalyticsManager).GetField("mPlugins", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+      // No retries counted yet, as in a fresh process (the counters are static).
       RetryCounters.LevelRetryCounter.ClearAllCounters();
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
