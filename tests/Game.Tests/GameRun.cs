@@ -5,6 +5,8 @@ using Xunit;
 using peldador.Ads;
 using peldador.Analytics;
 using peldador.MedievalToyWars;
+using peldador.NewToyWars.Map;
+using peldador.Utils.Pause;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -30,6 +32,11 @@ namespace Game.Tests
         typeof(AdsMediator).GetProperty("Instance").SetValue(null, new GameObject("AdsMediator").AddComponent<AdsMediator>());
       }
       ((List<IAnalyticsPlugin>)typeof(AnalyticsManager).GetField("mPlugins", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+      // No retries counted, no pause and nothing pending on the map yet, as in a fresh process
+      // (these are static).
+      RetryCounters.LevelRetryCounter.ClearAllCounters();
+      typeof(PhysicsPauseManager).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+      UnlockAdvisor.IsPending = false;
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
       Engine.RegisterScene(Scenes.Map.ToString(), () => Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));

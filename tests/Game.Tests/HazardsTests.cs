@@ -318,6 +318,8 @@ namespace Game.Tests
       soldierObject.GetComponent<BoxCollider>().size = new Vector3(0.3f, 1.2f, 1);
       soldierObject.SetActive(true);
       Engine.RunFrames(2);
+      Engine.PressKey(KeyCode.Escape);
+      Engine.RunFrames(1);
 
       for (int shot = 0; shot < 2; shot++)
       {
