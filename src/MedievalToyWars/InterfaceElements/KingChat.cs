@@ -126,10 +126,11 @@ namespace peldador.MedievalToyWars.InterfaceElements
 		}
 
 		/// <summary>
-		/// Starts typing; the OK button shows when the text is done.
+		/// Starts typing with the king's voice; the OK button shows when the text is done.
 		/// </summary>
 		public void StartSaying()
 		{
+			SoundController.PlayKingSpeech();
 			Typing.TextInterpreter = new Typewriter(_textMesh);
 			Typing.TypingMethod = (ITypingMethod)Typing.TextInterpreter;
 			Typing.FinishedTyping -= OnFinishedTyping;
