@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using peldador.Utils.JSON;
 using UnityEngine;
 
 namespace peldador.Cloud
@@ -24,6 +26,11 @@ namespace peldador.Cloud
         private static HardcodedSettingsObject sDefaultSettingsObject;
 
         /// <summary>
+        /// The settings the server sent last; null until they arrive, and after an update fails.
+        /// </summary>
+        private JSONSettingsObject mServerSettingsObject;
+
+        /// <summary>
         /// Gets the should update external settings after unpause handler. Handler should set global variables in order for the eventual next update to know if some
         /// condition has been met.
         /// </summary>
@@ -36,11 +43,11 @@ namespace peldador.Cloud
         /// <value>The settings object.</value>
         public ISettingsObject SettingsObject
         {
-            // Returns the hardcoded defaults. This is null if Initialize was given null or was
-            // never called.
+            // The server's settings once they have arrived; until then, and after an update
+            // fails, the hardcoded defaults. These are null if Initialize was given null.
             get
             {
-                return sDefaultSettingsObject;
+                return mServerSettingsObject ?? (ISettingsObject)sDefaultSettingsObject;
             }
         }
 
@@ -100,11 +107,35 @@ namespace peldador.Cloud
         }
 
         /// <summary>
-        /// Builds the request URL for the settings available in the cloud.
+        /// Requests the settings available in the cloud; the settings object answers from them
+        /// once they arrive.
         /// </summary>
         public void UpdateFromServer()
         {
             string requestUrl = string.Format(REQUEST_URL_FORMAT, CloudIdentification.Host, CloudIdentification.GameId);
+            StartCoroutine(ReadSettings(new WWW(requestUrl)));
+        }
+
+        /// <summary>
+        /// Waits for the answer and reads it as JSON; on any error the defaults answer again.
+        /// </summary>
+        private IEnumerator ReadSettings(WWW request)
+        {
+            yield return request;
+            mServerSettingsObject = null;
+            string error = request.error;
+            if (error == null)
+            {
+                try
+                {
+                    mServerSettingsObject = new JSONSettingsObject(JSONNode.Parse(request.text));
+                }
+                catch (FormatException e)
+                {
+                    error = e.Message;
+                }
+            }
+            Debug.Log("ExternalSettingsManager: " + (error == null ? "settings read from " + request.url : "the defaults stay, " + error));
         }
     }
 }

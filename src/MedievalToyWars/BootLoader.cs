@@ -82,6 +82,7 @@ namespace peldador.MedievalToyWars
         TimeSpan.FromMinutes(double.Parse(services["videoSlotMinutes"], CultureInfo.InvariantCulture)).Ticks, PersistenceBridge.PersistenceManager));
       CloudIdentification.Initialize(services["cloudGameId"], services["cloudHost"]);
       ExternalSettingsManager.Initialize(new HardcodedSettingsObject());
+      ExternalSettingsManager.Instance.UpdateFromServer();
       if (!SaveManagerAdditions.BroadcastedFirstSessionClosedTheGameOrOpenedLevel())
       {
         FirstSessionClosedTheGameOrOpenedFirstLevelListener.Create();

@@ -345,6 +345,10 @@ namespace UnityEngine
     private byte[] _mBytes = new byte[0];
     private Dictionary<string, string> _mResponseHeaders = new Dictionary<string, string>();
 
+    public WWW(string url) : this(url, null, null)
+    {
+    }
+
     public WWW(string url, byte[] postData) : this(url, postData, null)
     {
     }

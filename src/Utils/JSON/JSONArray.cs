@@ -13,6 +13,10 @@ namespace peldador.Utils.JSON {
 			get { return mItems[index]; }
 		}
 
+		public void Add(JSONNode item) {
+			mItems.Add(item);
+		}
+
 		public override string ToString() {
 			var builder = new StringBuilder("[");
 			for (int i = 0; i < mItems.Count; i++) {
