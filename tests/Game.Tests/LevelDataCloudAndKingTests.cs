@@ -18,6 +18,18 @@ namespace Game.Tests
 {
   public class LevelDataCloudAndKingTests
   {
+    /// <summary>
+    /// Runs frames, letting the requests' threads work, until done or about five seconds pass.
+    /// </summary>
+    static void RunUntil(System.Func<bool> done)
+    {
+      for (int i = 0; i < 500 && !done(); i++)
+      {
+        Engine.RunFrames(1);
+        System.Threading.Thread.Sleep(10);
+      }
+    }
+
     [Fact]
     public void WinningChapterZeroInTurnRunsItsInterstitialReviewVideoRewardAndGateAdvertActions()
     {
@@ -53,7 +65,9 @@ namespace Game.Tests
     public void CloudSettingsAreReadFromTheServerAtEachResumeAndTheDefaultsAnswerOnAnyError()
     {
       GameRun.Start();
-      var defaults = ExternalSettingsManager.Instance.SettingsObject;
+      // The start's own request, to the cloud host of the settings file, ends first.
+      System.Threading.Thread.Sleep(200);
+      Engine.RunFrames(1);
       var port = new TcpListener(IPAddress.Loopback, 0);
       port.Start();
       var host = "127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port;
@@ -73,11 +87,7 @@ namespace Game.Tests
           request.Result.Response.OutputStream.Write(bytes, 0, bytes.Length);
           request.Result.Response.Close();
           var before = ExternalSettingsManager.Instance.SettingsObject;
-          for (int i = 0; i < 500 && ExternalSettingsManager.Instance.SettingsObject == before; i++)
-          {
-            Engine.RunFrames(1);
-            System.Threading.Thread.Sleep(10);
-          }
+          RunUntil(() => ExternalSettingsManager.Instance.SettingsObject != before);
           return request.Result.Request.Url.AbsolutePath;
         };
 
@@ -96,18 +106,15 @@ namespace Game.Tests
         Assert.Equal("Welcome back", ExternalSettingsManager.Instance.SettingsObject["motd"].GetAsString());
 
         resumeAndAnswer("{\"motd\": ");
-        Assert.Same(defaults, ExternalSettingsManager.Instance.SettingsObject);
+        Assert.IsType<HardcodedSettingsObject>(ExternalSettingsManager.Instance.SettingsObject);
+        // A tree again, then the server goes down.
         resumeAndAnswer("{\"motd\": \"Welcome back\"}");
       }
 
       Engine.PauseApplication(true);
       Engine.PauseApplication(false);
-      for (int i = 0; i < 500 && ExternalSettingsManager.Instance.SettingsObject != defaults; i++)
-      {
-        Engine.RunFrames(1);
-        System.Threading.Thread.Sleep(10);
-      }
-      Assert.Same(defaults, ExternalSettingsManager.Instance.SettingsObject);
+      RunUntil(() => ExternalSettingsManager.Instance.SettingsObject is HardcodedSettingsObject);
+      Assert.IsType<HardcodedSettingsObject>(ExternalSettingsManager.Instance.SettingsObject);
       Engine.LoadScene(Scenes.Map.ToString());
       Engine.RunFrames(1);
       Assert.Equal("Map", Application.loadedLevelName);
