@@ -59,8 +59,8 @@ namespace peldador.Utils.JSON {
 		}
 
 		/// <summary>
-		/// Reads JSON text into nodes. Numbers, true, false and null are kept as their text, as
-		/// values. Throws a FormatException when the text is not JSON.
+		/// Reads JSON text into nodes; numbers, true, false and null become values holding their
+		/// text. Throws a FormatException when the text is not JSON.
 		/// </summary>
 		public static JSONNode Parse(string text) {
 			int position = 0;
