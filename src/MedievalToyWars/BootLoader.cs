@@ -89,6 +89,7 @@ namespace peldador.MedievalToyWars
 
       SoundController.Initialize();
       new GameObject("SoundManager").AddComponent<SoundManager>();
+      peldador.Utils.LayerSystem.LayerManager.ButtonSoundEffect = new peldador.SoundManagerPro.SMProButtonEffect();
 
       LocalizationManager.Initialize(new M2HLocalizationParser(), Application.systemLanguage);
       ReviewManager.ReviewMethod = new URLReviewMethod(Resources.Load<TextAsset>(REVIEW_URL_SETTINGS).text.Trim());

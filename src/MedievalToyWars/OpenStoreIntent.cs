@@ -9,6 +9,10 @@ namespace peldador.MedievalToyWars
 		/// <summary>
 		/// The store control of a skin card in unlock mode.
 		/// </summary>
-		FromSkinCard
+		FromSkinCard,
+		/// <summary>
+		/// The store button of the map's GUI.
+		/// </summary>
+		FromGuiMap
 	}
 }

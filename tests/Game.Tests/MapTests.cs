@@ -87,7 +87,7 @@ namespace Game.Tests
       Engine.RunFrames(1);
       Engine.PressKey(KeyCode.Escape);
       Engine.RunFrames(1);
-      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<GuiMapView>());
       Engine.RunFrames(30);
       Assert.Equal("AvailableFlagAppearance", map[level].SpriteAnimator.CurrentClip.name);
       Assert.False(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
@@ -112,7 +112,7 @@ namespace Game.Tests
       Assert.True(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));
 
       ViewsTests.TapOn(advertising.transform.Find("AdvertisingAnchor").GetComponentInChildren<BaseChapterCard>().transform.Find("CloseButton").gameObject);
-      Assert.Null(LayerManager.Instance.TopLayer);
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<GuiMapView>());
       Engine.RunFrames(30);
       Assert.Equal("AvailableFlagAppearance", map[level].SpriteAnimator.CurrentClip.name);
       Assert.False(SaveManager.IsPendingAnimation(level, FlagAnimationType.Available));

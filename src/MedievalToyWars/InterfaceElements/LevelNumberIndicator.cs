@@ -36,8 +36,12 @@ namespace peldador.MedievalToyWars.InterfaceElements
 			_numberText.Commit();
 		}
 
+		/// <summary>
+		/// Shows the number of a visible level in the look of its state.
+		/// </summary>
 		public void UpdateState()
 		{
+			gameObject.SetActive(LevelStateManager.GetLevelState(mLevelIdentification).LevelState != LevelStates.Invisible);
 			_numberText.color = GetStateColor();
 		}
 

@@ -32,6 +32,9 @@ namespace peldador.MedievalToyWars.Views
 		const string CAMPAIGN_GATE_UNLOCK_HINT_FORMAT = "CAMPAIGN_{0}_GATE_UNLOCK_HINT_PAID";
 		const string ADVERTISING_LOCALIZED_KEY_FORMAT = "CAMPAIGN_{0}_ADVERTISING";
 
+		const string DIAMONDS_BUTTON_NAME = "DiamondsButton";
+		const string REAL_MONEY_BUTTON_NAME = "RealMoneyButton";
+
 		const float CLOSE_BUTTON_Y_OFFSET = 0;
 		const float KING_CHAT_OFFSET = 0.05f;
 
@@ -127,6 +130,18 @@ namespace peldador.MedievalToyWars.Views
 			// 2.0 - 0.05 = -0.525, so the stack spans ±1.525.
 			_advertisingAnchor.transform.localPosition = new Vector3(0, (chapterSize.y + KING_CHAT_OFFSET + kingChatSize.y) / 2f, _advertisingAnchor.transform.localPosition.z);
 			_kingChatAnchor.transform.localPosition = new Vector3(0, _advertisingAnchor.transform.localPosition.y  - (chapterSize.y) - KING_CHAT_OFFSET , _kingChatAnchor.transform.localPosition.z);
+
+			// The card's buy controls.
+			RegisterButtonAction(DIAMONDS_BUTTON_NAME, button => {}, button => Purchase(OnPurchaseWithDiamonds));
+			RegisterButtonAction(REAL_MONEY_BUTTON_NAME, button => {}, button => Purchase(OnPurchaseWithRealMoney));
+		}
+
+		void Purchase(ChapterAdvertisingViewHandler handler)
+		{
+			if(handler != null)
+			{
+				handler(this);
+			}
 		}
 
 		protected override void OnEscapeKeyDownWhenNotTyping()

@@ -3,6 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using peldador.Ads;
 using peldador.MedievalToyWars.Analytics;
+using peldador.MedievalToyWars.ChapterDecoration;
+using peldador.MedievalToyWars.Finance.Shopping;
+using peldador.MedievalToyWars.Levels;
+using peldador.MedievalToyWars.Map;
 using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars.Databases;
@@ -12,6 +16,7 @@ using peldador.NewToyWars.Loading;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
 using peldador.NewToyWars.Serializables;
+using peldador.Purchasing;
 using peldador.Utils;
 using peldador.Utils.LayerSystem;
 using UnityEngine;
@@ -21,7 +26,8 @@ namespace peldador.NewToyWars.Views
     /// <summary>
     /// The map screen: a flag per level, focused on the saved flag; it plays the queued map
     /// messages one after another, then the pending flag animations. A tap on the flag of an
-    /// available or accomplished level loads that level, while no view layer is open.
+    /// available or accomplished level loads that level, while no view layer is open over the GUI;
+    /// a video-locked level asks for its unlock first, and a gate offers its chapter.
     /// </summary>
     public class BaseMapView : MonoBehaviour, IMap
     {
@@ -43,13 +49,14 @@ namespace peldador.NewToyWars.Views
         private int _numberOfChapters = 1;
 
         /// <summary>
-        /// Distance between two flags of a chapter, and between the starts of two chapters.
+        /// Distance between two flags of a chapter; a chapter starts this far past the last flag of
+        /// the one before.
         /// </summary>
         [SerializeField]
         private Vector2 _flagSpacing = new Vector2(1.5f, 1f);
 
         [SerializeField]
-        private float _chapterSpacing = 20f;
+        private float _chapterSpacing = 3f;
 
         private readonly SortedDictionary<LevelIdentification, LevelShortcut> mFlags = new SortedDictionary<LevelIdentification, LevelShortcut>();
         private readonly Dictionary<MapElementIdentification, MapElementShortcut> mMapElements = new Dictionary<MapElementIdentification, MapElementShortcut>();
@@ -59,6 +66,7 @@ namespace peldador.NewToyWars.Views
         /// </summary>
         private bool mPlayingMessage;
         private bool mAnimationsStarted;
+        private IInputReceivable mGui;
 
         public MapElementShortcut this[MapElementIdentification mapElementIdentification]
         {
@@ -80,14 +88,16 @@ namespace peldador.NewToyWars.Views
 
         private void Start()
         {
+            float chapterStart = 0f;
             for (int chapterId = 0; chapterId < _numberOfChapters; chapterId++)
             {
                 Chapter chapter = ChaptersDatabase.GetChapter(new ChapterIdentification(chapterId));
                 int index = 0;
                 for (LevelIdentification level = new LevelIdentification(chapterId, 0, 0); level != null; level = chapter.TryGetNextLevel(level), index++)
                 {
-                    AddFlag(level, new Vector3(chapterId * _chapterSpacing + index * _flagSpacing.x, (index % 2) * _flagSpacing.y, 0f));
+                    AddFlag(level, new Vector3(chapterStart + index * _flagSpacing.x, (index % 2) * _flagSpacing.y, 0f));
                 }
+                chapterStart += (index - 1) * _flagSpacing.x + _chapterSpacing;
             }
             foreach (MapElementShortcut mapElement in FindObjectsOfType<MapElementShortcut>())
             {
@@ -104,6 +114,8 @@ namespace peldador.NewToyWars.Views
                 Focus(focused.transform.position);
             }
             MedievalToyWars.SoundController.PlayMapMusic();
+            mGui = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.GuiMapView).GetComponent<IInputReceivable>();
+            LayerManager.Instance.AddLayerOnTop(mGui.gameObject, false, null);
             PlayNextMessage();
         }
 
@@ -175,6 +187,10 @@ namespace peldador.NewToyWars.Views
                     continue;
                 }
                 flag.PrepareForPlayingMapElementAnimation(pending[0]);
+                if (pending[0] == FlagAnimationType.Blocked && IsGate(flag.Identification))
+                {
+                    UnveiledGateListener.Create(flag.Identification);
+                }
                 for (int i = 0; i < pending.Count; i++)
                 {
                     flag.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
@@ -280,7 +296,7 @@ namespace peldador.NewToyWars.Views
 
         private void Update()
         {
-            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != null || !LayerManager.Instance.ListenInputs)
+            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
             {
                 return;
             }
@@ -300,8 +316,26 @@ namespace peldador.NewToyWars.Views
         private void OnFlagTapped(LevelShortcut flag)
         {
             LevelStates state = LevelStateManager.GetLevelState(flag.Identification).LevelState;
+            if (state == LevelStates.Blocked && IsGate(flag.Identification))
+            {
+                ShowGateAdvertising(flag.Identification);
+                return;
+            }
             if (state != LevelStates.Available && state != LevelStates.Accomplished)
             {
+                return;
+            }
+            if (LevelStateManagerExtensions.IsLevelVideoLocked(flag.Identification))
+            {
+                GameObject videoLockView = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.InsuficientVideosToUnlockLevelView);
+                LayerManager.Instance.AddLayerOnTop(videoLockView, true, new InsuficientVideosToUnlockLevelDatapack(flag.Identification, unlocked =>
+                {
+                    if (unlocked)
+                    {
+                        LevelStateManagerExtensions.SetIsLevelVideoLocked(flag.Identification, false);
+                        OnFlagTapped(flag);
+                    }
+                }));
                 return;
             }
             if (LevelShortcutClicked != null)
@@ -310,6 +344,53 @@ namespace peldador.NewToyWars.Views
             }
             MedievalToyWars.SoundController.PlayFlagClick();
             LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), null);
+        }
+
+        /// <summary>
+        /// A gate: the level of a group constraint that is not free yet.
+        /// </summary>
+        private static bool IsGate(LevelIdentification level)
+        {
+            var constraint = ChaptersDatabase.GetChapter(level).GetGroup(level.GroupId).LevelIndexConstraint;
+            return constraint.HasValue && constraint.Value.Index == level.LevelId && !SaveManager.IsGroupConstraintFree(level);
+        }
+
+        /// <summary>
+        /// Offers the gate's chapter: bought with diamonds (or real money), the gate is freed and the
+        /// chapter's unlock shows.
+        /// </summary>
+        private void ShowGateAdvertising(LevelIdentification gate)
+        {
+            string alias = ChapterDataRetriever.GetChapterStoreAlias(gate);
+            GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterAdvertisingView);
+            Action unlockGate = () =>
+            {
+                LayerManager.Instance.RemoveLayer(view, true, true);
+                MapUnlockerExtensions.TryUnlockAssociatedMapElements(gate);
+                MapUnlocker.TryUnlockLevel(gate);
+                GameObject unlockView = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterUnlockView);
+                LayerManager.Instance.AddLayerOnTop(unlockView, true, new ChapterUnlockDatapack(gate, () =>
+                {
+                    mAnimationsStarted = false;
+                    PlayAnimations();
+                }));
+            };
+            PurchaseItemHandler onPaid = item =>
+            {
+                if (item == alias)
+                {
+                    unlockGate();
+                }
+            };
+            ChapterAdvertisingView advertising = view.GetComponent<ChapterAdvertisingView>();
+            advertising.OnPurchaseWithDiamonds += advertisingView => advertisingView.TryBuyItWithDiamonds(alias, true, true, unlockGate, ShoppingManagerExtensions.ShowDefaultCantBuyMessage);
+            advertising.OnPurchaseWithRealMoney += advertisingView =>
+            {
+                PurchaseManager.PurchaseSuccessful += onPaid;
+                InternalPurchaseManager.BeginPurchasing(alias);
+                PurchaseManager.PurchaseSuccessful -= onPaid;
+            };
+            LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(gate, MedievalToyWars.SellChapterIntent.FromGateTouch, CampaignAdvertisingTextType.GateUnlockHint));
         }
     }
 }

@@ -22,6 +22,11 @@ namespace peldador.Utils.LayerSystem
 		private List<IInputReceivable.ButtonAction> mPressed = new List<IInputReceivable.ButtonAction>();
 		private bool mListenInputs = true;
 
+		/// <summary>
+		/// The sound of the layers' buttons, given by the start; none when null.
+		/// </summary>
+		public static AbstractSoundEffect ButtonSoundEffect { get; set; }
+
 		public static LayerManager Instance
 		{
 			get
@@ -144,6 +149,7 @@ namespace peldador.Utils.LayerSystem
 				mPressed = top.GetButtonActionsAt(Input.mousePosition);
 				foreach (IInputReceivable.ButtonAction action in mPressed)
 				{
+					PlayButtonEffect(true);
 					action.OnPress(action.Button);
 				}
 			}
@@ -155,9 +161,18 @@ namespace peldador.Utils.LayerSystem
 				{
 					if (pressed.Contains(action))
 					{
+						PlayButtonEffect(false);
 						action.OnRelease(action.Button);
 					}
 				}
+			}
+		}
+
+		private static void PlayButtonEffect(bool isDown)
+		{
+			if (ButtonSoundEffect != null)
+			{
+				ButtonSoundEffect.PlayButtonEffect(isDown);
 			}
 		}
 

@@ -65,7 +65,7 @@ namespace peldador.MedievalToyWars.Levels.Flags
         {
             base.Awake();            
             mLevelNumberIndicator = GetComponentInChildren<LevelNumberIndicator>();
-            // The indicator starts hidden and shows only when the Blocked animation fades it in.
+            // The indicator starts hidden: OnLoaded shows it for a visible level, and a Blocked animation fades it in.
             mLevelNumberIndicator.Setup(LevelShortcut.Identification);
             mLevelNumberIndicator.gameObject.SetActive(false);            
         }
