@@ -7,7 +7,7 @@ namespace peldador.NewToyWars.Map
   /// Names one decoration of the map; equal when the names are.
   /// </summary>
   [Serializable]
-  public class MapElementIdentification
+  public class MapElementIdentification : IComparable<MapElementIdentification>
   {
     [SerializeField]
     private string _name;
@@ -31,6 +31,11 @@ namespace peldador.NewToyWars.Map
     public override int GetHashCode()
     {
       return _name == null ? 0 : _name.GetHashCode();
+    }
+
+    public int CompareTo(MapElementIdentification other)
+    {
+      return string.CompareOrdinal(_name, other._name);
     }
   }
 }

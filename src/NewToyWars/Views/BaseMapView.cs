@@ -35,6 +35,7 @@ namespace peldador.NewToyWars.Views
         /// The order a flag's pending animations play in.
         /// </summary>
         private static readonly FlagAnimationType[] ANIMATIONS_ORDER = { FlagAnimationType.Blocked, FlagAnimationType.Available, FlagAnimationType.StarAppearance, FlagAnimationType.StarUpgrade };
+        private static readonly string[] MAP_ELEMENT_ANIMATIONS_ORDER = { MapUnlocker.MAP_ELEMENT_SHOW_ANIMATION, MapUnlocker.MAP_ELEMENT_UNLOCK_ANIMATION };
         private const float FOCUS_ON_FLAG_TIME = 1f;
 
         /// <summary>
@@ -59,7 +60,7 @@ namespace peldador.NewToyWars.Views
         private float _chapterSpacing = 3f;
 
         private readonly SortedDictionary<LevelIdentification, LevelShortcut> mFlags = new SortedDictionary<LevelIdentification, LevelShortcut>();
-        private readonly Dictionary<MapElementIdentification, MapElementShortcut> mMapElements = new Dictionary<MapElementIdentification, MapElementShortcut>();
+        private readonly SortedDictionary<MapElementIdentification, MapElementShortcut> mMapElements = new SortedDictionary<MapElementIdentification, MapElementShortcut>();
 
         /// <summary>
         /// The animations wait for the messages, and play once.
@@ -102,7 +103,8 @@ namespace peldador.NewToyWars.Views
             foreach (MapElementShortcut mapElement in FindObjectsOfType<MapElementShortcut>())
             {
                 mMapElements[mapElement.Identification] = mapElement;
-                mapElement.gameObject.SetActive(SaveManager.IsMapElementVisible(mapElement.Identification));
+                // An element waiting for its Show animation appears with it.
+                mapElement.gameObject.SetActive(SaveManager.IsMapElementVisible(mapElement.Identification) && !SaveManager.IsPendingAnimation(mapElement.Identification, MapUnlocker.MAP_ELEMENT_SHOW_ANIMATION));
             }
             foreach (LevelShortcut flag in mFlags.Values)
             {
@@ -157,8 +159,8 @@ namespace peldador.NewToyWars.Views
         }
 
         /// <summary>
-        /// Plays the pending flag animations, flag after flag in level order, waiting for each;
-        /// then every flag is ready. Once a map load, and not while a message is shown.
+        /// Plays the pending animations, flag after flag in level order, then map element after
+        /// element, waiting for each; then every flag is ready. Once a map load, and not while a message is shown.
         /// </summary>
         public void PlayAnimations()
         {
@@ -174,33 +176,46 @@ namespace peldador.NewToyWars.Views
         {
             foreach (LevelShortcut flag in new List<LevelShortcut>(mFlags.Values))
             {
-                List<FlagAnimationType> pending = new List<FlagAnimationType>();
-                foreach (FlagAnimationType animation in ANIMATIONS_ORDER)
-                {
-                    if (SaveManager.IsPendingAnimation(flag.Identification, animation))
-                    {
-                        pending.Add(animation);
-                    }
-                }
-                if (pending.Count == 0)
-                {
-                    continue;
-                }
-                flag.PrepareForPlayingMapElementAnimation(pending[0]);
-                if (pending[0] == FlagAnimationType.Blocked && IsGate(flag.Identification))
+                if (SaveManager.IsPendingAnimation(flag.Identification, FlagAnimationType.Blocked) && IsGate(flag.Identification))
                 {
                     UnveiledGateListener.Create(flag.Identification);
                 }
-                for (int i = 0; i < pending.Count; i++)
-                {
-                    flag.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
-                    yield return new WaitForSeconds(flag.GetMapElementPlayTime(pending[i]));
-                    SaveManager.SetIsPendingAnimation(flag.Identification, pending[i], false);
-                }
+                yield return StartCoroutine(PlayPendingAnimations(flag, ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation));
+            }
+            foreach (MapElementShortcut mapElement in new List<MapElementShortcut>(mMapElements.Values))
+            {
+                yield return StartCoroutine(PlayPendingAnimations(mapElement, MAP_ELEMENT_ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation));
             }
             foreach (LevelShortcut flag in mFlags.Values)
             {
                 flag.OnReady();
+            }
+        }
+
+        /// <summary>
+        /// Plays the player's pending animations in the given order, waiting for each, and clears
+        /// them.
+        /// </summary>
+        private IEnumerator PlayPendingAnimations<TAnimation, TIdentification>(IElementAnimationPlayer<TAnimation, TIdentification> player, TAnimation[] order, Func<TIdentification, TAnimation, bool> isPending, Action<TIdentification, TAnimation, bool> setIsPending) where TIdentification : IComparable<TIdentification>
+        {
+            List<TAnimation> pending = new List<TAnimation>();
+            foreach (TAnimation animation in order)
+            {
+                if (isPending(player.Identification, animation))
+                {
+                    pending.Add(animation);
+                }
+            }
+            if (pending.Count == 0)
+            {
+                yield break;
+            }
+            player.PrepareForPlayingMapElementAnimation(pending[0]);
+            for (int i = 0; i < pending.Count; i++)
+            {
+                player.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
+                yield return new WaitForSeconds(player.GetMapElementPlayTime(pending[i]));
+                setIsPending(player.Identification, pending[i], false);
             }
         }
 
