@@ -67,6 +67,7 @@ namespace peldador.NewToyWars.Views
         /// </summary>
         private bool mPlayingMessage;
         private bool mAnimationsStarted;
+        private bool mFlagsReady;
         private IInputReceivable mGui;
 
         public MapElementShortcut this[MapElementIdentification mapElementIdentification]
@@ -174,29 +175,35 @@ namespace peldador.NewToyWars.Views
 
         private IEnumerator PlayPendingAnimations()
         {
+            List<LevelShortcut> changed = new List<LevelShortcut>();
             foreach (LevelShortcut flag in new List<LevelShortcut>(mFlags.Values))
             {
                 if (SaveManager.IsPendingAnimation(flag.Identification, FlagAnimationType.Blocked) && IsGate(flag.Identification))
                 {
                     UnveiledGateListener.Create(flag.Identification);
                 }
-                yield return StartCoroutine(PlayPendingAnimations(flag, ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation));
+                yield return StartCoroutine(PlayPendingAnimations(flag, ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation, () => changed.Add(flag)));
             }
             foreach (MapElementShortcut mapElement in new List<MapElementShortcut>(mMapElements.Values))
             {
-                yield return StartCoroutine(PlayPendingAnimations(mapElement, MAP_ELEMENT_ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation));
+                yield return StartCoroutine(PlayPendingAnimations(mapElement, MAP_ELEMENT_ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation, null));
             }
             foreach (LevelShortcut flag in mFlags.Values)
             {
-                flag.OnReady();
+                // A later run, once a gate is freed, readies again only the flags that changed.
+                if (!mFlagsReady || changed.Contains(flag))
+                {
+                    flag.OnReady();
+                }
             }
+            mFlagsReady = true;
         }
 
         /// <summary>
         /// Plays the player's pending animations in the given order, waiting for each, and clears
-        /// them.
+        /// them; onPlaying (if any) runs first when there is one.
         /// </summary>
-        private IEnumerator PlayPendingAnimations<TAnimation, TIdentification>(IElementAnimationPlayer<TAnimation, TIdentification> player, TAnimation[] order, Func<TIdentification, TAnimation, bool> isPending, Action<TIdentification, TAnimation, bool> setIsPending) where TIdentification : IComparable<TIdentification>
+        private IEnumerator PlayPendingAnimations<TAnimation, TIdentification>(IElementAnimationPlayer<TAnimation, TIdentification> player, TAnimation[] order, Func<TIdentification, TAnimation, bool> isPending, Action<TIdentification, TAnimation, bool> setIsPending, Action onPlaying) where TIdentification : IComparable<TIdentification>
         {
             List<TAnimation> pending = new List<TAnimation>();
             foreach (TAnimation animation in order)
@@ -209,6 +216,10 @@ namespace peldador.NewToyWars.Views
             if (pending.Count == 0)
             {
                 yield break;
+            }
+            if (onPlaying != null)
+            {
+                onPlaying();
             }
             player.PrepareForPlayingMapElementAnimation(pending[0]);
             for (int i = 0; i < pending.Count; i++)
