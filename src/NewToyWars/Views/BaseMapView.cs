@@ -161,7 +161,8 @@ namespace peldador.NewToyWars.Views
 
         /// <summary>
         /// Plays the pending animations, flag after flag in level order, then map element after
-        /// element, waiting for each; then every flag is ready. Once a map load, and not while a message is shown.
+        /// element, waiting for each; then every flag is ready. Once a map load (again after a
+        /// freed gate's unlock), and not while a message is shown.
         /// </summary>
         public void PlayAnimations()
         {
