@@ -3,6 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using peldador.Ads;
 using peldador.MedievalToyWars.Analytics;
+using peldador.MedievalToyWars.ChapterDecoration;
+using peldador.MedievalToyWars.Finance.Shopping;
+using peldador.MedievalToyWars.Levels;
+using peldador.MedievalToyWars.Map;
 using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars.Databases;
@@ -12,6 +16,7 @@ using peldador.NewToyWars.Loading;
 using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
 using peldador.NewToyWars.Serializables;
+using peldador.Purchasing;
 using peldador.Utils;
 using peldador.Utils.LayerSystem;
 using UnityEngine;
@@ -21,7 +26,8 @@ namespace peldador.NewToyWars.Views
     /// <summary>
     /// The map screen: a flag per level, focused on the saved flag; it plays the queued map
     /// messages one after another, then the pending flag animations. A tap on the flag of an
-    /// available or accomplished level loads that level, while no view layer is open.
+    /// available or accomplished level loads that level, while no view layer is open over the GUI;
+    /// a video-locked level asks for its unlock first, and a gate offers its chapter.
     /// </summary>
     public class BaseMapView : MonoBehaviour, IMap
     {
@@ -29,6 +35,7 @@ namespace peldador.NewToyWars.Views
         /// The order a flag's pending animations play in.
         /// </summary>
         private static readonly FlagAnimationType[] ANIMATIONS_ORDER = { FlagAnimationType.Blocked, FlagAnimationType.Available, FlagAnimationType.StarAppearance, FlagAnimationType.StarUpgrade };
+        private static readonly string[] MAP_ELEMENT_ANIMATIONS_ORDER = { MapUnlocker.MAP_ELEMENT_SHOW_ANIMATION, MapUnlocker.MAP_ELEMENT_UNLOCK_ANIMATION };
         private const float FOCUS_ON_FLAG_TIME = 1f;
 
         /// <summary>
@@ -43,22 +50,25 @@ namespace peldador.NewToyWars.Views
         private int _numberOfChapters = 1;
 
         /// <summary>
-        /// Distance between two flags of a chapter, and between the starts of two chapters.
+        /// Distance between two flags of a chapter; a chapter starts this far past the last flag of
+        /// the one before.
         /// </summary>
         [SerializeField]
         private Vector2 _flagSpacing = new Vector2(1.5f, 1f);
 
         [SerializeField]
-        private float _chapterSpacing = 20f;
+        private float _chapterSpacing = 3f;
 
         private readonly SortedDictionary<LevelIdentification, LevelShortcut> mFlags = new SortedDictionary<LevelIdentification, LevelShortcut>();
-        private readonly Dictionary<MapElementIdentification, MapElementShortcut> mMapElements = new Dictionary<MapElementIdentification, MapElementShortcut>();
+        private readonly SortedDictionary<MapElementIdentification, MapElementShortcut> mMapElements = new SortedDictionary<MapElementIdentification, MapElementShortcut>();
 
         /// <summary>
         /// The animations wait for the messages, and play once.
         /// </summary>
         private bool mPlayingMessage;
         private bool mAnimationsStarted;
+        private bool mFlagsReady;
+        private IInputReceivable mGui;
 
         public MapElementShortcut this[MapElementIdentification mapElementIdentification]
         {
@@ -80,19 +90,22 @@ namespace peldador.NewToyWars.Views
 
         private void Start()
         {
+            float chapterStart = 0f;
             for (int chapterId = 0; chapterId < _numberOfChapters; chapterId++)
             {
                 Chapter chapter = ChaptersDatabase.GetChapter(new ChapterIdentification(chapterId));
                 int index = 0;
                 for (LevelIdentification level = new LevelIdentification(chapterId, 0, 0); level != null; level = chapter.TryGetNextLevel(level), index++)
                 {
-                    AddFlag(level, new Vector3(chapterId * _chapterSpacing + index * _flagSpacing.x, (index % 2) * _flagSpacing.y, 0f));
+                    AddFlag(level, new Vector3(chapterStart + index * _flagSpacing.x, (index % 2) * _flagSpacing.y, 0f));
                 }
+                chapterStart += (index - 1) * _flagSpacing.x + _chapterSpacing;
             }
             foreach (MapElementShortcut mapElement in FindObjectsOfType<MapElementShortcut>())
             {
                 mMapElements[mapElement.Identification] = mapElement;
-                mapElement.gameObject.SetActive(SaveManager.IsMapElementVisible(mapElement.Identification));
+                // An element waiting for its Show animation appears with it.
+                mapElement.gameObject.SetActive(SaveManager.IsMapElementVisible(mapElement.Identification) && !SaveManager.IsPendingAnimation(mapElement.Identification, MapUnlocker.MAP_ELEMENT_SHOW_ANIMATION));
             }
             foreach (LevelShortcut flag in mFlags.Values)
             {
@@ -104,6 +117,8 @@ namespace peldador.NewToyWars.Views
                 Focus(focused.transform.position);
             }
             MedievalToyWars.SoundController.PlayMapMusic();
+            mGui = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.GuiMapView).GetComponent<IInputReceivable>();
+            LayerManager.Instance.AddLayerOnTop(mGui.gameObject, false, null);
             PlayNextMessage();
         }
 
@@ -145,8 +160,9 @@ namespace peldador.NewToyWars.Views
         }
 
         /// <summary>
-        /// Plays the pending flag animations, flag after flag in level order, waiting for each;
-        /// then every flag is ready. Once a map load, and not while a message is shown.
+        /// Plays the pending animations, flag after flag in level order, then map element after
+        /// element, waiting for each; then every flag is ready. Once a map load (again after a
+        /// freed gate's unlock), and not while a message is shown.
         /// </summary>
         public void PlayAnimations()
         {
@@ -160,31 +176,58 @@ namespace peldador.NewToyWars.Views
 
         private IEnumerator PlayPendingAnimations()
         {
+            List<LevelShortcut> changed = new List<LevelShortcut>();
             foreach (LevelShortcut flag in new List<LevelShortcut>(mFlags.Values))
             {
-                List<FlagAnimationType> pending = new List<FlagAnimationType>();
-                foreach (FlagAnimationType animation in ANIMATIONS_ORDER)
+                if (SaveManager.IsPendingAnimation(flag.Identification, FlagAnimationType.Blocked) && IsGate(flag.Identification))
                 {
-                    if (SaveManager.IsPendingAnimation(flag.Identification, animation))
-                    {
-                        pending.Add(animation);
-                    }
+                    UnveiledGateListener.Create(flag.Identification);
                 }
-                if (pending.Count == 0)
-                {
-                    continue;
-                }
-                flag.PrepareForPlayingMapElementAnimation(pending[0]);
-                for (int i = 0; i < pending.Count; i++)
-                {
-                    flag.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
-                    yield return new WaitForSeconds(flag.GetMapElementPlayTime(pending[i]));
-                    SaveManager.SetIsPendingAnimation(flag.Identification, pending[i], false);
-                }
+                yield return StartCoroutine(PlayPendingAnimations(flag, ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation, () => changed.Add(flag)));
+            }
+            foreach (MapElementShortcut mapElement in new List<MapElementShortcut>(mMapElements.Values))
+            {
+                yield return StartCoroutine(PlayPendingAnimations(mapElement, MAP_ELEMENT_ANIMATIONS_ORDER, SaveManager.IsPendingAnimation, SaveManager.SetIsPendingAnimation, null));
             }
             foreach (LevelShortcut flag in mFlags.Values)
             {
-                flag.OnReady();
+                // A later run, once a gate is freed, readies again only the flags that changed.
+                if (!mFlagsReady || changed.Contains(flag))
+                {
+                    flag.OnReady();
+                }
+            }
+            mFlagsReady = true;
+        }
+
+        /// <summary>
+        /// Plays the player's pending animations in the given order, waiting for each, and clears
+        /// them; onPlaying (if any) runs first when there is one.
+        /// </summary>
+        private IEnumerator PlayPendingAnimations<TAnimation, TIdentification>(IElementAnimationPlayer<TAnimation, TIdentification> player, TAnimation[] order, Func<TIdentification, TAnimation, bool> isPending, Action<TIdentification, TAnimation, bool> setIsPending, Action onPlaying) where TIdentification : IComparable<TIdentification>
+        {
+            List<TAnimation> pending = new List<TAnimation>();
+            foreach (TAnimation animation in order)
+            {
+                if (isPending(player.Identification, animation))
+                {
+                    pending.Add(animation);
+                }
+            }
+            if (pending.Count == 0)
+            {
+                yield break;
+            }
+            if (onPlaying != null)
+            {
+                onPlaying();
+            }
+            player.PrepareForPlayingMapElementAnimation(pending[0]);
+            for (int i = 0; i < pending.Count; i++)
+            {
+                player.PlayMapElementAnimation(pending[i], null, pending.Count - i - 1);
+                yield return new WaitForSeconds(player.GetMapElementPlayTime(pending[i]));
+                setIsPending(player.Identification, pending[i], false);
             }
         }
 
@@ -282,7 +325,7 @@ namespace peldador.NewToyWars.Views
 
         private void Update()
         {
-            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != null || !LayerManager.Instance.ListenInputs)
+            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
             {
                 return;
             }
@@ -302,8 +345,26 @@ namespace peldador.NewToyWars.Views
         private void OnFlagTapped(LevelShortcut flag)
         {
             LevelStates state = LevelStateManager.GetLevelState(flag.Identification).LevelState;
+            if (state == LevelStates.Blocked && IsGate(flag.Identification))
+            {
+                ShowGateAdvertising(flag.Identification);
+                return;
+            }
             if (state != LevelStates.Available && state != LevelStates.Accomplished)
             {
+                return;
+            }
+            if (LevelStateManagerExtensions.IsLevelVideoLocked(flag.Identification))
+            {
+                GameObject videoLockView = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.InsuficientVideosToUnlockLevelView);
+                LayerManager.Instance.AddLayerOnTop(videoLockView, true, new InsuficientVideosToUnlockLevelDatapack(flag.Identification, unlocked =>
+                {
+                    if (unlocked)
+                    {
+                        LevelStateManagerExtensions.SetIsLevelVideoLocked(flag.Identification, false);
+                        OnFlagTapped(flag);
+                    }
+                }));
                 return;
             }
             if (LevelShortcutClicked != null)
@@ -314,6 +375,53 @@ namespace peldador.NewToyWars.Views
             LoadingView loadingView = PoolManager.Instance.PopWithoutPoolElement<LoadingView>();
             loadingView.Show();
             LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), loadingView);
+        }
+
+        /// <summary>
+        /// A gate: the level of a group constraint that is not free yet.
+        /// </summary>
+        private static bool IsGate(LevelIdentification level)
+        {
+            var constraint = ChaptersDatabase.GetChapter(level).GetGroup(level.GroupId).LevelIndexConstraint;
+            return constraint.HasValue && constraint.Value.Index == level.LevelId && !SaveManager.IsGroupConstraintFree(level);
+        }
+
+        /// <summary>
+        /// Offers the gate's chapter: bought with diamonds (or real money), the gate is freed and the
+        /// chapter's unlock shows.
+        /// </summary>
+        private void ShowGateAdvertising(LevelIdentification gate)
+        {
+            string alias = ChapterDataRetriever.GetChapterStoreAlias(gate);
+            GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterAdvertisingView);
+            Action unlockGate = () =>
+            {
+                LayerManager.Instance.RemoveLayer(view, true, true);
+                MapUnlockerExtensions.TryUnlockAssociatedMapElements(gate);
+                MapUnlocker.TryUnlockLevel(gate);
+                GameObject unlockView = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterUnlockView);
+                LayerManager.Instance.AddLayerOnTop(unlockView, true, new ChapterUnlockDatapack(gate, () =>
+                {
+                    mAnimationsStarted = false;
+                    PlayAnimations();
+                }));
+            };
+            PurchaseItemHandler onPaid = item =>
+            {
+                if (item == alias)
+                {
+                    unlockGate();
+                }
+            };
+            ChapterAdvertisingView advertising = view.GetComponent<ChapterAdvertisingView>();
+            advertising.OnPurchaseWithDiamonds += advertisingView => advertisingView.TryBuyItWithDiamonds(alias, true, true, unlockGate, ShoppingManagerExtensions.ShowDefaultCantBuyMessage);
+            advertising.OnPurchaseWithRealMoney += advertisingView =>
+            {
+                PurchaseManager.PurchaseSuccessful += onPaid;
+                InternalPurchaseManager.BeginPurchasing(alias);
+                PurchaseManager.PurchaseSuccessful -= onPaid;
+            };
+            LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(gate, MedievalToyWars.SellChapterIntent.FromGateTouch, CampaignAdvertisingTextType.GateUnlockHint));
         }
     }
 }
