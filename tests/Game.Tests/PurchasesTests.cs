@@ -105,7 +105,7 @@ namespace Game.Tests
         Assert.NotNull(sale.GetComponent<SaleView>());
         texts.Add(sale.transform.Find("SaleText").GetComponent<tk2dTextMesh>().text + " " + sale.transform.Find("SkinTitle").GetComponent<tk2dTextMesh>().text);
         ViewsTests.TapOn(sale.transform.Find("CloseButton").gameObject);
-        Assert.Null(LayerManager.Instance.TopLayer);
+        Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<GuiMapView>());
       }
       Assert.Equal(new[] { "SALE! PALADIN HAT HELM", "LAST CHANCE! PALADIN HAT HELM", "SALE! DWARVEN HAT HELM" }, texts);
       Assert.Equal(2, SaveManagerAdditions.GetTimesSaleOffered("PaladinHat"));
