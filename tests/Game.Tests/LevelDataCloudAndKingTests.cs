@@ -10,7 +10,6 @@ using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Levels.Identification;
-using peldador.NewToyWars.Map;
 using peldador.NewToyWars.Messaging;
 using peldador.Utils.LayerSystem;
 
@@ -57,8 +56,6 @@ namespace Game.Tests
       Assert.Contains("0-5-1 AdvertiseChapterMessage 0-6-0 GateUnlockHint", played);
       Assert.True(SaveManagerAdditions.NeedsToShowReviewButton());
       Assert.Equal(1, PersistenceBridge.PersistenceManager.GetInt32("CanShowVideoReward", 0));
-      // A static flag that a start does not clear; the progress tests expect it unset.
-      UnlockAdvisor.IsPending = false;
     }
 
     [Fact]

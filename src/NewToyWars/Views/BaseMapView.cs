@@ -417,9 +417,16 @@ namespace peldador.NewToyWars.Views
             advertising.OnPurchaseWithDiamonds += advertisingView => advertisingView.TryBuyItWithDiamonds(alias, true, true, unlockGate, ShoppingManagerExtensions.ShowDefaultCantBuyMessage);
             advertising.OnPurchaseWithRealMoney += advertisingView =>
             {
+                // Listens until billing has answered, paid or not.
+                Action answered = null;
+                answered = () =>
+                {
+                    PurchaseManager.PurchaseSuccessful -= onPaid;
+                    InternalPurchaseManager.OnClosePopupView -= answered;
+                };
                 PurchaseManager.PurchaseSuccessful += onPaid;
+                InternalPurchaseManager.OnClosePopupView += answered;
                 InternalPurchaseManager.BeginPurchasing(alias);
-                PurchaseManager.PurchaseSuccessful -= onPaid;
             };
             LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(gate, MedievalToyWars.SellChapterIntent.FromGateTouch, CampaignAdvertisingTextType.GateUnlockHint));
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text;
+using System.Text.Json;
 
 namespace peldador.Utils.JSON {
 	/// <summary>
@@ -63,111 +64,34 @@ namespace peldador.Utils.JSON {
 		/// text. Throws a FormatException when the text is not JSON.
 		/// </summary>
 		public static JSONNode Parse(string text) {
-			int position = 0;
-			JSONNode node = ParseValue(text, ref position);
-			if (Peek(text, ref position) != '\0') {
-				throw new FormatException("JSON: text after the value at " + position);
+			try {
+				using (var document = JsonDocument.Parse(text)) {
+					return FromElement(document.RootElement);
+				}
+			} catch (JsonException e) {
+				throw new FormatException(e.Message, e);
 			}
-			return node;
 		}
 
-		private static JSONNode ParseValue(string text, ref int position) {
-			char next = Peek(text, ref position);
-			if (next == '{') {
-				var node = new JSONClass();
-				position++;
-				if (Peek(text, ref position) == '}') {
-					position++;
-					return node;
-				}
-				do {
-					string key = ParseString(text, ref position);
-					Expect(text, ref position, ':');
-					node.Add(key, ParseValue(text, ref position));
-				} while (NextItem(text, ref position, '}'));
-				return node;
-			}
-			if (next == '[') {
-				var array = new JSONArray();
-				position++;
-				if (Peek(text, ref position) == ']') {
-					position++;
-					return array;
-				}
-				do {
-					array.Add(ParseValue(text, ref position));
-				} while (NextItem(text, ref position, ']'));
-				return array;
-			}
-			if (next == '"') {
-				return new JSONData(ParseString(text, ref position));
-			}
-			int start = position;
-			while (position < text.Length && (char.IsLetterOrDigit(text[position]) || text[position] == '-' || text[position] == '+' || text[position] == '.')) {
-				position++;
-			}
-			if (position == start) {
-				throw new FormatException("JSON: a value expected at " + position);
-			}
-			return new JSONData(text.Substring(start, position - start));
-		}
-
-		private static string ParseString(string text, ref int position) {
-			Expect(text, ref position, '"');
-			var builder = new StringBuilder();
-			while (position < text.Length && text[position] != '"') {
-				char c = text[position++];
-				if (c == '\\' && position < text.Length) {
-					c = text[position++];
-					switch (c) {
-						case 'b': c = '\b'; break;
-						case 'f': c = '\f'; break;
-						case 'n': c = '\n'; break;
-						case 'r': c = '\r'; break;
-						case 't': c = '\t'; break;
-						case 'u':
-							int code;
-							if (position + 4 > text.Length || !int.TryParse(text.Substring(position, 4), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out code)) {
-								throw new FormatException("JSON: a bad \\u escape at " + position);
-							}
-							c = (char)code;
-							position += 4;
-							break;
+		private static JSONNode FromElement(JsonElement element) {
+			switch (element.ValueKind) {
+				case JsonValueKind.Object:
+					var node = new JSONClass();
+					foreach (var property in element.EnumerateObject()) {
+						node.Add(property.Name, FromElement(property.Value));
 					}
-				}
-				builder.Append(c);
+					return node;
+				case JsonValueKind.Array:
+					var array = new JSONArray();
+					foreach (var item in element.EnumerateArray()) {
+						array.Add(FromElement(item));
+					}
+					return array;
+				case JsonValueKind.String:
+					return new JSONData(element.GetString());
+				default:
+					return new JSONData(element.GetRawText());
 			}
-			Expect(text, ref position, '"');
-			return builder.ToString();
-		}
-
-		/// <summary>
-		/// After an item of an object or array: true on a comma, false on the closing character.
-		/// </summary>
-		private static bool NextItem(string text, ref int position, char close) {
-			char next = Peek(text, ref position);
-			if (next != ',' && next != close) {
-				throw new FormatException("JSON: ',' or '" + close + "' expected at " + position);
-			}
-			position++;
-			return next == ',';
-		}
-
-		private static void Expect(string text, ref int position, char expected) {
-			if (Peek(text, ref position) != expected) {
-				throw new FormatException("JSON: '" + expected + "' expected at " + position);
-			}
-			position++;
-		}
-
-		/// <summary>
-		/// Skips white space; the next character, or '\0' at the end.
-		/// </summary>
-		private static char Peek(string text, ref int position) {
-			while (position < text.Length && char.IsWhiteSpace(text[position])) {
-				position++;
-			}
-			return position < text.Length ? text[position] : '\0';
 		}
 
 		protected static string Quote(string text) {
