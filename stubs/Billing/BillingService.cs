@@ -8,7 +8,7 @@ namespace Billing
   public static class BillingService
   {
     /// <summary>
-    /// The catalogue, one "productId=price" a line; tests may add prices.
+    /// The catalogue, one "productId=price" a line.
     /// </summary>
     private const string CATALOGUE = "Settings/Billing";
 
@@ -27,7 +27,7 @@ namespace Billing
         foreach (string line in Resources.Load<TextAsset>(CATALOGUE).text.Split('\n'))
         {
           string[] product = line.Split('=');
-          if (product.Length == 2 && !sPrices.ContainsKey(product[0].Trim())) sPrices[product[0].Trim()] = product[1].Trim();
+          if (product.Length == 2) sPrices[product[0].Trim()] = product[1].Trim();
         }
       }
       string price;
@@ -50,14 +50,6 @@ namespace Billing
     public static void PayNextPurchase(string productId)
     {
       sPaidProducts.Add(productId);
-    }
-
-    /// <summary>
-    /// For tests only: gives the product a price text.
-    /// </summary>
-    public static void SetPrice(string productId, string price)
-    {
-      sPrices[productId] = price;
     }
   }
 }
