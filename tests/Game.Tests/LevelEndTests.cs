@@ -98,6 +98,19 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void AWinWhoseNextLevelIsVideoLockedGoesToTheMapWhichAsksForTheVideo()
+    {
+      GameRun.Start();
+      LevelScene.Load(new LevelIdentification(0, 1, 1));
+      Engine.RunFrames(2);
+      LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
+      Engine.RunFrames(60);
+
+      ViewsTests.TapOn(Top.transform.Find("PlayButton").gameObject);
+      Assert.Equal("Map", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void AConsumableIsAvailableOnceItsTutorialShowedAndStaysInTheSave()
     {
       GameRun.Start();

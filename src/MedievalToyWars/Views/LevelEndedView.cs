@@ -1,3 +1,4 @@
+using peldador.MedievalToyWars.Levels;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.NewToyWars.Loading;
 using peldador.NewToyWars.Map;
@@ -10,8 +11,9 @@ namespace peldador.MedievalToyWars.Views
 	/// <summary>
 	/// Shows how a level ended: won or lost, and the stars won, with their sounds. The map button
 	/// goes to the map; the play button plays on: the next level after a win, the same level again
-	/// after a loss. After a win that opened something on the map (UnlockAdvisor.IsPending), or
-	/// with no next level, it goes to the map too. Every load shows the LoadingView.
+	/// after a loss. After a win that opened something on the map (UnlockAdvisor.IsPending), with
+	/// no next level, or with a video-locked one, whose unlock the map asks for, it goes to the map
+	/// too. Every load shows the LoadingView.
 	/// </summary>
 	public class LevelEndedView : IInputReceivable
 	{
@@ -47,7 +49,7 @@ namespace peldador.MedievalToyWars.Views
 			var datapack = (LevelEndedDatapack)dataPack;
 			int numberOfStars = datapack.Won ? (int)datapack.NumberOfStars.Value : 0;
 			mLevelToPlay = datapack.Won ? datapack.NextLevelToGo : datapack.Level;
-			if (datapack.Won && UnlockAdvisor.IsPending)
+			if (datapack.Won && UnlockAdvisor.IsPending || mLevelToPlay != null && LevelStateManagerExtensions.IsLevelVideoLocked(mLevelToPlay))
 			{
 				mLevelToPlay = null;
 			}
