@@ -82,6 +82,25 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void ALevelPlayedAfterAWinOrFromTheMapCountsItsRetriesFromZero()
+    {
+      GameRun.Start();
+      var level = new LevelIdentification(0, 0, 1);
+      Lose(level);
+      ViewsTests.TapOn(Top.transform.Find("MapButton").gameObject);
+      Assert.Equal(0, RetryCounters.LevelRetryCounter.GetCounter("RETRIES_TO_SHOW_TUTORIAL_COUNTER"));
+
+      Lose(level);
+      var controller = LevelScene.Load(level);
+      Engine.RunFrames(2);
+      controller.Endgame(true, NumberOfStars.Three);
+      Engine.RegisterScene("Level_0_0_2", () => Object.Instantiate(Resources.Load("Prefabs/Level")));
+      ViewsTests.TapOn(Top.transform.Find("PlayButton").gameObject);
+      Engine.RunFrames(2);
+      Assert.Equal("TutorialView(Clone)", Top.name);
+    }
+
+    [Fact]
     public void AWinThatOpenedSomethingGoesToTheMapAndClearsThePendingFlag()
     {
       GameRun.Start();

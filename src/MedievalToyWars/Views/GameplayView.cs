@@ -11,7 +11,8 @@ namespace peldador.MedievalToyWars.Views
 	/// The level scene's view: holds the layer for objects added at run time, opens the HUD
 	/// with the scene's level controller and starts the chapter's music. After the retries the
 	/// consumable counter asks for, it offers consumables: all for a video when one can be shown,
-	/// else one to buy. A lost level counts a retry; an ended one opens the LevelEndedView, and
+	/// else one to buy. A lost level counts a retry, a won one clears the retries (they count one
+	/// level's retries in a row); an ended one opens the LevelEndedView, and
 	/// above it the skins that the level's end unlocked.
 	/// </summary>
 	public class GameplayView : MonoBehaviour
@@ -76,6 +77,10 @@ namespace peldador.MedievalToyWars.Views
 			{
 				RetryCounters.LevelRetryCounter.AddCounter(level, RETRIES_TO_SHOW_TUTORIAL_COUNTER);
 				RetryCounters.LevelRetryCounter.AddCounter(level, CONSUMABLE_ADVERTISING_COUNTER);
+			}
+			else
+			{
+				RetryCounters.LevelRetryCounter.ClearAllCounters();
 			}
 			var levelEndedView = ViewLoader.Instance.LoadView(ViewsNames.LevelEndedView);
 			LayerManager.Instance.AddLayerOnTop(levelEndedView, true, new LevelEndedDatapack(level, won, numberOfStars, nextLevelToGo));

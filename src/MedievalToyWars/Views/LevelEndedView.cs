@@ -80,11 +80,13 @@ namespace peldador.MedievalToyWars.Views
 		}
 
 		/// <summary>
-		/// The map shows what the level opened, so the pending flag is cleared.
+		/// The map shows what the level opened, so the pending flag is cleared. The next level
+		/// played from the map counts its retries from zero.
 		/// </summary>
 		void GoToMap()
 		{
 			UnlockAdvisor.IsPending = false;
+			RetryCounters.LevelRetryCounter.ClearAllCounters();
 			Load(Scenes.Map.ToString());
 		}
 
