@@ -31,6 +31,27 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void AWonLevelsFlagPlaysItsStarNotesOnTheMap()
+    {
+      GameRun.Start();
+      string notes = "";
+      foreach (var stars in new[] { peldador.NewToyWars.NumberOfStars.One, peldador.NewToyWars.NumberOfStars.Three })
+      {
+        LevelScene.Load(new LevelIdentification(0, 0, 0)).Endgame(true, stars);
+        notes += ServicesTests.ConsoleOf(() =>
+        {
+          Engine.LoadScene(Scenes.Map.ToString());
+          Engine.RunFrames(60);
+          Engine.PressKey(KeyCode.Escape);
+          Engine.RunFrames(120);
+        });
+      }
+      Assert.Contains("PlaySFX: sfx-flag-C-1", notes);
+      Assert.Contains("PlaySFX: sfx-flag-E-3", notes);
+      Assert.DoesNotContain("no SFX", notes);
+    }
+
+    [Fact]
     public void LowerVolumeLocksNestAndTheLastRemovalFadesBackUp()
     {
       GameRun.Start();
