@@ -202,6 +202,11 @@ namespace peldador.MedievalToyWars
         {
             return GetFlag(NEEDS_TO_INSTRUCT_FLAG_KEY, true);
         }
+
+        public static void SetNeedsToInstructFlag(bool needsToInstruct)
+        {
+            SetFlag(NEEDS_TO_INSTRUCT_FLAG_KEY, needsToInstruct);
+        }
         #endregion
     }
 }

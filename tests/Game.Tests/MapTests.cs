@@ -3,6 +3,7 @@ using Xunit;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Analytics;
 using peldador.MedievalToyWars.ChapterDecoration;
+using peldador.MedievalToyWars.InterfaceElements;
 using peldador.MedievalToyWars.Map;
 using peldador.MedievalToyWars.Messaging;
 using peldador.MedievalToyWars.Store;
@@ -58,6 +59,25 @@ namespace Game.Tests
       {
         BaseMapView.LevelShortcutClicked -= listener;
       }
+    }
+
+    [Fact]
+    public void TheTutorialHandPointsAtTheFirstFlagUntilAFlagsLevelHasLoaded()
+    {
+      GameRun.Start();
+      var first = LoadMap()[new LevelIdentification(0, 0, 0)];
+      Engine.RunFrames(120);
+      Assert.NotNull(first.GetComponentInChildren<PoolableTutorialHand>());
+      ViewsTests.TapOn(first.gameObject);
+      LoadMap();
+      Engine.RunFrames(120);
+      Assert.Null(Object.FindObjectOfType<PoolableTutorialHand>());
+
+      Engine.PlayerPrefsPath = Engine.PlayerPrefsPath;
+      GameRun.Start(keepSaves: true);
+      LoadMap();
+      Engine.RunFrames(120);
+      Assert.Null(Object.FindObjectOfType<PoolableTutorialHand>());
     }
 
     [Fact]

@@ -375,6 +375,8 @@ namespace peldador.NewToyWars.Views
             LoadingView loadingView = PoolManager.Instance.PopWithoutPoolElement<LoadingView>();
             loadingView.Show();
             LoadingManager.LoadAnotherScene(LevelNameProcessor.GetLevelSceneName(flag.Identification), loadingView);
+            // The player has learnt to tap a flag: the tutorial hand shows on no flag from now on.
+            MedievalToyWars.SaveManagerAdditions.SetNeedsToInstructFlag(false);
         }
 
         /// <summary>
