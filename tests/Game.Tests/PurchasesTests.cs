@@ -144,6 +144,7 @@ namespace Game.Tests
       var store = OpenStore(StoreTabs.Gems);
       var free = store.GetComponentsInChildren<CoinCard>()[0];
       Assert.Equal("Free gems", free.transform.Find("Name").GetComponent<tk2dTextMesh>().text);
+      Assert.Equal("Watch video reward", free.transform.Find("Price").GetComponent<tk2dTextMesh>().text);
       float before = Diamonds();
       ViewsTests.TapOn(free.transform.Find("BuyButton").gameObject);
       Engine.RunFrames(5);
