@@ -4,16 +4,11 @@ using UnityEngine;
 namespace peldador.Utils
 {
   /// <summary>
-  /// Fires its action once, after a random delay, so that characters of the same kind do not play
-  /// their start clips together.
+  /// Fires its action once, at its Start (the level's start), so that each character plays its
+  /// start clip before its first change of state.
   /// </summary>
   public class RandomTimeActionMaker : MonoBehaviour
   {
-    [SerializeField]
-    private float _minimumDelay = 2f;
-    [SerializeField]
-    private float _maximumDelay = 6f;
-
     private Action mDoActionDelegate;
 
     public Action DoActionDelegate
@@ -23,12 +18,7 @@ namespace peldador.Utils
 
     void Start()
     {
-      GameTimeScheduler.Schedule(GameTimeScheduler.ScheduleType.Normal, DoAction, 1, UnityEngine.Random.Range(_minimumDelay, _maximumDelay));
-    }
-
-    void OnDestroy()
-    {
-      GameTimeScheduler.RemoveAll(DoAction);
+      DoAction();
     }
 
     private void DoAction()

@@ -283,16 +283,24 @@ namespace Game.Tests
   
 
     [Fact]
-    public void ARoguesStartClipPlaysOnceSoItNeverStandsWhileHidden()
+    public void ARogueKeepsHidingAndRisingAfterItsStartActionOnAnySeed()
     {
-      var rogue = Spawn("Rogue", new Vector3(0, -0.4f, 0));
-      var sprite = rogue.transform.Find("Sprite").gameObject;
-      // The start clip plays 20 to 30 s in; from then on the timers alone choose the clip.
-      Engine.RunFrames(30 * FRAMES_PER_SECOND);
-      for (int frame = 0; frame < 200 * FRAMES_PER_SECOND; frame++)
+      // Seeds on which a start clip that came later cut the cycle (2 to 6 s, or 20 to 30 s in).
+      foreach (int seed in new[] { 6, 9, 12, 14 })
       {
-        Engine.RunFrames(1);
-        Assert.False(!rogue.collider.enabled && Clip(sprite) == "Idle");
+        var rogue = Spawn("Rogue", new Vector3(0, -0.4f, 0));
+        Engine.Seed(seed);
+        var hides = 0;
+        for (int frame = 0; frame < 35 * FRAMES_PER_SECOND; frame++)
+        {
+          var wasVisible = rogue.collider.enabled;
+          Engine.RunFrames(1);
+          if (wasVisible && !rogue.collider.enabled) hides++;
+        }
+        Assert.Equal(6, hides);
+        Assert.True(rogue.collider.enabled);
+        ExplosionManager.Make(rogue.transform.position, 0.1f);
+        Assert.Equal(CharacterState.Dead, rogue.GetComponent<Rogue>().CurrentCharacterState);
       }
     }
 
