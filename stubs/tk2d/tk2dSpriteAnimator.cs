@@ -9,7 +9,7 @@ using UnityEngine;
 public class tk2dSpriteAnimator : MonoBehaviour
 {
   public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
-  // The clip Play() plays, by name; empty for the first clip.
+  // The clip Play() plays before any other has played, by name; empty for the first clip.
   public string defaultClip = "";
   // Plays the default clip at Start.
   public bool playAutomatically;
@@ -45,9 +45,10 @@ public class tk2dSpriteAnimator : MonoBehaviour
     return null;
   }
 
+  // Plays the current or last played clip, or the default clip before any has played.
   public void Play()
   {
-    tk2dSpriteAnimationClip clip = string.IsNullOrEmpty(defaultClip) ? (clips != null && clips.Length > 0 ? clips[0] : null) : GetClipByName(defaultClip);
+    tk2dSpriteAnimationClip clip = _mClip != null ? _mClip : string.IsNullOrEmpty(defaultClip) ? (clips != null && clips.Length > 0 ? clips[0] : null) : GetClipByName(defaultClip);
     if (clip == null) Debug.LogWarning("tk2dSpriteAnimator: " + name + " has no default clip");
     else Play(clip);
   }

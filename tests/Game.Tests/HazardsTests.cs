@@ -305,6 +305,20 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void ACrowsStartActionDuringItsTurnLeavesItFacingItsNewWay()
+    {
+      var crow = Spawn("Crow", new Vector3(0, 0.5f, 0));
+      // The start action is held back until the second turn, the one that flips the crow.
+      var maker = crow.GetComponent<peldador.Utils.RandomTimeActionMaker>();
+      maker.enabled = false;
+      Engine.RunFrames(3 * FRAMES_PER_SECOND / 2 + 3);
+      Assert.Equal("Turning", Clip(crow));
+      maker.enabled = true;
+      Engine.RunFrames(10);
+      Assert.True(crow.transform.localScale.x < 0);
+    }
+
+    [Fact]
     public void ASoldiersShieldRaisedAgainTakesTheNextShellWhichEndsSoTheCannonFiresOn()
     {
       GameRun.Start();
