@@ -349,7 +349,7 @@ namespace Game.Tests
         LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
         Engine.RunFrames(30);
         Assert.False(soldierObject.GetComponent<Shielded>().IsUsingShield);
-        Assert.Null(Object.FindObjectOfType<BombAmmunition>());
+        Assert.Null(Object.FindObjectOfType<Ammunition>());
       }
       Assert.Equal(CharacterState.Alive, soldier.CurrentCharacterState);
       LevelScene.Drag(new Vector2(400, 300), new Vector2(600, 500));
