@@ -105,6 +105,25 @@ namespace Game.Tests
     }
 
     [Fact]
+    public void TheChapterAdvertAfterALevelsWinSellsTheChapterAsTheGateDoes()
+    {
+      GameRun.Start();
+      var gate = new LevelIdentification(0, 6, 0);
+      LevelScene.Load(new LevelIdentification(0, 5, 1)).Endgame(true, NumberOfStars.Three);
+      LoadMap(30);
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<ChapterAdvertisingView>());
+      Assert.Contains("Billing: purchase of Campaign0_6_0 not paid", ServicesTests.ConsoleOf(() => TapOnTopLayer("RealMoneyButton")));
+      TapOnTopLayer("DiamondsButton");
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<PopupView>());
+      TapOnTopLayer("Button0");
+      AddDiamonds(100);
+      TapOnTopLayer("DiamondsButton");
+      Assert.NotNull(LayerManager.Instance.TopLayer.GetComponent<ChapterUnlockView>());
+      Assert.True(SaveManager.IsGroupConstraintFree(gate));
+      TapOnTopLayer("CloseButton");
+    }
+
+    [Fact]
     public void TheMapCreatesAnUnveiledGateListenerOnlyWhenItFirstShowsAGate()
     {
       GameRun.Start();

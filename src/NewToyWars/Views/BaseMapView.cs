@@ -283,7 +283,7 @@ namespace peldador.NewToyWars.Views
                 // The view plays the held animations itself when it closes; the next message
                 // comes first when there is one.
                 AdvertiseChapterMessage advertiseChapterMessage = (AdvertiseChapterMessage)message;
-                GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterAdvertisingView);
+                GameObject view = LoadChapterAdvertising(advertiseChapterMessage.LevelConstraint);
                 view.GetComponent<ChapterAdvertisingView>().OnClose += advertisingView => onPlayed();
                 LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(advertiseChapterMessage.LevelConstraint, MedievalToyWars.SellChapterIntent.FromOtherCampaignOffer, advertiseChapterMessage.TextType));
             }
@@ -347,7 +347,7 @@ namespace peldador.NewToyWars.Views
             LevelStates state = LevelStateManager.GetLevelState(flag.Identification).LevelState;
             if (state == LevelStates.Blocked && IsGate(flag.Identification))
             {
-                ShowGateAdvertising(flag.Identification);
+                LayerManager.Instance.AddLayerOnTop(LoadChapterAdvertising(flag.Identification), true, new ChapterAdvertisingDatapack(flag.Identification, MedievalToyWars.SellChapterIntent.FromGateTouch, CampaignAdvertisingTextType.GateUnlockHint));
                 return;
             }
             if (state != LevelStates.Available && state != LevelStates.Accomplished)
@@ -387,10 +387,10 @@ namespace peldador.NewToyWars.Views
         }
 
         /// <summary>
-        /// Offers the gate's chapter: bought with diamonds (or real money), the gate is freed and the
-        /// chapter's unlock shows.
+        /// The advert of the gate's chapter, for a tap on the gate or a map message: bought with
+        /// diamonds (or real money), the gate is freed and the chapter's unlock shows.
         /// </summary>
-        private void ShowGateAdvertising(LevelIdentification gate)
+        private GameObject LoadChapterAdvertising(LevelIdentification gate)
         {
             string alias = ChapterDataRetriever.GetChapterStoreAlias(gate);
             GameObject view = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterAdvertisingView);
@@ -402,8 +402,12 @@ namespace peldador.NewToyWars.Views
                 GameObject unlockView = ViewLoader.Instance.LoadView(MedievalToyWars.ViewsNames.ChapterUnlockView);
                 LayerManager.Instance.AddLayerOnTop(unlockView, true, new ChapterUnlockDatapack(gate, () =>
                 {
-                    mAnimationsStarted = false;
-                    PlayAnimations();
+                    // An advert from a message frees the gate before the first run is over, which then plays it.
+                    if (mFlagsReady)
+                    {
+                        mAnimationsStarted = false;
+                        PlayAnimations();
+                    }
                 }));
             };
             PurchaseItemHandler onPaid = item =>
@@ -428,7 +432,7 @@ namespace peldador.NewToyWars.Views
                 InternalPurchaseManager.OnClosePopupView += answered;
                 InternalPurchaseManager.BeginPurchasing(alias);
             };
-            LayerManager.Instance.AddLayerOnTop(view, true, new ChapterAdvertisingDatapack(gate, MedievalToyWars.SellChapterIntent.FromGateTouch, CampaignAdvertisingTextType.GateUnlockHint));
+            return view;
         }
     }
 }
