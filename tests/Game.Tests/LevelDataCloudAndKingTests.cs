@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using Billing;
 using UnityEngine;
 using Xunit;
 using peldador.Cloud;
@@ -11,6 +12,8 @@ using peldador.MedievalToyWars.Views;
 using peldador.NewToyWars;
 using peldador.NewToyWars.Levels.Identification;
 using peldador.NewToyWars.Messaging;
+using peldador.NewToyWars.Views;
+using peldador.Utils;
 using peldador.Utils.LayerSystem;
 
 namespace Game.Tests
@@ -56,6 +59,26 @@ namespace Game.Tests
       Assert.Contains("0-5-1 AdvertiseChapterMessage 0-6-0 GateUnlockHint", played);
       Assert.True(SaveManagerAdditions.NeedsToShowReviewButton());
       Assert.Equal(1, PersistenceBridge.PersistenceManager.GetInt32("CanShowVideoReward", 0));
+    }
+
+    [Fact]
+    public void PlayingIntoAChapterOneBoughtAtItsGateShowsItsIntroductionOnTheMap()
+    {
+      GameRun.Start();
+      var gate = new LevelIdentification(1, 0, 0);
+      Engine.LoadScene(Scenes.Map.ToString());
+      Engine.RunFrames(120);
+      ViewsTests.TapOn(Object.FindObjectOfType<BaseMapView>()[gate].gameObject);
+      BillingService.PayNextPurchase("Campaign1_0_0");
+      ViewsTests.TapOn(LayerManager.Instance.TopLayer.transform.FindChild("RealMoneyButton", true).gameObject);
+      ViewsTests.TapOn(LayerManager.Instance.TopLayer.transform.FindChild("CloseButton", true).gameObject);
+
+      LevelScene.Load(gate).Endgame(true, NumberOfStars.Three);
+      Engine.LoadScene(Scenes.Map.ToString());
+      Engine.RunFrames(120);
+      var introduction = LayerManager.Instance.TopLayer.GetComponent<KingChatWithImageView>();
+      Assert.Equal("CHAPTER 1 0 0", introduction.transform.Find("Title").GetComponent<tk2dTextMesh>().text);
+      Assert.Equal("Welcome to chapter 1.", introduction.GetComponentInChildren<peldador.MedievalToyWars.InterfaceElements.KingChat>().transform.Find("Text").GetComponent<tk2dTextMesh>().text);
     }
 
     [Fact]
