@@ -14,6 +14,9 @@ namespace peldador.Utils
       var type = value.GetType();
 
       var memberInfo = type.GetMember(value.ToString());
+      if (memberInfo.Length == 0) {
+        return null;
+      }
       var attribute = ((MemberInfo)memberInfo[0]).GetCustomAttributesImproved(typeof(T), false);
 
       if (attribute.Count() > 0) {

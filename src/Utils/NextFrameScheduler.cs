@@ -44,15 +44,15 @@ namespace peldador.Utils
 
     /// <summary>
     /// An action runs only once the frame count differs from the frame it was registered in, so it
-    /// never runs in the same frame it was scheduled. Removal is deferred until after the loop
-    /// because the list cannot change while it is being enumerated.
+    /// never runs in the same frame it was scheduled. The loop runs over a copy of the list, so an
+    /// action may schedule another, which runs on a later frame.
     /// </summary>
     private static void Update(float time)
     {
       var removables =  new List<NextFrameSchedulePayload>();
       var frameCount = UnityEngine.Time.frameCount;
 
-      foreach (var schedule in sSchedules)
+      foreach (var schedule in sSchedules.ToArray())
       {
         if (frameCount != schedule.RegisteredFrameCount)
         {

@@ -20,8 +20,8 @@ namespace peldador.Utils
 		{
 			float magnitude = Mathf.Sqrt(Mathf.Pow(vector.x, 2f) + Mathf.Pow(vector.y, 2f));
 			// Acos returns 0 to pi only, so a vector below the x axis gets the negative angle; a zero
-			// vector divides by zero and gives NaN.
-			float angle = Mathf.Acos(vector.x / magnitude);
+			// vector has no direction and gives 0.
+			float angle = magnitude == 0f ? 0f : Mathf.Acos(vector.x / magnitude);
 			return vector.y < 0 ? -angle : angle;
 		}
 	}

@@ -51,13 +51,16 @@ namespace Game.Tests
     }
 
     [Fact]
-    public void NextFrameActionRunsOnceOnTheNextFrame()
+    public void NextFrameActionRunsOnceOnTheNextFrameAndMayScheduleAnother()
     {
       GameRun.Start();
+      NextFrameScheduler.Schedule(() => NextFrameScheduler.Schedule(Count));
       NextFrameScheduler.Schedule(Count);
       Assert.Equal(0, mCalls);
-      Engine.RunFrames(3);
+      Engine.RunFrames(1);
       Assert.Equal(1, mCalls);
+      Engine.RunFrames(3);
+      Assert.Equal(2, mCalls);
     }
 
     [Fact]

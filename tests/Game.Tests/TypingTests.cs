@@ -52,7 +52,7 @@ namespace Game.Tests
     }
 
     [Fact]
-    public void EndWritesTheWholeTextUnlessCanceled()
+    public void EndWritesTheWholeTextUnlessCanceledAndAFinishListenerMayTypeOn()
     {
       GameRun.Start();
       var letters = new Letters();
@@ -62,6 +62,14 @@ namespace Game.Tests
       typing.Begin("hello", 10f);
       typing.End(false);
       Assert.Equal("hello", letters.Typed.ToString());
+      Assert.False(typing.IsTyping);
+
+      // A listener of a canceled end starts the next text, which types.
+      typing.FinishedTyping += canceled => { if (canceled) typing.Begin("!", Engine.FrameTime); };
+      typing.Begin("bye", 10f);
+      typing.End(true);
+      Engine.RunFrames(3);
+      Assert.Equal("hello!", letters.Typed.ToString());
       Assert.False(typing.IsTyping);
     }
 

@@ -39,6 +39,7 @@ namespace Game.Tests
       Assert.Equal(-1, 1f.Compare(2f));
       Assert.Equal(Mathf.PI / 4f, new Vector2(1f, 1f).GetAngle(), 4);
       Assert.Equal(-Mathf.PI / 4f, new Vector2(1f, -1f).GetAngle(), 4);
+      Assert.Equal(0f, Vector2.zero.GetAngle());
       Assert.Equal(25f, VectorExtensions.GetDistanceSquared(Vector2.zero, new Vector2(3f, 4f)));
     }
 

@@ -74,9 +74,10 @@ namespace peldador.Utils.Typing
 					this.TypingMethod.TypeAllString(this.mTextToType);
 				}
 
-				this.InvokeFinishedTyping(cancel);
-				// Removes pending ticks so TypeText cannot run after the finish event.
+				// Removes pending ticks before the finish event, so TypeText cannot run after it and
+				// a listener may begin new typing.
 				GameTimeScheduler.RemoveAll(this.TypeText);
+				this.InvokeFinishedTyping(cancel);
 			}
 		}
 
