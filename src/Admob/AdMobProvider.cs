@@ -16,6 +16,7 @@ namespace peldador.Admob
 		private ProviderInterstitialResultHandler mShowCallback;
 		private GameObject mBridge;
 		private Queue<Action> mAwaitingActions;
+		private float mTimeScaleBeforeShow;
 
 		public AdMobProvider(string adUnitId) {
 			mAwaitingActions = new Queue<Action>();
@@ -35,11 +36,19 @@ namespace peldador.Admob
 
 		/// <summary>
 		/// Runs every queued action in the frame; an action enqueued while draining also runs in
-		/// that same frame.
+		/// that same frame. The queue is locked while it is read, since events may fill it from
+		/// another thread.
 		/// </summary>
 		private void Update(float seconds) {
-			while(mAwaitingActions.Count > 0) {
-				mAwaitingActions.Dequeue()();
+			while(true) {
+				Action action;
+				lock(mAwaitingActions) {
+					if(mAwaitingActions.Count == 0) {
+						return;
+					}
+					action = mAwaitingActions.Dequeue();
+				}
+				action();
 			}
 		}
 
@@ -51,41 +60,41 @@ namespace peldador.Admob
 		private void HandleAdLeftApplication (object sender, EventArgs e) {
 			// SDK events may arrive off the main thread, so work that touches Unity state is
 			// deferred to Update.
-			mAwaitingActions.Enqueue(() => {
+			lock(mAwaitingActions) mAwaitingActions.Enqueue(() => {
 				if (mShowCallback != null) {
 					mShowCallback(InterstitialResult.CreateFromSuccess(true));
 					mShowCallback = null;
-					Time.timeScale = 1f;
+					Time.timeScale = mTimeScaleBeforeShow;
 				}
 			});
 		}
 
 		private void HandleInterstitialClosed (object sender, EventArgs e) {
-			mAwaitingActions.Enqueue(() => {
+			lock(mAwaitingActions) mAwaitingActions.Enqueue(() => {
 				if (mShowCallback != null) {
 					mShowCallback(InterstitialResult.CreateFromSuccess(false));
 					mShowCallback = null;
-					Time.timeScale = 1f;
+					Time.timeScale = mTimeScaleBeforeShow;
 				}
 			});
 		}
 
 		private void HandleAdFailedToLoad (object sender, AdFailedToLoadEventArgs e) {
-			mAwaitingActions.Enqueue(() => {
+			lock(mAwaitingActions) mAwaitingActions.Enqueue(() => {
 				if (mShowCallback != null) {
 					mShowCallback(InterstitialResult.CreateFromFailure());
 					mShowCallback = null;
-					Time.timeScale = 1f;
+					Time.timeScale = mTimeScaleBeforeShow;
 				}
 			});
 		}
 
 		/// <summary>
-		/// Pauses game time while the ad is open; each closing handler resets it to 1 only when a
-		/// callback is pending.
+		/// Pauses game time while the ad is open; each closing handler gives back the time scale of
+		/// the show's start only when a callback is pending.
 		/// </summary>
 		private void HandleInterstitialOpened (object sender, EventArgs e) {
-			mAwaitingActions.Enqueue(() => {
+			lock(mAwaitingActions) mAwaitingActions.Enqueue(() => {
 				if (mShowCallback != null) {
 					Time.timeScale = 0f;
 				}
@@ -110,6 +119,7 @@ namespace peldador.Admob
 		public void ShowInterstitial(ProviderInterstitialResultHandler callback) {
 			// If nothing is loaded, the callback fails immediately and no show is attempted.
 			if (IsInterstitialCached()) {
+				mTimeScaleBeforeShow = Time.timeScale;
 				mShowCallback = callback;
 				mInterstitial.Show();
 			} else {

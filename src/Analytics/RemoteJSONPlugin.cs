@@ -136,6 +136,7 @@ namespace peldador.Analytics
             {
                 this.OnError(errorMessage);
             }
+            request.Dispose();
         }
     }
 }

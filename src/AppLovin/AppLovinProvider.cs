@@ -45,6 +45,11 @@ namespace peldador.AppLovin
         private AdType mCurrentAdType;
 
         /// <summary>
+        /// The time scale the game had when the interstitial was asked for.
+        /// </summary>
+        private float mTimeScaleBeforeShow;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="peldador.AppLovin.AppLovinProvider"/> class.
         /// </summary>
         /// <param name="sdkKey">Sdk key.</param>
@@ -84,7 +89,7 @@ namespace peldador.AppLovin
                 // Clearing the callback makes the later hide event skip it, so the caller is
                 // answered only once.
                 this.mShowInterstitialCallback = null;
-                Time.timeScale = 1.0f;
+                Time.timeScale = this.mTimeScaleBeforeShow;
             }
         }
 
@@ -101,7 +106,7 @@ namespace peldador.AppLovin
                 this.mShowInterstitialCallback(InterstitialResult.CreateFromSuccess(false));
                 this.mShowInterstitialCallback = null;
                 // Undoes the pause set when the interstitial was displayed.
-                Time.timeScale = 1.0f;
+                Time.timeScale = this.mTimeScaleBeforeShow;
             }
         }
 
@@ -117,7 +122,7 @@ namespace peldador.AppLovin
             {
                 this.mShowInterstitialCallback(InterstitialResult.CreateFromFailure());
                 this.mShowInterstitialCallback = null;
-                Time.timeScale = 1.0f;
+                Time.timeScale = this.mTimeScaleBeforeShow;
             }
         }
 
@@ -173,6 +178,7 @@ namespace peldador.AppLovin
                 // The ad type is recorded before showing so that a click can tell an interstitial
                 // from a video.
                 this.mCurrentAdType = AdType.Interstitial;
+                this.mTimeScaleBeforeShow = Time.timeScale;
                 this.mShowInterstitialCallback = callback;
                 global::AppLovin.ShowInterstitial();
             }
@@ -248,6 +254,13 @@ namespace peldador.AppLovin
         /// <param name="e">E.</param>
         private void HandleVideoStopped(object sender, EventArgs e)
         {
+            // A video stopped before its reward was approved ends the show with no reward.
+            if (this.mVideoResultCallback != null)
+            {
+                this.mVideoResultCallback(new VideoResult(false));
+                this.mVideoResultCallback = null;
+            }
+
             if (this.VideoFinished != null)
             {
                 this.VideoFinished(this, EventArgs.Empty);
@@ -261,8 +274,8 @@ namespace peldador.AppLovin
         /// <param name="e">E.</param>
         private void HandleRewardApproved(object sender, EventArgs e)
         {
-            // The reward is granted only on the approval event. If the video closes without
-            // approval, the stored handler is never called.
+            // The reward is granted only on the approval event. If the video stops without
+            // approval, the stop answers the stored handler with no reward.
             if (this.mVideoResultCallback != null)
             {
                 this.mVideoResultCallback(new VideoResult(true));

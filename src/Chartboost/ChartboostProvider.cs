@@ -26,6 +26,11 @@ namespace peldador.Chartboost
         private ProviderVideoResultHandler mVideoResultCallback;
 
         /// <summary>
+        /// The time scale the game had when the interstitial was asked for.
+        /// </summary>
+        private float mTimeScaleBeforeShow;
+
+        /// <summary>
         /// Occurs when video started.
         /// </summary>
         public event EventHandler<EventArgs> VideoStarted;
@@ -128,8 +133,8 @@ namespace peldador.Chartboost
         /// </summary>
         private void RestoreTimeScale()
         {
-            // Always resets to 1, so any time scale the game had set before the ad is lost.
-            Time.timeScale = 1.0f;
+            // Gives back the time scale the game had before the ad.
+            Time.timeScale = this.mTimeScaleBeforeShow;
         }
 
         /// <summary>
@@ -165,6 +170,7 @@ namespace peldador.Chartboost
             {
                 // The callback is stored before showing because the display and close events can
                 // arrive during the show call.
+                this.mTimeScaleBeforeShow = Time.timeScale;
                 this.mShowInterstitialCallback = callback;
                 ChartboostSDK.Chartboost.showInterstitial(DEFAULT_LOCATION);
             }
@@ -233,6 +239,13 @@ namespace peldador.Chartboost
         /// <param name="obj">Object.</param>
         private void HandleDidCloseRewardedVideo(CBLocation obj)
         {
+            // A video closed before it completed ends the show with no reward.
+            if (this.mVideoResultCallback != null)
+            {
+                this.mVideoResultCallback(new VideoResult(false));
+                this.mVideoResultCallback = null;
+            }
+
             if (this.VideoFinished != null)
             {
                 this.VideoFinished(this, EventArgs.Empty);
@@ -247,7 +260,7 @@ namespace peldador.Chartboost
         private void HandleDidCompleteRewardedVideo(CBLocation arg1, int arg2)
         {
             // The reward amount is ignored; completion alone grants the reward. A close without
-            // completion never calls the handler.
+            // completion answers the handler with no reward.
             if (this.mVideoResultCallback != null)
             {
                 this.mVideoResultCallback(new VideoResult(true));

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using peldador.Adcolony;
 using peldador.Admob;
 using peldador.Ads;
 using peldador.Analytics;
+using peldador.AppLovin;
+using peldador.Chartboost;
 using peldador.Cloud;
 using peldador.MedievalToyWars;
 using peldador.MedievalToyWars.Analytics;
@@ -109,6 +112,50 @@ namespace Game.Tests
       AdsMediator.Instance.ShowInterstitial((result, provider) => shown = result);
       Engine.RunFrames(5);
       Assert.True(shown.Success);
+    }
+
+    // An interstitial network whose every load fails.
+    class FailingNetwork : IInterstitialNetwork
+    {
+      public int Initializations;
+      public event Action OnCloseInterstitial;
+      public event Action OnFailToGetInterstitialAd;
+      public void Initialize() { Initializations++; }
+      public void CacheInterstitial(string information, bool isTesting) { OnFailToGetInterstitialAd(); }
+      public void ShowInterstitial(string information, bool isTesting) { }
+    }
+
+    [Fact]
+    public void TheInterstitialNetworkIsInitializedAgainOnceItsLoadsFailTheRetryCount()
+    {
+      var network = new FailingNetwork();
+      InterstitialManager.Initialize(network, 2);
+      InterstitialManager.CacheInterstitial();
+      Assert.Equal(1, network.Initializations);
+      InterstitialManager.CacheInterstitial();
+      Assert.Equal(2, network.Initializations);
+    }
+
+    [Fact]
+    public void AVideoClosedBeforeItsRewardIsUnwatchedAndAClickWithNoInterstitialIsIgnored()
+    {
+      GameRun.Start();
+      var providers = (List<IVideoProvider>)typeof(AdsMediator).GetField("mVideoProvidersArray", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdsMediator.Instance);
+      var appLovinListener = GameObject.Find("AppLovinEventListener");
+      var errors = new StringWriter();
+      var standardError = Console.Error;
+      Console.SetError(errors);
+      appLovinListener.SendMessage("onAppLovinEventReceived", "CLICKED");
+      Console.SetError(standardError);
+      Assert.Equal("", errors.ToString());
+
+      var watched = new List<bool>();
+      providers.Find(provider => provider is AppLovinProvider).ShowVideo(result => watched.Add(result.Success));
+      appLovinListener.SendMessage("onAppLovinEventReceived", "VIDEOSTOPPED");
+      providers.Find(provider => provider is ChartboostProvider).ShowVideo(result => watched.Add(result.Success));
+      ((Action<ChartboostSDK.CBLocation>)typeof(ChartboostSDK.Chartboost).GetField("didCloseRewardedVideo", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))(ChartboostSDK.CBLocation.Default);
+      Engine.RunFrames(5);
+      Assert.Equal(new[] { false, false }, watched);
     }
 
     [Fact]
