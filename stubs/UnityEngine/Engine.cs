@@ -295,6 +295,8 @@ namespace UnityEngine
     internal static string sLoadedLevelName = "";
 
     public static string loadedLevelName { get { return sLoadedLevelName; } }
+    // The stand-in has no editor: the game is always playing.
+    public static bool isPlaying { get { return true; } }
     public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
     public static void LoadLevel(string name)

@@ -41,6 +41,11 @@ namespace UnityEngine
       Runtime.DestroyLater(obj, 0f);
     }
 
+    public static void DestroyImmediate(Object obj)
+    {
+      Runtime.DestroyNow(obj);
+    }
+
     public static void DontDestroyOnLoad(Object target)
     {
       GameObject go = target as GameObject;

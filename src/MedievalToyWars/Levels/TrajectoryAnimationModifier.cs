@@ -57,9 +57,11 @@ namespace peldador.MedievalToyWars.Levels
             // The squared launch speed is mapped from the range 2.5 to 14 onto 0 to 1, and that
             // sets the frame rate between the configured minimum and maximum.
             float normalizedPercentage = velocity.sqrMagnitude.GetPercentageBetween(2.5f, 14f);
-            // Throws if a shot is aimed while the selected ammunition has no animation, because
-            // the configuration is then null.
-            mMaterialAnimator.FramesPerSecond = Mathf.Lerp(mAnimationConfiguration.Value.MinimumFramesPerSecond, mAnimationConfiguration.Value.MaximumFramesPerSecond, normalizedPercentage);
+            // Without an animation for the selected ammunition there is no frame rate to set.
+            if (mAnimationConfiguration.HasValue)
+            {
+                mMaterialAnimator.FramesPerSecond = Mathf.Lerp(mAnimationConfiguration.Value.MinimumFramesPerSecond, mAnimationConfiguration.Value.MaximumFramesPerSecond, normalizedPercentage);
+            }
         }
 
         private void OnAmmunitionSelected(Type ammunitionType)

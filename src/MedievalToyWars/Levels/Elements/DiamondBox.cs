@@ -164,11 +164,12 @@ namespace peldador.MedievalToyWars.Levels.Elements
 
 		private void Remove()
 		{
+			// Cancelled while still showing, so the end-of-game handler is unsubscribed.
+			CancelAnimations();
 			// Cleared before destroying so OnDestroy neither restores the id twice nor reports the
 			// box as lost.
 			mIsShowing = false;
 			mObjectDestroyMethod.Destroy();
-			CancelAnimations();
 		}
 
 		private void Reward()

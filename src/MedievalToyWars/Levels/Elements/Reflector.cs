@@ -30,8 +30,16 @@ namespace peldador.MedievalToyWars.Levels.Elements
             if (mBoxCollider != null)
             {
                 // The old collider is destroyed and a new one added, so the fresh BoxCollider
-                // sizes itself to the current sprite bounds.
-                Destroy(mBoxCollider);
+                // sizes itself to the current sprite bounds. Edit mode destroys nothing later, so
+                // there it goes at once.
+                if (Application.isPlaying)
+                {
+                    Destroy(mBoxCollider);
+                }
+                else
+                {
+                    DestroyImmediate(mBoxCollider);
+                }
             }
 
             mBoxCollider = gameObject.AddComponent<BoxCollider>();

@@ -29,8 +29,9 @@ namespace peldador.MedievalToyWars.Levels.TrajectoryDrawers
 
         private void OnAmmunitionSelected(Type ammunitionType)
         {
-            // Reading AnimationConfiguration throws when the selected ammunition has no animation.
-            mCorrectionFactor = GameConstants.TRAJECTORY_CONFIGURATIONS[ammunitionType].AnimationConfiguration.CorrectionFactor;
+            // An ammunition without an animation takes the plain factor of 1.
+            TrajectoryConfiguration trajectoryConfiguration = GameConstants.TRAJECTORY_CONFIGURATIONS[ammunitionType];
+            mCorrectionFactor = trajectoryConfiguration.HasAnimation ? trajectoryConfiguration.AnimationConfiguration.CorrectionFactor : 1;
         }
 
         public override void Draw(TrajectoryPayload trajectoryPayload, bool canShoot)
