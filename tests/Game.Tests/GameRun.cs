@@ -37,6 +37,10 @@ namespace Game.Tests
       RetryCounters.LevelRetryCounter.ClearAllCounters();
       typeof(PhysicsPauseManager).GetField("sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
       UnlockAdvisor.IsPending = false;
+      // Nor a music fade left running by a chapter unlock.
+      SoundController.RemoveAllLowerLocks();
+      var fade = typeof(SoundController).GetField("sCurrentVolumeFadeOperation", BindingFlags.NonPublic | BindingFlags.Static);
+      fade.SetValue(null, System.Enum.ToObject(fade.FieldType, 0));
       Engine.Seed(1);
       Engine.RegisterScene(Scenes.Boot.ToString(), () => new GameObject(Scenes.Boot.ToString()).AddComponent<BootLoader>());
       Engine.RegisterScene(Scenes.Map.ToString(), () => Object.Instantiate(Resources.Load<GameObject>("Prefabs/Scenes/Map")));
