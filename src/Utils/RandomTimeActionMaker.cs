@@ -18,11 +18,6 @@ namespace peldador.Utils
 
     void Start()
     {
-      DoAction();
-    }
-
-    private void DoAction()
-    {
       if (mDoActionDelegate != null)
       {
         mDoActionDelegate();
