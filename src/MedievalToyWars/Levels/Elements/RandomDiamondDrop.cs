@@ -124,7 +124,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
                     GameTimeScheduler.Schedule(
                         GameTimeScheduler.ScheduleType.Normal,
                         RemoveCooldown,
-                        (uint)1,
+                        1,
                         30f);
 
                     var lSize = gameObject.GetSize(true, false);

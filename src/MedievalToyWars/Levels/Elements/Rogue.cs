@@ -309,7 +309,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
                     mIsScheduleRunning = false;
                     transition();
 
-                }, (uint)1,
+                }, 1,
                 lTimeToCall
             );
         }
