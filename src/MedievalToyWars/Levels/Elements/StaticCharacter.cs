@@ -40,7 +40,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
         void OnExplosionReceived(Vector3 point, float radius)
         {
             // Explosions that arrive after death are ignored, so OnExplode runs at most once while
-            // the character is Normal.
+            // the character is Alive.
             if (CurrentCharacterState == CharacterState.Alive)
             {
                 OnExplode(point, radius);
