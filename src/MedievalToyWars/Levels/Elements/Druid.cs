@@ -23,7 +23,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
 			set
 			{
 				_groupColor = value;
-				UpdateColors(); ;
+				UpdateColors();
 			}
 		}
 		
