@@ -33,7 +33,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
 			mAnimator = GetComponent<Animator>();
 			
 			var actionMaker = GetComponent<RandomTimeActionMaker>();
-			// The idle clip is replayed each time the random-time action maker fires.
+			// The idle clip is played when the random-time action maker fires, at the level's start.
 			actionMaker.DoActionDelegate = PlayStartAnimation;
 		}
 		

@@ -69,8 +69,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
             mShielded.OnShieldedStateChanged += OnShieldedStateChanged;
 
             var lRandomTimeActionMaker = GetComponent<RandomTimeActionMaker>();
-            // The random-time action only starts the idle animation, presumably to desynchronise
-            // mages placed in the same level.
+            // The random-time action only starts the idle animation, once, at the level's start.
             lRandomTimeActionMaker.DoActionDelegate = PlayStartAnimation;
         }
 

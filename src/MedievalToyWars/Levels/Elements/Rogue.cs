@@ -106,8 +106,8 @@ namespace peldador.MedievalToyWars.Levels.Elements
             // Shows the first frame of the starting clip right away, so nothing is blank before
             // the random start action plays it.
             mSpriteAnimator.Sprite.SetSprite(lClip.frames.First().spriteId);
-            var lMarker = GetComponent<RandomTimeActionMaker>();
-            lMarker.DoActionDelegate = PlayStartAnimation;
+            var lRandomTimeActionMaker = GetComponent<RandomTimeActionMaker>();
+            lRandomTimeActionMaker.DoActionDelegate = PlayStartAnimation;
 
             var lPausableBehaviour = GetComponent<PausableBehaviour>();
             lPausableBehaviour.PauseStateChanged += OnPauseStateChanged;

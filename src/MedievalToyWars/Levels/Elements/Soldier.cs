@@ -32,8 +32,8 @@ namespace peldador.MedievalToyWars.Levels.Elements
             mShielded = GetComponent<Shielded>();
             mShielded.OnShieldedStateChanged += OnShieldedStateChanged;
 
-            var lMarker = GetComponent<RandomTimeActionMaker>();
-            lMarker.DoActionDelegate = PlayStartAnimation;
+            var lRandomTimeActionMaker = GetComponent<RandomTimeActionMaker>();
+            lRandomTimeActionMaker.DoActionDelegate = PlayStartAnimation;
         }
 
         void PlayStartAnimation()
