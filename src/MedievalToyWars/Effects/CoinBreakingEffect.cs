@@ -32,7 +32,7 @@ namespace peldador.MedievalToyWars.Effects
 
             // A single 0.2-second step to alpha 0. It runs after the breaking clip finishes, and
             // when it ends the effect is removed.
-            mAlphaAnimation = new peldador.tk2d.Animations.Tk2dSpriteAlphaAnimation(new float[] { 1f * 0.2f }, new System.ValueType[] { 0f }, 1f);
+            mAlphaAnimation = new peldador.tk2d.Animations.Tk2dSpriteAlphaAnimation(new float[] { 0.2f }, new System.ValueType[] { 0f }, 1f);
             mAlphaAnimation.AnimationEnded += AlphaAnimationEnded;
 
             // Applies the configured vertical offsets over time. When they end, the breaking clip
