@@ -51,12 +51,12 @@ namespace peldador.MedievalToyWars.Effects
             }
         }
 
-        private void AlphaAnimationEnded(object sender, peldador.Utils.AbstractCodeAnimation.AnimationEndedEventArgs e)
+        private void AlphaAnimationEnded(object sender, AbstractCodeAnimation.AnimationEndedEventArgs e)
         {
             mObjectDestroyMethod.Destroy();
         }
 
-        private void PositionIncrementAnimationEnded(object sender, peldador.Utils.AbstractCodeAnimation.AnimationEndedEventArgs e)
+        private void PositionIncrementAnimationEnded(object sender, AbstractCodeAnimation.AnimationEndedEventArgs e)
         {
             PlayFadeout();
         }

@@ -27,7 +27,7 @@ namespace peldador.MedievalToyWars.Effects
 
         #endregion
 
-        private void MoveAnimationEnded(object sender, peldador.Utils.AbstractCodeAnimation.AnimationEndedEventArgs e)
+        private void MoveAnimationEnded(object sender, AbstractCodeAnimation.AnimationEndedEventArgs e)
         {
             mIsMoving = false;
             // Removed before the callback runs, so the callback sees an effect that is already
@@ -48,7 +48,7 @@ namespace peldador.MedievalToyWars.Effects
             // moveTime to reach the target.
             mMoveAnimation = new GameobjectPositionAnimation(
                 new float[] { moveTime }, 
-                new System.ValueType[] { finalPosition }, transform.position);
+                new ValueType[] { finalPosition }, transform.position);
             mMoveAnimation.AnimationEnded += MoveAnimationEnded;
             CodeAnimationManager.Instance.ActivateAnimation(mMoveAnimation, new object[] { gameObject }, false);
 
