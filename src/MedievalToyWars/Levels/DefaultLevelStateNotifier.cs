@@ -7,7 +7,7 @@ namespace peldador.MedievalToyWars.Levels {
 		
 		#region Delegates
 
-		public void OnSetStars(LevelIdentification levelIdentification, NewToyWars.NumberOfStars numberOfStars) { }
+		public void OnSetStars(LevelIdentification levelIdentification, NumberOfStars numberOfStars) { }
 
 		/// <summary>
 		/// Keeps one saved "highest available" level and only moves it forward.

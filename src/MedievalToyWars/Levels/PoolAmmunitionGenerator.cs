@@ -84,12 +84,12 @@ namespace peldador.MedievalToyWars.Levels
 
         private string GetDeselectedBombPrefabPath(DemoAmmunitionsPrefabs deselectedBombPrefab)
         {
-            return string.Format("{0}/{1}/{2}", NewToyWars.Folders.Prefabs, SpecialFolders.Ammunitions, deselectedBombPrefab);
+            return string.Format("{0}/{1}/{2}", Folders.Prefabs, SpecialFolders.Ammunitions, deselectedBombPrefab);
         }
 
         private string GetDeselectedBombPrefabPath(string deselectedBombPrefabName)
         {
-            return string.Format("{0}/{1}/{2}", NewToyWars.Folders.Prefabs, SpecialFolders.Ammunitions, deselectedBombPrefabName);
+            return string.Format("{0}/{1}/{2}", Folders.Prefabs, SpecialFolders.Ammunitions, deselectedBombPrefabName);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace peldador.MedievalToyWars.Levels
         /// Only bomb, rock and fire bomb types are pooled. Any other type gives null, and a null
         /// type throws here.
         /// </summary>
-        private Ammunition GetFromPool(System.Type type)
+        private Ammunition GetFromPool(Type type)
         {
             if (type.Equals(typeof(BombAmmunition)))
             {
