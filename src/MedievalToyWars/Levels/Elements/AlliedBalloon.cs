@@ -20,7 +20,7 @@ namespace peldador.MedievalToyWars.Levels.Elements {
 		/// Must match the event text set on the animation frames; a different spelling means
 		/// colliders are never refreshed.
 		/// </summary>
-		private const string CHANGE_COLLIDER_TRRIGER_INFO = "CHANGE_COLLIDER";
+		private const string CHANGE_COLLIDER_TRIGGER_INFO = "CHANGE_COLLIDER";
 
 		private tk2dSpriteAnimator mSpriteAnimator;
 		private Shielded mShielded;
@@ -73,7 +73,7 @@ namespace peldador.MedievalToyWars.Levels.Elements {
 		/// Rebuilds colliders on marked frames so hit areas follow the sprite's shape.
 		/// </summary>
 		private void OnAnimationEventTriggered(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameIndex) {
-			if (clip.frames[frameIndex].eventInfo.Equals(CHANGE_COLLIDER_TRRIGER_INFO)) {
+			if (clip.frames[frameIndex].eventInfo.Equals(CHANGE_COLLIDER_TRIGGER_INFO)) {
 				mAdvancedColliderBuilder.RefreshAdvancedColliders();
 			}
 		}

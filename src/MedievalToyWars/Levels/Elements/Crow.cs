@@ -15,7 +15,7 @@ namespace peldador.MedievalToyWars.Levels.Elements {
 		/// <summary>
 		/// Must match the frame event text in the animation clips.
 		/// </summary>
-		private const string CHANGE_COLLIDER_TRRIGER_INFO = "CHANGE_COLLIDER";
+		private const string CHANGE_COLLIDER_TRIGGER_INFO = "CHANGE_COLLIDER";
 
 		private tk2dSpriteAnimator mSpriteAnimator;
 		private Tk2dAdvancedColliderBuilder mAdvancedColliderBuilder;
@@ -52,7 +52,7 @@ namespace peldador.MedievalToyWars.Levels.Elements {
 		}
 
 		private void OnAnimationEventTriggered(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameIndex) {
-			if (clip.frames[frameIndex].eventInfo.Equals(CHANGE_COLLIDER_TRRIGER_INFO)) {
+			if (clip.frames[frameIndex].eventInfo.Equals(CHANGE_COLLIDER_TRIGGER_INFO)) {
 				mAdvancedColliderBuilder.RefreshAdvancedColliders();
 			}
 		}
