@@ -56,7 +56,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
 			mInitialDiamondPosition = mShinningDiamond.transform.localPosition;
 			// The diamond bobs between a point 0.02 units above its rest position and the rest
 			// position itself, looping.
-			Vector3 aux = new Vector3(mInitialDiamondPosition.x, mInitialDiamondPosition.y + 0.02f, mInitialDiamondPosition.z);
+			Vector3 raisedDiamondPosition = new Vector3(mInitialDiamondPosition.x, mInitialDiamondPosition.y + 0.02f, mInitialDiamondPosition.z);
 			mBoxScaleAnimation = new GameobjectRelativeScaleAnimation(GameConstants.DIAMOND_BOX_APPEAR_ANIMATION_TIMES.GetTimes(),
                 GameConstants.DIAMOND_BOX_APPEAR_ANIMATION_TIMES.GetScales(), GameConstants.DIAMOND_BOX_APPEAR_ANIMATION_TIMES.GetFirstScale());
 			mBoxScaleAnimation.AnimationEnded += BoxScaleAnimationEnded;
@@ -64,7 +64,7 @@ namespace peldador.MedievalToyWars.Levels.Elements
                 GameConstants.DIAMOND_BOX_DISAPPEAR_ANIMATION_TIMES.GetScales(), GameConstants.DIAMOND_BOX_DISAPPEAR_ANIMATION_TIMES.GetFirstScale());
 			mBoxExitAnimation.AnimationEnded += BoxExitAnimationEnded;
 			mDiamondFloatingAnimation = new GameobjectLocalPositionAnimation(new float[] { 0.5f, 1.0f },
-                new ValueType[] { aux, mInitialDiamondPosition }, mInitialDiamondPosition,
+                new ValueType[] { raisedDiamondPosition, mInitialDiamondPosition }, mInitialDiamondPosition,
 																				true, Coordinate3D.X | Coordinate3D.Y | Coordinate3D.Z);
 		}
 
@@ -236,14 +236,14 @@ namespace peldador.MedievalToyWars.Levels.Elements
 			dynamicLayer.SetInputStateOnComponent(gameObject.name, true);
 			// The box starts 0.134 units above its target, falls to it, bounces up to 0.067 above,
 			// then settles.
-			Vector3 aux = new Vector3(localPosition.x, localPosition.y + 0.134f, localPosition.z);
+			Vector3 dropStartPosition = new Vector3(localPosition.x, localPosition.y + 0.134f, localPosition.z);
             mBoxFallingAnimation = new GameobjectLocalPositionAnimation(GameConstants.DIAMOND_BOX_DROP_TIMES,
                 new ValueType[] { localPosition, new Vector3(localPosition.x, localPosition.y + 0.067f, localPosition.z), localPosition }, 
-                aux, false, Coordinate3D.X | Coordinate3D.Y | Coordinate3D.Z);
+                dropStartPosition, false, Coordinate3D.X | Coordinate3D.Y | Coordinate3D.Z);
 			mBoxFallingAnimation.AnimationEnded += BoxFallingAnimationEnded;
 			// The position and scale are set by hand because a pooled instance keeps its last exit
 			// scale and position.
-			transform.localPosition = aux;
+			transform.localPosition = dropStartPosition;
 			transform.localScale = Vector3.one;
 			mQuantityToReward = quantityToReward;
 			CodeAnimationManager.Instance.ActivateAnimation(mBoxScaleAnimation, new object[] {gameObject}, false);
