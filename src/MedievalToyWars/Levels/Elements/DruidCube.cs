@@ -76,11 +76,11 @@ namespace peldador.MedievalToyWars.Levels.Elements
 			mNumberOfCubeFragments = cubeFragments.Length;
 			mNumberOfDestroyedCubeFragments = 0;
 
-			foreach(var cube in cubeFragments)
+			foreach(var cubeFragment in cubeFragments)
 			{
-				cube.gameObject.SetActive(true);
-				cube.DestroyWhenFallBehaviour.OnDestroyWhenFall += OnDestroyCubeFragmentWhenFall;
-				mPieceManager.RunPiece(cube.Piece, PiecesHelper.CreateDefaultActionPayload(contactPoint, ExplosionRadius));
+				cubeFragment.gameObject.SetActive(true);
+				cubeFragment.DestroyWhenFallBehaviour.OnDestroyWhenFall += OnDestroyCubeFragmentWhenFall;
+				mPieceManager.RunPiece(cubeFragment.Piece, PiecesHelper.CreateDefaultActionPayload(contactPoint, ExplosionRadius));
 			}
 			
 			SoundController.PlayCubeBreaking();
