@@ -102,11 +102,11 @@ namespace peldador.MedievalToyWars.Levels.Elements
 
         #region Private
 
-        private void OnDie(Character characterIdentifier)
+        private void OnDie(Character character)
         {
             // The position is captured right now because the drop is decided on the next frame,
             // after the character may already have moved.
-            mKilledGlobalPosition = characterIdentifier.transform.position;
+            mKilledGlobalPosition = character.transform.position;
             TryToDropDiamonds();
         }
 
