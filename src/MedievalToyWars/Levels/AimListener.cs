@@ -1,6 +1,7 @@
 using peldador.MedievalToyWars.Levels.TrajectoryDrawers;
 using peldador.NewToyWars.Levels.Elements;
 using peldador.NewToyWars.Levels.TrajectoryDrawers;
+using peldador.Utils;
 using peldador.Utils.LayerSystem;
 using UnityEngine;
 
@@ -62,7 +63,7 @@ namespace peldador.MedievalToyWars.Levels
 
 		private void Update()
 		{
-			if (Input.GetMouseButtonDown(0) && CanShoot && IsLevelOnTop() && GetComponent<IInputReceivable>().GetButtonActionsAt(Input.mousePosition).Count == 0)
+			if (Input.GetMouseButtonDown(Constants.LEFT_MOUSE_BUTTON_INDEX) && CanShoot && IsLevelOnTop() && GetComponent<IInputReceivable>().GetButtonActionsAt(Input.mousePosition).Count == 0)
 			{
 				mAiming = true;
 				mHasTarget = false;
@@ -88,7 +89,7 @@ namespace peldador.MedievalToyWars.Levels
 				mTrajectoryDrawer.Draw(new TrajectoryPayload(exit, mCannon.LaunchVelocity, -UnityEngine.Physics.gravity.y, _trajectoryTime, TRAJECTORY_SEGMENTS), CanShoot);
 			}
 
-			if (Input.GetMouseButtonUp(0))
+			if (Input.GetMouseButtonUp(Constants.LEFT_MOUSE_BUTTON_INDEX))
 			{
 				mAiming = false;
 				if (mHasTarget && CanShoot && IsLevelOnTop())
