@@ -151,8 +151,8 @@ namespace peldador.MedievalToyWars.Levels.Flags
             // Clears any idle animation already scheduled, so a flag that becomes ready again
             // never ends up with two timers firing.
             GameTimeScheduler.RemoveAll(PlayIdleTimedFlagAnimation);
-            // The shortcut is read from the LevelShortcut property here, not from the parameter;
-            // the two are taken to be the same flag.
+            // The level is read from this flag's LevelShortcut property here, not from the
+            // parameter.
             var levelIdentification = LevelShortcut.Identification;
             var levelState = LevelStateManager.GetLevelState(levelIdentification);
             var currentLevelState = levelState.LevelState;
