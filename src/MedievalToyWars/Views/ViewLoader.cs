@@ -18,7 +18,7 @@ namespace peldador.MedievalToyWars.Views
 		public GameObject LoadView(ViewsNames viewName)
 		{
 			string path = Folders.Prefabs + "/" + Folders.Views + "/" + viewName;
-			return (GameObject)Object.Instantiate(Resources.Load<GameObject>(path));
+			return Object.Instantiate(Resources.Load<GameObject>(path));
 		}
 	}
 }
