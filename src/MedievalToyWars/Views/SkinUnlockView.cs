@@ -113,13 +113,13 @@ public class SkinUnlockView : IInputReceivable
         else if (skinStoreItemType.Equals(typeof(CannonStoreItem)))
         {
             // Same as the hat branch, but looked up in CANNONS_ITEMS.
-            var cannonStoreItem = StoreConfiguration.CANNON_STORE_BUILDER.Build(StoreConfiguration.CANNONS_ITEMS[skinData.SkinAlias]);
-            cannonStoreItem.IsShowingUnlockMode = true;
-            cannonStoreItem.RegisterInputs(this, null, null, storeCard => this.StoreOnClick(), storeView => this.StoreOpened(storeView));
-            skinCard = cannonStoreItem.gameObject;
+            var cannonCard = StoreConfiguration.CANNON_STORE_BUILDER.Build(StoreConfiguration.CANNONS_ITEMS[skinData.SkinAlias]);
+            cannonCard.IsShowingUnlockMode = true;
+            cannonCard.RegisterInputs(this, null, null, storeCard => this.StoreOnClick(), storeView => this.StoreOpened(storeView));
+            skinCard = cannonCard.gameObject;
 
-            if (cannonStoreItem.StoreItem is IBuyableItem)
-                buyableItem = cannonStoreItem.StoreItem as IBuyableItem;
+            if (cannonCard.StoreItem is IBuyableItem)
+                buyableItem = cannonCard.StoreItem as IBuyableItem;
 
             textSkin = "NEW_CANNON_TEXT";
             textUnlocked = "CANNON_TEXT";
