@@ -151,7 +151,6 @@ namespace peldador.MedievalToyWars.Views
             {
                 foreach (PopupButton button in mUsedButtons)
                 {
-                    BoxCollider collider = button.GetComponent<BoxCollider>();
                     // Keeps each button at the same distance below the background's bottom edge as
                     // before the resize.
                     float buttonDistance = this._popupBackground.transform.localPosition.y - oldBackSize.y / 2 - button.transform.localPosition.y;
