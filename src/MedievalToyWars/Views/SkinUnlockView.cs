@@ -102,7 +102,7 @@ public class SkinUnlockView : IInputReceivable
             skinCard = hatCard.gameObject;
 
             if (hatCard.StoreItem is IBuyableItem)
-                buyableItem = hatCard.StoreItem as IBuyableItem;
+                buyableItem = hatCard.StoreItem;
 
             textSkin = "NEW_HAT_TEXT";
             textUnlocked = "HAT_TEXT";
@@ -117,7 +117,7 @@ public class SkinUnlockView : IInputReceivable
             skinCard = cannonCard.gameObject;
 
             if (cannonCard.StoreItem is IBuyableItem)
-                buyableItem = cannonCard.StoreItem as IBuyableItem;
+                buyableItem = cannonCard.StoreItem;
 
             textSkin = "NEW_CANNON_TEXT";
             textUnlocked = "CANNON_TEXT";
