@@ -236,9 +236,9 @@ namespace peldador.MedievalToyWars.Views
             Vector2 dimens = _popupBackground.dimensions;
             // The new wrap width is derived from the requested popup width and the current
             // background width and wrap width.
-            int wordWapWith = (popupWidth - ((int)(dimens.x - _text.wordWrapWidth / 2))) * 2;
+            int wordWrapWidth = (popupWidth - ((int)(dimens.x - _text.wordWrapWidth / 2))) * 2;
             string text = datapack.Text;
-            _text.wordWrapWidth = wordWapWith;
+            _text.wordWrapWidth = wordWrapWidth;
             _text.text = text;
             _text.maxChars = text.Length;
             _text.Commit();
