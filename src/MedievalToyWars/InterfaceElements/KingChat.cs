@@ -106,7 +106,7 @@ namespace peldador.MedievalToyWars.InterfaceElements
 
 		/// <summary>
 		/// Sets the text and sizes the bubble for it; the OK button of the owner's layer runs the
-		/// OK action. The flag has no visible meaning in the callers; it is kept.
+		/// OK action. The flag is not read.
 		/// </summary>
 		public void Initialize(IInputReceivable owner, KingChatTextMode textMode, string text, bool flag = false, Action okAction = null)
 		{
