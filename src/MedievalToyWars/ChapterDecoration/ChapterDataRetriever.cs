@@ -83,32 +83,24 @@ namespace peldador.MedievalToyWars.ChapterDecoration
         public static string GetTitle(LevelIdentification levelConstraint)
         {
             // The key is looked up in the "CAMPAIGNS" localisation table.
-            string lRetVal = LocalizationManager.GetText("CAMPAIGNS", GetLocalizedTitleKey(levelConstraint));
-
-            return lRetVal;
+            return LocalizationManager.GetText("CAMPAIGNS", GetLocalizedTitleKey(levelConstraint));
         }      
 
         public static Color GetFlagNumberIndicatorColor(ChapterIdentification chapterIdentification)
         {
-            int lIndex = chapterIdentification.ChapterId;
-
-            return FLAG_NUMBER_INDICATOR_COLOR_PER_CHAPTER[lIndex];
+            return FLAG_NUMBER_INDICATOR_COLOR_PER_CHAPTER[chapterIdentification.ChapterId];
         }
 
         public static Color GetLostLevelMarkColor(ChapterIdentification chapterIdentification)
         {
-            int lIndex = chapterIdentification.ChapterId;
-
             // A new chapter needs a colour added to each of the three arrays, or this lookup
             // throws.
-            return LOST_LEVEL_MARK_COLORS[lIndex];
+            return LOST_LEVEL_MARK_COLORS[chapterIdentification.ChapterId];
         }
 
         public static Color GetCurrencyTextColor(ChapterIdentification chapterIdentification)
         {
-            int lIndex = chapterIdentification.ChapterId;
-
-            return CURRENCY_TEXT_COLORS[lIndex];
+            return CURRENCY_TEXT_COLORS[chapterIdentification.ChapterId];
         }
 
         public static string GetChapterStoreAlias(LevelIdentification levelConstraint)
