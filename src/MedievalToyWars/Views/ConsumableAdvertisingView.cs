@@ -100,18 +100,18 @@ namespace peldador.MedievalToyWars.Views
 		/// Only trajectory and shield offers are logged. The flag records whether the player
 		/// bought.
 		/// </summary>
-		void CloseDialog(bool buyed)
+		void CloseDialog(bool bought)
 		{
 			LayerManager.Instance.RemoveLayer(gameObject);
 			
 			switch(mConsumableToAdvertise)
 			{
 				case Consumables.CompleteProjectileTrajectory:
-					AnalyticsController.LogEventWithParameters(new OfferedTrajectory(LevelNameProcessor.GetCurrentLevelIdentification(), buyed));
+					AnalyticsController.LogEventWithParameters(new OfferedTrajectory(LevelNameProcessor.GetCurrentLevelIdentification(), bought));
 					break;
 					
 				case Consumables.Shield:
-					AnalyticsController.LogEventWithParameters(new OfferedShield(LevelNameProcessor.GetCurrentLevelIdentification(), buyed));
+					AnalyticsController.LogEventWithParameters(new OfferedShield(LevelNameProcessor.GetCurrentLevelIdentification(), bought));
 					break;
 			}
 		}
@@ -119,7 +119,7 @@ namespace peldador.MedievalToyWars.Views
 		void BuyConsumable()
 		{
 			HudGameplayView hudGameplayView = FindObjectOfType<HudGameplayView>();
-			// The dialog closes with buyed = true only through the HUD's completion callback.
+			// The dialog closes with bought = true only through the HUD's completion callback.
 			hudGameplayView.TryToUseConsumableBuying(mConsumableToAdvertise, true, true, () => CloseDialog(true));
 		}
 	}
