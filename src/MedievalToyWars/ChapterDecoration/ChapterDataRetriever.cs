@@ -20,7 +20,7 @@ namespace peldador.MedievalToyWars.ChapterDecoration
         /// a chapter, for example "C01".
         /// </summary>
         private const string COIN_BREAKING_ANIMATION_NAME_FORMAT = "C{0:D2}";
-        private const string COIN_SHINNING_ANIMATION_NAME_FORMAT = "C{0:D2}";
+        private const string COIN_SHINING_ANIMATION_NAME_FORMAT = "C{0:D2}";
         private const string BG_COIN_NAME_FORMAT = "bg_coinC{0:D2}";
 
         private const string CHAPTER_LOCALIZED_KEY_FORMAT = "CHAPTER_{0}_NAME_PAID";
@@ -72,7 +72,7 @@ namespace peldador.MedievalToyWars.ChapterDecoration
 
         public static string GetCoinShinningAnimationName(ChapterIdentification chapterIdentification)
         {
-            return string.Format(COIN_SHINNING_ANIMATION_NAME_FORMAT, chapterIdentification.ChapterId);
+            return string.Format(COIN_SHINING_ANIMATION_NAME_FORMAT, chapterIdentification.ChapterId);
         }
 
         public static string GetCoinBackgroundName(ChapterIdentification chapterIdentification)
