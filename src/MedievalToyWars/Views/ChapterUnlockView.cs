@@ -102,11 +102,11 @@ namespace peldador.MedievalToyWars.Views
 			mNeedsToShowOuterAura = !(buyableChapterItem is MainBuyableChapterStoreItem);
 			_outerAura.gameObject.SetActive(mNeedsToShowOuterAura);
 			
-			ChapterUnlockCard chapterUnlockSpriteContainer = ChapterUnlockCard.Create(buyableChapterItem);
+			ChapterUnlockCard chapterUnlockCard = ChapterUnlockCard.Create(buyableChapterItem);
 			
-			var chapterUnlockSize = chapterUnlockSpriteContainer.gameObject.GetSize();
+			var chapterUnlockSize = chapterUnlockCard.gameObject.GetSize();
 			
-			_closeButton.transform.parent = chapterUnlockSpriteContainer.transform;
+			_closeButton.transform.parent = chapterUnlockCard.transform;
 			_closeButton.transform.localPosition = new Vector3(chapterUnlockSize.x/2.0f, chapterUnlockSize.y/2.0f, -0.01f);
 			
 			string localizedKey = string.Format(UNLOCK_TEXT_LOCALIZED_KEY_FORMAT, datapack.LevelConstraint.ToUnderscoreString());
@@ -122,11 +122,11 @@ namespace peldador.MedievalToyWars.Views
 			kingChat.transform.parent = _chatAnchor.transform;
 			kingChat.transform.localPosition = new Vector3 (0, - halfSizeOfChatY , 0);
 			
-			chapterUnlockSpriteContainer.transform.parent = _announcementAnchor.transform;
-			chapterUnlockSpriteContainer.transform.localPosition = new Vector3(0, -halfSizeOfAnnouncementY, 0);
+			chapterUnlockCard.transform.parent = _announcementAnchor.transform;
+			chapterUnlockCard.transform.localPosition = new Vector3(0, -halfSizeOfAnnouncementY, 0);
 			
 			// The aura follows the card's local position so it stays centred on the card.
-			_outerAura.transform.localPosition = new Vector3(0, chapterUnlockSpriteContainer.transform.localPosition.y, chapterUnlockSpriteContainer.transform.localPosition.z);
+			_outerAura.transform.localPosition = new Vector3(0, chapterUnlockCard.transform.localPosition.y, chapterUnlockCard.transform.localPosition.z);
 			
 			// The same stacking as the advertising view, with no gap. For example, with a card 2.0
 			// high and a chat 1.0 high, the anchors sit at 1.5 and -0.5.
