@@ -93,7 +93,7 @@ namespace peldador.MedievalToyWars.Views
                 // Removes previously scheduled calls
                 GameTimeScheduler.RemoveAll(ShowCloseButton);
             }
-            _closeButton.gameObject.SetActive(isVisible);
+            _closeButton.SetActive(isVisible);
         }
 
         /// <summary>
