@@ -27,7 +27,7 @@ namespace peldador.MedievalToyWars.Views
 		}
 		
 		/// <summary>
-		/// SellIntent is stored for callers. ChapterAdvertisingView never reads it.
+		/// Where the chapter's sale was asked for (store, another campaign's offer, gate).
 		/// </summary>
 		public SellChapterIntent SellIntent
 		{

@@ -10,8 +10,8 @@ using UnityEngine;
 namespace peldador.MedievalToyWars.Views
 {
     /// <summary>
-    /// Lets the player pay gems for a level when too few videos were watched; the caller's callback
-    /// gets true only after a successful purchase.
+    /// Lets the player pay gems for a level when too few videos were watched; the datapack's
+    /// OnClose gets true only after a successful purchase.
     /// </summary>
     [RestrictNumberOfUsedCollections(1)]
     public class InsuficientVideosToUnlockLevelView : IInputReceivable
@@ -50,8 +50,8 @@ namespace peldador.MedievalToyWars.Views
             // matches what Unlock charges.
             var priceInDiamonds = UNLOCK_VIDEO_LOCK_SHOP_GOOD.GetPriceInDiamonds();
 
-            // The price is rounded to a whole number for display, e.g. 12.5 shows as 13 under
-            // Unity's round-half-to-even (12.5 gives 12, 13.5 gives 14).
+            // The price is rounded to a whole number for display, half to even (12.5 shows as
+            // 12, 13.5 as 14).
             var rounded = Mathf.RoundToInt(priceInDiamonds.Amount);
             var textTemplate = rounded.ToString();
 

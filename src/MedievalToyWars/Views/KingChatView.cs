@@ -25,7 +25,7 @@ namespace peldador.MedievalToyWars.Views
         }
 
         /// <summary>
-        /// Runs the caller's action first, then removes the layer; a null action is skipped.
+        /// Runs the datapack's OK action first, then removes the layer; a null action is skipped.
         /// </summary>
         void OkOnClick()
         {
