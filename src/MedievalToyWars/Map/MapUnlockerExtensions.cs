@@ -37,8 +37,8 @@ namespace peldador.MedievalToyWars.Map
         }
 
         /// <summary>
-        /// Nothing in the game frees a constraint ahead of time, so "will be free" adds no case:
-        /// this is whether the save holds the constraint free.
+        /// Whether the save holds the group constraint free; nothing in the game frees one ahead
+        /// of time.
         /// </summary>
         public static bool IsGroupConstraintFreeOrWillBeFree(this LevelIdentification groupConstraint)
         {
