@@ -38,7 +38,7 @@ namespace peldador.MedievalToyWars.Views
         {
             // Registered in Awake, not OnStart, so the close button works even if OnStart runs
             // later.
-            RegisterButtonAction(_closeButton.name, gameObject => { }, gameobject => Close());
+            RegisterButtonAction(_closeButton.name, gameobject => { }, gameobject => Close());
         }
 
         public override void OnStart()
