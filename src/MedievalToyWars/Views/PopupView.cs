@@ -93,7 +93,7 @@ namespace peldador.MedievalToyWars.Views
                 // Removes previously scheduled calls
                 GameTimeScheduler.RemoveAll(ShowCloseButton);
             }
-            _closeButton.gameObject.SetActive(isVisible);
+            _closeButton.SetActive(isVisible);
         }
 
         /// <summary>
@@ -151,7 +151,6 @@ namespace peldador.MedievalToyWars.Views
             {
                 foreach (PopupButton button in mUsedButtons)
                 {
-                    BoxCollider collider = button.GetComponent<BoxCollider>();
                     // Keeps each button at the same distance below the background's bottom edge as
                     // before the resize.
                     float buttonDistance = this._popupBackground.transform.localPosition.y - oldBackSize.y / 2 - button.transform.localPosition.y;
@@ -237,9 +236,9 @@ namespace peldador.MedievalToyWars.Views
             Vector2 dimens = _popupBackground.dimensions;
             // The new wrap width is derived from the requested popup width and the current
             // background width and wrap width.
-            int wordWapWith = (popupWidth - ((int)(dimens.x - _text.wordWrapWidth / 2))) * 2;
+            int wordWrapWidth = (popupWidth - ((int)(dimens.x - _text.wordWrapWidth / 2))) * 2;
             string text = datapack.Text;
-            _text.wordWrapWidth = wordWapWith;
+            _text.wordWrapWidth = wordWrapWidth;
             _text.text = text;
             _text.maxChars = text.Length;
             _text.Commit();
