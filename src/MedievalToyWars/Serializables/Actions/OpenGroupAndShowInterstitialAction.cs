@@ -24,11 +24,9 @@ namespace peldador.MedievalToyWars.Serializables.Actions
 
             if (result)
             {
-                var mShowInterstitialMessage = new ShowInterstitialMessage();
-
                 if (!MapMessageCentral.Instance.ContainsAny(showInterstitialMessagePredicate))
                 {
-                    MapMessageCentral.Instance.Add(mShowInterstitialMessage);
+                    MapMessageCentral.Instance.Add(new ShowInterstitialMessage());
                 }
             }
 

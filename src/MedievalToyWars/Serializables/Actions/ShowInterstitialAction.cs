@@ -16,10 +16,8 @@ namespace peldador.MedievalToyWars.Serializables.Actions
         /// </summary>
         protected override IEnumerable<BaseMessage> CreateMessage(LevelIdentification currentLevelIdentification)
         {
-            var mShowInterstitialMessage = new ShowInterstitialMessage();
-
             if (!MapMessageCentral.Instance.ContainsAny((message) => message is ShowInterstitialMessage))
-                yield return mShowInterstitialMessage;
+                yield return new ShowInterstitialMessage();
         }
     }
 }

@@ -21,8 +21,7 @@ namespace peldador.MedievalToyWars.Serializables.Actions
         {
             if (!SaveManagerAdditions.ShouldNeverOfferReview() && !SaveManagerAdditions.OfferedReviewInLevel(currentLevelIdentification))
             {
-                ShowReviewMessage mShowReview = new ShowReviewMessage(currentLevelIdentification, _showNeverButton);
-                yield return mShowReview;
+                yield return new ShowReviewMessage(currentLevelIdentification, _showNeverButton);
             }
         }
     }
