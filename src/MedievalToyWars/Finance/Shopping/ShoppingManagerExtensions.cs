@@ -200,12 +200,12 @@ namespace peldador.MedievalToyWars.Finance.Shopping
                 {
                     foreach (Price p in prices)
                     {
-                        string currenceAlias = p.CurrencyAlias;
-                        if (currenceAlias != DIAMONDS_CURRENCY)
+                        string currencyAlias = p.CurrencyAlias;
+                        if (currencyAlias != DIAMONDS_CURRENCY)
                         {
-                            if (ShoppingManager.CanBuy(itemAlias, currenceAlias))
+                            if (ShoppingManager.CanBuy(itemAlias, currencyAlias))
                             {
-                                ShoppingManager.Buy(itemAlias, currenceAlias, true, null);
+                                ShoppingManager.Buy(itemAlias, currencyAlias, true, null);
                                 break;
                             }
                         }
