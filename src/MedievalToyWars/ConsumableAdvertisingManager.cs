@@ -18,8 +18,7 @@ namespace peldador.MedievalToyWars
         private static List<Consumables> sConsumablesToAdvertise = new List<Consumables>();
 
         /// <summary>
-        /// The enum is read once. Cast, ToArray, Count, Where and First need System.Linq, or a
-        /// matching helper from peldador.Utils.
+        /// The enum is read once.
         /// </summary>
         private static Consumables[] sAllConsumables = System.Enum.GetValues(typeof(Consumables)).Cast<Consumables>().ToArray();
 

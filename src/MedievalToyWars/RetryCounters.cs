@@ -11,9 +11,6 @@ namespace peldador.MedievalToyWars
         private const string RETRIES_TO_SHOW_TUTORIAL_COUNTER = "RETRIES_TO_SHOW_TUTORIAL_COUNTER";
         private const string CONSUMABLE_ADVERTISING_COUNTER = "CONSUMABLE_ADVERTISING_COUNTER";
 
-        /// <summary>
-        /// Nothing in the game sets the limits; three retries, as in RetryCounter's example.
-        /// </summary>
         private const int RETRIES_LIMIT = 3;
 
         public static readonly RetryCounter<LevelIdentification> LevelRetryCounter = CreateLevelRetryCounter();
