@@ -35,7 +35,7 @@ namespace peldador.MedievalToyWars.Skins
 			cannon.BombExitOffset = actualCannonSkin.BombExitOffset;
 
 			// Keeps the existing z so the sprite draw order is left unchanged.
-			_turretTransform.transform.localPosition = new Vector3(actualCannonSkin.TurretOffset.x, actualCannonSkin.TurretOffset.y, _turretTransform.transform.localPosition.z);
+			_turretTransform.localPosition = new Vector3(actualCannonSkin.TurretOffset.x, actualCannonSkin.TurretOffset.y, _turretTransform.localPosition.z);
 		}
 	}
 }
