@@ -71,7 +71,7 @@ namespace peldador.MedievalToyWars
 			SoundManager.Instance.Init();
 			
 			// mute value
-			SoundManager.Mute(peldador.NewToyWars.SaveManager.IsMuted());
+			SoundManager.Mute(SaveManager.IsMuted());
 			
 			//crossfade
 			SoundManager.SetCrossDuration(1.5f);
@@ -178,7 +178,7 @@ namespace peldador.MedievalToyWars
 			
 			if (writeToPreferences)
 			{
-				peldador.NewToyWars.SaveManager.SetIsMuted(muted);
+				SaveManager.SetIsMuted(muted);
 			}
 		}
 

@@ -8,7 +8,7 @@ namespace peldador.MedievalToyWars.Store
     /// Store item view whose removal goes through a destroy method component, so it can be pooled
     /// rather than destroyed.
     /// </summary>
-    public abstract class BasePoolableStoreItemView<TStoreItem> : peldador.NewToyWars.Store.BaseStoreItemView<TStoreItem>
+    public abstract class BasePoolableStoreItemView<TStoreItem> : BaseStoreItemView<TStoreItem>
         where TStoreItem : IStoreItem
     {
         private BaseObjectDestroyMethod mObjectDestroyMethod;
