@@ -65,9 +65,10 @@ namespace peldador.MedievalToyWars
         public const string SFX_BOMB_SCROLL = "sfx-bomb-scroll";
         public const string SFX_BOMB_FINAL = "sfx-bomb-final";
         /// <summary>
-        /// "baloon" is spelled this way in both the name and the string, and the key depends on it.
+        /// The string reads "baloon" with one l while the constant name has two, and the key must
+        /// match the string, not the name.
         /// </summary>
-        public const string SFX_BALOON_DEATH = "sfx-baloon-death";
+        public const string SFX_BALLOON_DEATH = "sfx-baloon-death";
         public const string SFX_GOBLIN_DEATH = "sfx-goblin-death";
         public const string SFX_STATUE_DEATH = "sfx-statue-death";
         public const string SFX_TARGET = "sfx-target";
