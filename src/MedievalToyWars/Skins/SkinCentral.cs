@@ -25,31 +25,31 @@ namespace peldador.MedievalToyWars.Skins
 		/// Equipping the same cannon again reports nothing and raises no event. With no cannon
 		/// saved, the old value is the default Normal cannon.
 		/// </summary>
-		public static void SetActualCannon(string cannonName)
+		public static void SetActualCannon(string cannonAlias)
 		{
 			string oldActualCannon = GetActualCannon();
 
-			SaveManagerAdditions.SetActualCannon(cannonName);
+			SaveManagerAdditions.SetActualCannon(cannonAlias);
 
-			if (!(oldActualCannon.Equals(cannonName)))
+			if (!(oldActualCannon.Equals(cannonAlias)))
 			{
 				SocialNetwork.ReportAchievement(Achievements.WhoShootsThemAnyway);
 
 				if (OnSkinEquip != null)
 				{
-					OnSkinEquip(cannonName);
+					OnSkinEquip(cannonAlias);
 				}
 			}
 		}
 
-		public static bool IsCannonAvailable(string cannonName)
+		public static bool IsCannonAvailable(string cannonAlias)
 		{
-			return SaveManagerAdditions.IsCannonAvailable(cannonName);
+			return SaveManagerAdditions.IsCannonAvailable(cannonAlias);
 		}
 
-		public static void SetIsCannonAvailable(string cannonName, bool isAvailable)
+		public static void SetIsCannonAvailable(string cannonAlias, bool isAvailable)
 		{
-			SaveManagerAdditions.SetIsCannonAvailable(cannonName, isAvailable);
+			SaveManagerAdditions.SetIsCannonAvailable(cannonAlias, isAvailable);
 		}
 
 		public static string GetActualHat()
@@ -61,31 +61,31 @@ namespace peldador.MedievalToyWars.Skins
 		/// Same rule as for cannons: only a real change reports the achievement and raises
 		/// OnSkinEquip.
 		/// </summary>
-		public static void SetActualHat(string hatName)
+		public static void SetActualHat(string hatAlias)
 		{
 			string oldActualHat = GetActualHat();
 
-			SaveManagerAdditions.SetActualHat(hatName);
+			SaveManagerAdditions.SetActualHat(hatAlias);
 
-			if (!(oldActualHat.Equals(hatName)))
+			if (!(oldActualHat.Equals(hatAlias)))
 			{
 				SocialNetwork.ReportAchievement(Achievements.DressedToKill);
 
 				if (OnSkinEquip != null)
 				{
-					OnSkinEquip(hatName);
+					OnSkinEquip(hatAlias);
 				}
 			}
 		}
 
-		public static bool IsHatAvailable(string hatName)
+		public static bool IsHatAvailable(string hatAlias)
 		{
-			return SaveManagerAdditions.IsHatAvailable(hatName);
+			return SaveManagerAdditions.IsHatAvailable(hatAlias);
 		}
 
-		public static void SetIsHatAvailable(string hatName, bool isAvailable)
+		public static void SetIsHatAvailable(string hatAlias, bool isAvailable)
 		{
-			SaveManagerAdditions.SetIsHatAvailable(hatName, isAvailable);
+			SaveManagerAdditions.SetIsHatAvailable(hatAlias, isAvailable);
 		}
 	}
 }
