@@ -164,7 +164,7 @@ namespace peldador.NewToyWars
             
             long lastTime;
             // When parsing fails, TryParse sets lastTime to 0, so the result is 0.
-            bool parsed = long.TryParse(ticksString, out lastTime);
+            long.TryParse(ticksString, out lastTime);
 
             return lastTime;
         }
@@ -276,7 +276,7 @@ namespace peldador.NewToyWars
         /// </summary>
         /// <param name="durableGood">The durable good to set as buyed or not.</param>
         /// <param name="isBuyed">True if the durable good has buyed.</param>
-        public static void SetDurableGoodBuyed(peldador.NewToyWars.Finance.Shopping.DurableGood durableGood, bool isBuyed)
+        public static void SetDurableGoodBuyed(DurableGood durableGood, bool isBuyed)
         {
             PersistenceBridge.PersistenceManager.SetInt32(GetDurableGoodIsBuyedKey(durableGood), isBuyed ? 1 : 0);
         }
