@@ -60,10 +60,10 @@ namespace peldador.NewToyWars
             return string.Format(ACTUAL_VALUE_OF_CURRENCY_KEY_FORMAT, currencyIdentifier);
         }
 
-        private static string GetCurrencyGeneratorLastUsedKey(MapElementIdentification currencyGeneratorIdenfication)
+        private static string GetCurrencyGeneratorLastUsedKey(MapElementIdentification currencyGeneratorIdentification)
         {
             return string.Format(CURRENCY_GENERATOR_LAST_TIME_USED_KEY_FORMAT,
-                GetMapElementPart(currencyGeneratorIdenfication));
+                GetMapElementPart(currencyGeneratorIdentification));
         }
 
         private static string GetMapElementIsVisibleKey(MapElementIdentification mapElementIdentification)
@@ -247,10 +247,10 @@ namespace peldador.NewToyWars
         /// Sets if the map element is visible.
         /// </summary>
         /// <param name="mapElementIdentification">The map element identification to be set.</param>
-        /// <param name="unlocked">New value to indicates if the map element is visible.</param>
-        public static void SetIsMapElementVisible(MapElementIdentification mapElementIdentification, bool unlocked)
+        /// <param name="isVisible">New value to indicates if the map element is visible.</param>
+        public static void SetIsMapElementVisible(MapElementIdentification mapElementIdentification, bool isVisible)
         {
-            PersistenceBridge.PersistenceManager.SetInt32(GetMapElementIsVisibleKey(mapElementIdentification), unlocked ? 1 : 0);
+            PersistenceBridge.PersistenceManager.SetInt32(GetMapElementIsVisibleKey(mapElementIdentification), isVisible ? 1 : 0);
         }
         /// <summary>
         /// Sets the last time used the currency generator.
