@@ -60,9 +60,7 @@ namespace peldador.NewToyWars.Movements
             // One pass over the range is one full turn. With minimum 0 and difference 6, x = 3
             // gives an angle of π before _frequencyMultiplier is applied.
             var angle = ((xPosition - minimumLimit) / limitDifference) * Mathf.PI * 2f;
-            var result = transform.parent.position.y + YOffset + Mathf.Sin(angle * _frequencyMultiplier) * WaveLengthMultiplier * directionMultiplier;
-
-            return result;
+            return transform.parent.position.y + YOffset + Mathf.Sin(angle * _frequencyMultiplier) * WaveLengthMultiplier * directionMultiplier;
         }
 
         private void OnDrawGizmosSelected()

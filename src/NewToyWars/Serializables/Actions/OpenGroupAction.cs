@@ -13,8 +13,7 @@ namespace peldador.NewToyWars.Serializables.Actions
         protected override bool TryRun(LevelIdentification currentLevelIdentification, LevelFinishResult levelFinishResult)
         {
             // An exit is requested only when the unlocker returns at least one level.
-            var ret = MapUnlocker.ShowLevelsAndTryUnlockFirstPossible(_group).Length > 0;
-            return ret;
+            return MapUnlocker.ShowLevelsAndTryUnlockFirstPossible(_group).Length > 0;
         }
     }
 }
