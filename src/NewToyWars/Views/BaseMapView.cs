@@ -325,7 +325,7 @@ namespace peldador.NewToyWars.Views
 
         private void Update()
         {
-            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
+            if (!Input.GetMouseButtonUp(Constants.LEFT_MOUSE_BUTTON_INDEX) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
             {
                 return;
             }
