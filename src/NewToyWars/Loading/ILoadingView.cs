@@ -7,7 +7,7 @@ namespace peldador.NewToyWars.Loading
 	/// </summary>
 	public interface ILoadingView
 	{
-		UnityEngine.GameObject GameObject { get; }
+		GameObject GameObject { get; }
 		void Close ();
 	}
 }

@@ -242,7 +242,7 @@ namespace peldador.NewToyWars.Views
             if (message == null)
             {
                 // The skin sale on offer, if any, comes before the animations.
-                mPlayingMessage = MedievalToyWars.Views.SaleOffer.TryToShow(() => { mPlayingMessage = false; PlayAnimations(); });
+                mPlayingMessage = SaleOffer.TryToShow(() => { mPlayingMessage = false; PlayAnimations(); });
                 PlayAnimations();
             }
             else
