@@ -126,7 +126,7 @@ namespace peldador.NewToyWars.Views
         {
             // The template gets the level first, so the copy's Awake already knows it.
             _flagPrefab.GetComponent<LevelShortcut>().Identification = level;
-            GameObject flag = (GameObject)Instantiate(_flagPrefab);
+            GameObject flag = Instantiate(_flagPrefab);
             flag.name = "Flag_" + level.ToUnderscoreString();
             flag.transform.parent = transform;
             flag.transform.localPosition = position;
