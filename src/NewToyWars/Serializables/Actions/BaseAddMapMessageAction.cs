@@ -22,17 +22,16 @@ namespace peldador.NewToyWars.Serializables.Actions
 
         protected sealed override bool TryRun(LevelIdentification currentLevelIdentification, LevelFinishResult levelFinishResult)
         {
-            var ret = false;
+            var anyMessageQueued = false;
 
             // The message sequence is enumerated here, so lazy producers run only at this point.
-            // Ret is true when at least one message was queued.
             foreach (var message in TryCreateMessage(currentLevelIdentification, levelFinishResult))
             {
-                ret = true;
+                anyMessageQueued = true;
                 MapMessageCentral.Instance.Add(message);
             }
 
-            return ret;
+            return anyMessageQueued;
         }
     }
 }
