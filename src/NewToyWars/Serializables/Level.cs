@@ -12,7 +12,7 @@ namespace peldador.NewToyWars.Serializables
     public class Level : BaseScriptableObject
     {
         /// <summary>
-        /// Kept as an ordered array because it is a queue.
+        /// The level's rounds, in the order the cannon fires them.
         /// </summary>
         [SerializeField]
         private Ammunition[] _ammunitionsQueue;

@@ -7,8 +7,7 @@ using UnityEngine;
 namespace peldador.NewToyWars.Levels.Elements
 {
 	/// <summary>
-	/// Runs or undoes the BasePiece components under this object, including inactive-safe lookups
-	/// only as GetComponentsInChildren allows.
+	/// Runs or undoes the BasePiece components of this object and its active children.
 	/// </summary>
 	[DisallowMultipleComponent]
 	public class PieceManager : MonoBehaviour
