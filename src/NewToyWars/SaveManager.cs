@@ -60,10 +60,10 @@ namespace peldador.NewToyWars
             return string.Format(ACTUAL_VALUE_OF_CURRENCY_KEY_FORMAT, currencyIdentifier);
         }
 
-        private static string GetCurrencyGeneratorLastUsedKey(MapElementIdentification currencyGeneratorIdenfication)
+        private static string GetCurrencyGeneratorLastUsedKey(MapElementIdentification currencyGeneratorIdentification)
         {
             return string.Format(CURRENCY_GENERATOR_LAST_TIME_USED_KEY_FORMAT,
-                GetMapElementPart(currencyGeneratorIdenfication));
+                GetMapElementPart(currencyGeneratorIdentification));
         }
 
         private static string GetMapElementIsVisibleKey(MapElementIdentification mapElementIdentification)
@@ -164,7 +164,7 @@ namespace peldador.NewToyWars
             
             long lastTime;
             // When parsing fails, TryParse sets lastTime to 0, so the result is 0.
-            bool parsed = long.TryParse(ticksString, out lastTime);
+            long.TryParse(ticksString, out lastTime);
 
             return lastTime;
         }
@@ -247,10 +247,10 @@ namespace peldador.NewToyWars
         /// Sets if the map element is visible.
         /// </summary>
         /// <param name="mapElementIdentification">The map element identification to be set.</param>
-        /// <param name="unlocked">New value to indicates if the map element is visible.</param>
-        public static void SetIsMapElementVisible(MapElementIdentification mapElementIdentification, bool unlocked)
+        /// <param name="isVisible">New value to indicates if the map element is visible.</param>
+        public static void SetIsMapElementVisible(MapElementIdentification mapElementIdentification, bool isVisible)
         {
-            PersistenceBridge.PersistenceManager.SetInt32(GetMapElementIsVisibleKey(mapElementIdentification), unlocked ? 1 : 0);
+            PersistenceBridge.PersistenceManager.SetInt32(GetMapElementIsVisibleKey(mapElementIdentification), isVisible ? 1 : 0);
         }
         /// <summary>
         /// Sets the last time used the currency generator.
@@ -276,7 +276,7 @@ namespace peldador.NewToyWars
         /// </summary>
         /// <param name="durableGood">The durable good to set as buyed or not.</param>
         /// <param name="isBuyed">True if the durable good has buyed.</param>
-        public static void SetDurableGoodBuyed(peldador.NewToyWars.Finance.Shopping.DurableGood durableGood, bool isBuyed)
+        public static void SetDurableGoodBuyed(DurableGood durableGood, bool isBuyed)
         {
             PersistenceBridge.PersistenceManager.SetInt32(GetDurableGoodIsBuyedKey(durableGood), isBuyed ? 1 : 0);
         }

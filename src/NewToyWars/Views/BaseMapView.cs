@@ -126,7 +126,7 @@ namespace peldador.NewToyWars.Views
         {
             // The template gets the level first, so the copy's Awake already knows it.
             _flagPrefab.GetComponent<LevelShortcut>().Identification = level;
-            GameObject flag = (GameObject)Instantiate(_flagPrefab);
+            GameObject flag = Instantiate(_flagPrefab);
             flag.name = "Flag_" + level.ToUnderscoreString();
             flag.transform.parent = transform;
             flag.transform.localPosition = position;
@@ -242,7 +242,7 @@ namespace peldador.NewToyWars.Views
             if (message == null)
             {
                 // The skin sale on offer, if any, comes before the animations.
-                mPlayingMessage = MedievalToyWars.Views.SaleOffer.TryToShow(() => { mPlayingMessage = false; PlayAnimations(); });
+                mPlayingMessage = SaleOffer.TryToShow(() => { mPlayingMessage = false; PlayAnimations(); });
                 PlayAnimations();
             }
             else
@@ -325,7 +325,7 @@ namespace peldador.NewToyWars.Views
 
         private void Update()
         {
-            if (!Input.GetMouseButtonUp(0) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
+            if (!Input.GetMouseButtonUp(Constants.LEFT_MOUSE_BUTTON_INDEX) || LayerManager.Instance.TopLayer != mGui.gameObject || !LayerManager.Instance.ListenInputs || mGui.GetButtonActionsAt(Input.mousePosition).Count > 0)
             {
                 return;
             }
