@@ -6,9 +6,9 @@ namespace peldador.Utils
 		{
 			// The package name, app URI and web URL are passed to MakeExternalIntent, and the
 			// profile name is put into both without escaping.
-			ApplicationExtensions.MakeExternalIntent(new string[] { "com.twitter.android"}, 
-			                                         string.Format("twitter://user?screen_name={0}", profileName),
-			                                         string.Format("https://twitter.com/{0}", profileName));
+			ApplicationExtensions.MakeExternalIntent(new string[] { Constants.TWITTER_PACKAGE_IDENTIFIER }, 
+			                                         string.Format(Constants.TWITTER_PROFILE_INTENT_FORMAT, profileName),
+			                                         string.Format(Constants.TWITTER_PROFILE_URL_FORMAT, profileName));
 		}
 	}
 }
