@@ -17,7 +17,7 @@ namespace peldador.Utils
       if (memberInfo.Length == 0) {
         return null;
       }
-      var attribute = ((MemberInfo)memberInfo[0]).GetCustomAttributesImproved(typeof(T), false);
+      var attribute = memberInfo[0].GetCustomAttributesImproved(typeof(T), false);
 
       if (attribute.Count() > 0) {
         return ((T)attribute.ElementAt(0));
