@@ -144,7 +144,7 @@ namespace peldador.Utils.LayerSystem
 				return;
 			}
 			IInputReceivable top = mLayers[mLayers.Count - 1];
-			if (Input.GetMouseButtonDown(0))
+			if (Input.GetMouseButtonDown(Constants.LEFT_MOUSE_BUTTON_INDEX))
 			{
 				mPressed = top.GetButtonActionsAt(Input.mousePosition);
 				foreach (IInputReceivable.ButtonAction action in mPressed)
@@ -153,7 +153,7 @@ namespace peldador.Utils.LayerSystem
 					action.OnPress(action.Button);
 				}
 			}
-			else if (Input.GetMouseButtonUp(0))
+			else if (Input.GetMouseButtonUp(Constants.LEFT_MOUSE_BUTTON_INDEX))
 			{
 				List<IInputReceivable.ButtonAction> pressed = mPressed;
 				mPressed = new List<IInputReceivable.ButtonAction>();
