@@ -37,12 +37,11 @@ namespace peldador.Utils
     public void RaiseEvent(string eventName, params object[] parameters)
     {
       var eventToRaise = events[eventName];
-      var functionPointer = eventToRaise.GetValue(this);
-      var __event = functionPointer as MulticastDelegate;
-      if (__event != null){
-        foreach (var _delegate in __event.GetInvocationList())
+      var eventDelegate = eventToRaise.GetValue(this) as MulticastDelegate;
+      if (eventDelegate != null){
+        foreach (var handler in eventDelegate.GetInvocationList())
         {
-          _delegate.Method.Invoke(_delegate.Target, parameters);
+          handler.Method.Invoke(handler.Target, parameters);
         }
       }
     }
