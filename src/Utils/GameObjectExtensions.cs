@@ -16,11 +16,11 @@ namespace peldador.Utils
     /// </summary>
     static public Bounds GetBounds(this GameObject obj, bool recursive, bool includeInactive)
     {
-      var meshes = recursive ? obj.GetComponentsInChildren<Transform>(includeInactive) : obj.transform.AsEnumerable();
+      var transforms = recursive ? obj.GetComponentsInChildren<Transform>(includeInactive) : obj.transform.AsEnumerable();
 
-      if (meshes != null && meshes.Count() > 0)
+      if (transforms != null && transforms.Count() > 0)
       {
-        var bounds = meshes.GetBounds().ToArray();
+        var bounds = transforms.GetBounds().ToArray();
         if (bounds.Length > 0)
         {
           var baseBounds = bounds[0];

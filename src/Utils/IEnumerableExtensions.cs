@@ -338,7 +338,7 @@ namespace peldador.Utils
 		/// <summary>
 		/// Determines whether an <see cref="IEnumerable{TSource}" /> contains any specified elements.
 		/// </summary>
-		public static bool ConstainsAny<TSource>(this IEnumerable<TSource> collection, TSource[] elements)
+		public static bool ContainsAny<TSource>(this IEnumerable<TSource> collection, TSource[] elements)
 		{
 			// Nested scan costs collection length times elements length. Items of the collection
 			// must be non-null.
