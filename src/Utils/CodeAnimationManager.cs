@@ -40,7 +40,7 @@ namespace peldador.Utils
 
 		/// <summary>
 		/// Starts the animation from its start value on the targets; an active one restarts.
-		/// onlyWhileVisible is always false in the game.
+		/// onlyWhileVisible is not used.
 		/// </summary>
 		public void ActivateAnimation(AbstractCodeAnimation animation, object[] targets, bool onlyWhileVisible)
 		{

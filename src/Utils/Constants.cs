@@ -72,8 +72,7 @@ namespace peldador.Utils
       UPPER_CASE_ACCENTUADED_CHARACTERS + SPACE_ACCENTS_SYMBOLS_AND_MARKS + NUMBERS;
 
     /// <summary>
-    /// These are kept as static fields rather than constants; each parse reads a one-character
-    /// string into a char.
+    /// Each parse reads a one-character string into a char.
     /// </summary>
     static Constants()
     {

@@ -25,7 +25,7 @@ namespace peldador.Utils
 		}
 
 		/// <summary>
-		/// The third argument's meaning is not known; it is not used.
+		/// The third argument is not used.
 		/// </summary>
 		public PoolElementDescriptorAttribute(string path, int size, object unused)
 			: this(path, size)

@@ -58,7 +58,7 @@ namespace peldador.Utils.LayerSystem
 
 		/// <summary>
 		/// Adds the view on top: gives it the datapack (if any), starts it, then plays its show
-		/// effect. The last two flags have no visible meaning in the callers; they are kept.
+		/// effect. keepLayerBelow and keepInputBelow are not used.
 		/// </summary>
 		public void AddLayerOnTop(GameObject view, bool withEffect, object dataPack, bool keepLayerBelow = false, bool keepInputBelow = false)
 		{
