@@ -1052,8 +1052,7 @@ namespace peldador.Utils
 			if (count == 0)
 				return 0;
 			
-			// Half the count rounded down, so 5 items give 2 and 4 items give 2. An empty sequence
-			// returns 0 here without counting further.
+			// Half the count rounded down, so 5 items give 2 and 4 items give 2.
 			int index = count / 2;
 			return index;
 		}
