@@ -39,7 +39,7 @@ namespace peldador.Utils
 		{
 			// T must be an enum type. GetValues returns a plain Array, which is cast to the typed
 			// array.
-			return (T[])System.Enum.GetValues (typeof(T));
+			return (T[])Enum.GetValues (typeof(T));
 		}
 		
 		//Repeats an item a number of times

@@ -50,7 +50,7 @@ namespace peldador.Utils
     private static void Update(float time)
     {
       var removables =  new List<NextFrameSchedulePayload>();
-      var frameCount = UnityEngine.Time.frameCount;
+      var frameCount = Time.frameCount;
 
       foreach (var schedule in sSchedules.ToArray())
       {
@@ -72,7 +72,7 @@ namespace peldador.Utils
     /// </summary>
     public static void Schedule(Action action)
     {
-      sSchedules.Add(new NextFrameSchedulePayload(action, UnityEngine.Time.frameCount));
+      sSchedules.Add(new NextFrameSchedulePayload(action, Time.frameCount));
     }
   }
 }

@@ -53,9 +53,9 @@ namespace peldador.Utils
 		/// Each Color is boxed into ValueType, giving the same return shape as the other
 		/// time-pair extension classes.
 		/// </summary>
-		public static System.ValueType[] GetValues(this TimeAndColor[] timeAndValues)
+		public static ValueType[] GetValues(this TimeAndColor[] timeAndValues)
 		{
-			List<System.ValueType> colors = new List<System.ValueType>();
+			List<ValueType> colors = new List<ValueType>();
 
 			foreach (TimeAndColor current in timeAndValues)
 			{

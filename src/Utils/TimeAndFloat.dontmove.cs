@@ -53,9 +53,9 @@ namespace peldador.Utils
 		/// Values come back boxed as ValueType so the float, Vector2, Vector3 and scale variants
 		/// share one return shape.
 		/// </summary>
-		public static System.ValueType[] GetValues(this TimeAndFloat[] timeAndValues)
+		public static ValueType[] GetValues(this TimeAndFloat[] timeAndValues)
 		{
-			List<System.ValueType> floats = new List<System.ValueType>();
+			List<ValueType> floats = new List<ValueType>();
 			
 			foreach (TimeAndFloat current in timeAndValues)
 			{

@@ -45,9 +45,9 @@ namespace peldador.Utils
 		/// Each Vector3 is boxed into ValueType to match the return shape of the other time-pair
 		/// types.
 		/// </summary>
-		public static System.ValueType[] GetScales(this TimeAndScale[] timeAndScales)
+		public static ValueType[] GetScales(this TimeAndScale[] timeAndScales)
 		{
-			return timeAndScales.Select(timeAndScale => (System.ValueType) timeAndScale.Scale).ToArray();
+			return timeAndScales.Select(timeAndScale => (ValueType) timeAndScale.Scale).ToArray();
 		}
 
 		/// <summary>

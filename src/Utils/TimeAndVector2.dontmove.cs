@@ -53,9 +53,9 @@ namespace peldador.Utils
 		/// Each Vector2 is boxed into ValueType, giving the same return shape as the other
 		/// time-pair extension classes.
 		/// </summary>
-		public static System.ValueType[] GetValues(this TimeAndVector2[] timeAndValues)
+		public static ValueType[] GetValues(this TimeAndVector2[] timeAndValues)
 		{
-			List<System.ValueType> vector2s = new List<System.ValueType>();
+			List<ValueType> vector2s = new List<ValueType>();
 
 			foreach (TimeAndVector2 current in timeAndValues)
 			{

@@ -53,9 +53,9 @@ namespace peldador.Utils
 		/// Each Vector3 is boxed into ValueType, giving the same return shape as the other
 		/// time-pair extension classes.
 		/// </summary>
-		public static System.ValueType[] GetValues(this TimeAndVector3[] timeAndValues)
+		public static ValueType[] GetValues(this TimeAndVector3[] timeAndValues)
 		{
-			List<System.ValueType> vector3s = new List<System.ValueType>();
+			List<ValueType> vector3s = new List<ValueType>();
 
 			foreach (TimeAndVector3 current in timeAndValues)
 			{

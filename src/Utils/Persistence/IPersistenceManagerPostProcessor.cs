@@ -8,8 +8,8 @@ namespace peldador.Utils.Persistence
 	/// </summary>
 	public interface IPersistenceManagerPostProcessor
 	{
-		object ProcessFromInterface (string key, object defaultValue, System.Type typeOfValue, IPersistenceFileInterface persistenceFileInterface);
-		void SaveToInterface (string key, object value, System.Type typeOfValue, IPersistenceFileInterface persistenceFileInterface);
+		object ProcessFromInterface (string key, object defaultValue, Type typeOfValue, IPersistenceFileInterface persistenceFileInterface);
+		void SaveToInterface (string key, object value, Type typeOfValue, IPersistenceFileInterface persistenceFileInterface);
 		string ProcessKey (string key);
 	}
 }
