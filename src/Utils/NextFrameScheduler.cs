@@ -28,7 +28,7 @@ namespace peldador.Utils
 
   static public class NextFrameScheduler
   {
-    private static GameObjectBridgeBehaviour sGameTimeBridge;
+    private static GameObjectBridgeBehaviour sSchedulerBridge;
 
     private static List<NextFrameSchedulePayload> sSchedules = new List<NextFrameSchedulePayload>();
 
@@ -38,8 +38,8 @@ namespace peldador.Utils
       newGo.isStatic = true;
       UnityEngine.Object.DontDestroyOnLoad(newGo);
 
-      sGameTimeBridge = newGo.AddComponent<GameObjectBridgeBehaviour>();
-      sGameTimeBridge.Initialize(Update, null, null);
+      sSchedulerBridge = newGo.AddComponent<GameObjectBridgeBehaviour>();
+      sSchedulerBridge.Initialize(Update, null, null);
     }
 
     /// <summary>
