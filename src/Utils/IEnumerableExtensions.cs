@@ -980,7 +980,7 @@ namespace peldador.Utils
 			{
 				while (first_enum.MoveNext())
 				{
-					bool _continue = false;
+					bool isInSecond = false;
 					
 					// second is enumerated again for each element of first and must be
 					// re-enumerable.
@@ -990,13 +990,13 @@ namespace peldador.Utils
 						{
 							if (first_enum.Current.Equals(second_enum.Current))
 							{
-								_continue = true;
+								isInSecond = true;
 								break;
 							}
 						}
 					}
 					
-					if (!_continue)
+					if (!isInSecond)
 						yield return first_enum.Current;
 				}
 			}
