@@ -136,11 +136,11 @@ namespace peldador.Utils
 					return child;
 				}
 				
-				Transform temp = FindOnChildrens(child, name);
+				Transform found = FindOnChildrens(child, name);
 				
-				if (temp != null) 
+				if (found != null) 
 				{
-					return temp;
+					return found;
 				}
 			}
 			
