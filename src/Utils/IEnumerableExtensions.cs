@@ -39,7 +39,7 @@ namespace peldador.Utils
 		{
 			// T must be an enum type. GetValues returns a plain Array, which is cast to the typed
 			// array.
-			return (T[])System.Enum.GetValues (typeof(T));
+			return (T[])Enum.GetValues (typeof(T));
 		}
 		
 		//Repeats an item a number of times
@@ -338,7 +338,7 @@ namespace peldador.Utils
 		/// <summary>
 		/// Determines whether an <see cref="IEnumerable{TSource}" /> contains any specified elements.
 		/// </summary>
-		public static bool ConstainsAny<TSource>(this IEnumerable<TSource> collection, TSource[] elements)
+		public static bool ContainsAny<TSource>(this IEnumerable<TSource> collection, TSource[] elements)
 		{
 			// Nested scan costs collection length times elements length. Items of the collection
 			// must be non-null.
@@ -980,7 +980,7 @@ namespace peldador.Utils
 			{
 				while (first_enum.MoveNext())
 				{
-					bool _continue = false;
+					bool isInSecond = false;
 					
 					// second is enumerated again for each element of first and must be
 					// re-enumerable.
@@ -990,13 +990,13 @@ namespace peldador.Utils
 						{
 							if (first_enum.Current.Equals(second_enum.Current))
 							{
-								_continue = true;
+								isInSecond = true;
 								break;
 							}
 						}
 					}
 					
-					if (!_continue)
+					if (!isInSecond)
 						yield return first_enum.Current;
 				}
 			}
@@ -1052,8 +1052,7 @@ namespace peldador.Utils
 			if (count == 0)
 				return 0;
 			
-			// Half the count rounded down, so 5 items give 2 and 4 items give 2. An empty sequence
-			// returns 0 here without counting further.
+			// Half the count rounded down, so 5 items give 2 and 4 items give 2.
 			int index = count / 2;
 			return index;
 		}

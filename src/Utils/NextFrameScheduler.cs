@@ -28,7 +28,7 @@ namespace peldador.Utils
 
   static public class NextFrameScheduler
   {
-    private static GameObjectBridgeBehaviour sGameTimeBridge;
+    private static GameObjectBridgeBehaviour sSchedulerBridge;
 
     private static List<NextFrameSchedulePayload> sSchedules = new List<NextFrameSchedulePayload>();
 
@@ -38,8 +38,8 @@ namespace peldador.Utils
       newGo.isStatic = true;
       UnityEngine.Object.DontDestroyOnLoad(newGo);
 
-      sGameTimeBridge = newGo.AddComponent<GameObjectBridgeBehaviour>();
-      sGameTimeBridge.Initialize(Update, null, null);
+      sSchedulerBridge = newGo.AddComponent<GameObjectBridgeBehaviour>();
+      sSchedulerBridge.Initialize(Update, null, null);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ namespace peldador.Utils
     private static void Update(float time)
     {
       var removables =  new List<NextFrameSchedulePayload>();
-      var frameCount = UnityEngine.Time.frameCount;
+      var frameCount = Time.frameCount;
 
       foreach (var schedule in sSchedules.ToArray())
       {
@@ -72,7 +72,7 @@ namespace peldador.Utils
     /// </summary>
     public static void Schedule(Action action)
     {
-      sSchedules.Add(new NextFrameSchedulePayload(action, UnityEngine.Time.frameCount));
+      sSchedules.Add(new NextFrameSchedulePayload(action, Time.frameCount));
     }
   }
 }

@@ -58,7 +58,7 @@ namespace peldador.Utils.LayerSystem
 
 		/// <summary>
 		/// Adds the view on top: gives it the datapack (if any), starts it, then plays its show
-		/// effect. The last two flags have no visible meaning in the callers; they are kept.
+		/// effect. keepLayerBelow and keepInputBelow are not used.
 		/// </summary>
 		public void AddLayerOnTop(GameObject view, bool withEffect, object dataPack, bool keepLayerBelow = false, bool keepInputBelow = false)
 		{
@@ -144,7 +144,7 @@ namespace peldador.Utils.LayerSystem
 				return;
 			}
 			IInputReceivable top = mLayers[mLayers.Count - 1];
-			if (Input.GetMouseButtonDown(0))
+			if (Input.GetMouseButtonDown(Constants.LEFT_MOUSE_BUTTON_INDEX))
 			{
 				mPressed = top.GetButtonActionsAt(Input.mousePosition);
 				foreach (IInputReceivable.ButtonAction action in mPressed)
@@ -153,7 +153,7 @@ namespace peldador.Utils.LayerSystem
 					action.OnPress(action.Button);
 				}
 			}
-			else if (Input.GetMouseButtonUp(0))
+			else if (Input.GetMouseButtonUp(Constants.LEFT_MOUSE_BUTTON_INDEX))
 			{
 				List<IInputReceivable.ButtonAction> pressed = mPressed;
 				mPressed = new List<IInputReceivable.ButtonAction>();
