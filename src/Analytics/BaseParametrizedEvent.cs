@@ -12,10 +12,9 @@ namespace peldador.Analytics {
 		private PropertyInfo[] mProperties;
 
 		public BaseParametrizedEvent() : base() {
-			Type GetDerivedType = this.GetType();
 			// The property list is read once per instance; EventName is excluded even if it
 			// carries the attribute.
-			var properties = GetDerivedType.GetProperties().
+			var properties = this.GetType().GetProperties().
 				Where(propertyInfo => (propertyInfo.Name != "EventName") && (propertyInfo.GetCustomAttributesImproved(typeof(EventParameterAttribute), true).Count() > 0));
 			mProperties = properties.ToArray();
 		}
@@ -23,7 +22,6 @@ namespace peldador.Analytics {
 		internal Dictionary<string, string> GetParameters() {
 			var dictionary = new Dictionary<string, string>();
 			foreach (var prop in mProperties) {
-				var type = prop.PropertyType;
 				var obj = prop.GetValue(this, null);
 				// Null values are left out, so the parameter is missing rather than empty.
 				if (obj != null) {
