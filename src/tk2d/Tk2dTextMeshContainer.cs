@@ -45,7 +45,7 @@ namespace peldador.tk2d
 
 		/// <summary>
 		/// Sets the text and scales it down, keeping its proportions, so that it is no larger than
-		/// the current text. The flag has no visible meaning in the callers; it is kept.
+		/// the current text. The flag is not read.
 		/// </summary>
 		public void FormatTextMeshFollowingTemplate(string text, bool flag)
 		{
