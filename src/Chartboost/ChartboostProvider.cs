@@ -56,7 +56,7 @@ namespace peldador.Chartboost
             // The handlers are attached to static SDK events. Each new provider adds another set,
             // so creating two providers answers every event twice.
             ChartboostSDK.Chartboost.didFailToLoadInterstitial += HandleDidFailToLoadInterstitialEvent;
-            ChartboostSDK.Chartboost.didDismissInterstitial += HandleDidDismissnterstitialEvent;
+            ChartboostSDK.Chartboost.didDismissInterstitial += HandleDidDismissInterstitialEvent;
             ChartboostSDK.Chartboost.didDisplayInterstitial += this.HandleDidDisplayInterstitial;
             ChartboostSDK.Chartboost.didClickInterstitial += this.HandleDidClickInterstitial;
 
@@ -87,7 +87,7 @@ namespace peldador.Chartboost
         /// Handles the did dismiss intestitial event.
         /// </summary>
         /// <param name="location">Location.</param>
-        private void HandleDidDismissnterstitialEvent(CBLocation location)
+        private void HandleDidDismissInterstitialEvent(CBLocation location)
         {
             // Dismissing without a click ends the show as a success without the clicked flag.
             if (this.mShowInterstitialCallback != null)

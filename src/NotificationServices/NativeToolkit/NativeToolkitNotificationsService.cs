@@ -13,7 +13,7 @@ namespace peldador.NotificationServices.NativeToolkit
 		/// <summary>
 		/// The default soud represented as a string.
 		/// </summary>
-		private const string DEFAULT_SOULD = "";
+		private const string DEFAULT_SOUND = "";
 
 		/// <summary>
 		/// The current identifier for the notifications.
