@@ -48,7 +48,7 @@ namespace peldador.Adcolony {
 		/// </summary>
 		private void HandleV4VCResult (bool success, string name, int amount) {
 			if (mResultHandler != null) {
-				mResultHandler(new peldador.Ads.VideoResult(success));
+				mResultHandler(new VideoResult(success));
 				mResultHandler = null;
 			}
 		}
@@ -74,7 +74,7 @@ namespace peldador.Adcolony {
 				AdColony.ShowV4VC(false, mZoneIds[0]);
 			} else {
 				// When no video is ready, the handler is called at once with a failed result.
-				resultHandler(new peldador.Ads.VideoResult(false));
+				resultHandler(new VideoResult(false));
 			}
 		}
 
