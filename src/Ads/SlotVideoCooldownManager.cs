@@ -22,8 +22,7 @@ namespace peldador.Ads {
 
 			mVideosSlots = new DateTime?[mNumberOfSlots];
 			for (int i = 0; i < mNumberOfSlots; i++) {
-				var slotTimestamp = GetSlotInPersistence(i);
-				mVideosSlots[i] = slotTimestamp;
+				mVideosSlots[i] = GetSlotInPersistence(i);
 			}
 		}
 
