@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace peldador.Analytics {
 	public abstract class BaseJSONPlugin : IAnalyticsPlugin {
 		protected const string EVENT_NAME_KEY = "eventName";
-		protected const string EVENT_PARAMETERS_SUBOJECT_KEY = "eventParameters";
+		protected const string EVENT_PARAMETERS_SUBOBJECT_KEY = "eventParameters";
 
 		public void LogEvent(string eventName) {
 			JSONClass json = CreateJsonFromEvent(eventName);
@@ -24,7 +24,7 @@ namespace peldador.Analytics {
 				foreach (var key in parameters.Keys) {
 					parametersJson.Add(key, parameters[key]);
 				}
-				json.Add(EVENT_PARAMETERS_SUBOJECT_KEY, parametersJson);
+				json.Add(EVENT_PARAMETERS_SUBOBJECT_KEY, parametersJson);
 			}
 
 			OnEventParsed(json, hasParameters);
