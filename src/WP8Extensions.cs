@@ -15,9 +15,9 @@ public static class WP8Extensions
 		}
 	}
 
-	public static IEnumerable<Attribute> GetCustomAttributesImproved(this MemberInfo propertyInfo, Type type, bool inherit)
+	public static IEnumerable<Attribute> GetCustomAttributesImproved(this MemberInfo memberInfo, Type type, bool inherit)
 	{
-		foreach (Attribute attribute in propertyInfo.GetCustomAttributes(type, inherit))
+		foreach (Attribute attribute in memberInfo.GetCustomAttributes(type, inherit))
 		{
 			yield return attribute;
 		}
