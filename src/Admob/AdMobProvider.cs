@@ -96,7 +96,7 @@ namespace peldador.Admob
 		private void HandleInterstitialOpened (object sender, EventArgs e) {
 			lock(mAwaitingActions) mAwaitingActions.Enqueue(() => {
 				if (mShowCallback != null) {
-					Time.timeScale = 0f;
+					Time.timeScale = Constants.PAUSED_TIME_SCALE;
 				}
 			});
 		}

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using peldador.Ads;
+using peldador.Utils;
 
 namespace peldador.AppLovin
 {
@@ -137,7 +138,7 @@ namespace peldador.AppLovin
             // ads shown some other way.
             if (this.mShowInterstitialCallback != null)
             {
-                Time.timeScale = 0.0f;
+                Time.timeScale = Constants.PAUSED_TIME_SCALE;
             }
         }
 

@@ -2,6 +2,7 @@ using peldador.Ads;
 using System;
 using ChartboostSDK;
 using UnityEngine;
+using peldador.Utils;
 
 namespace peldador.Chartboost
 {
@@ -107,7 +108,7 @@ namespace peldador.Chartboost
             if (this.mShowInterstitialCallback != null)
             {
                 // Pauses only while one of this provider's interstitials is pending.
-                Time.timeScale = 0.0f;
+                Time.timeScale = Constants.PAUSED_TIME_SCALE;
             }
         }
 
