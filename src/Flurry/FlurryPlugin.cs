@@ -69,7 +69,6 @@ namespace peldador.Flurry
                 // 1;b: 2" under the key "Parameter".
                 var stringBuilder = new StringBuilder();
 
-                // Check if there's more than one parameter
                 var parameterKeys = parameters.Keys.ToArray();
                 // Key order follows dictionary enumeration. An empty dictionary gives an empty
                 // string, but one pair is still sent.
