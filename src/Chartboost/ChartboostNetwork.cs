@@ -35,7 +35,7 @@ namespace peldador.Chartboost
         /// <param name="appSignature">App signature.</param>
         public ChartboostNetwork(string appId, string appSignature)
         {
-            // The id and signature are kept here, but none of the methods read them.
+            // The id and signature are stored, but no method reads them.
             this.mAppId = appId;
             // Stored alongside the app id.
             this.mAppSignature = appSignature;

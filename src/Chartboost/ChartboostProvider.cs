@@ -85,7 +85,7 @@ namespace peldador.Chartboost
         }
 
         /// <summary>
-        /// Handles the did dismiss intestitial event.
+        /// Handles the did dismiss interstitial event.
         /// </summary>
         /// <param name="location">Location.</param>
         private void HandleDidDismissInterstitialEvent(CBLocation location)

@@ -11,7 +11,7 @@ namespace peldador.NotificationServices.NativeToolkit
 	public class NativeToolkitNotificationsService : INotificationsService
 	{
 		/// <summary>
-		/// The default soud represented as a string.
+		/// The default sound represented as a string.
 		/// </summary>
 		private const string DEFAULT_SOUND = "";
 
