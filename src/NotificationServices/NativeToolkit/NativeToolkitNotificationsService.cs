@@ -72,12 +72,12 @@ namespace peldador.NotificationServices.NativeToolkit
 		public void CancelLocalNotification(LocalNotificationPayload localNotification)
 		{
 			// Matching uses Equals on the payload, so only the first equal payload is cancelled.
-			int? targetNotification = null;
+			int? targetNotificationId = null;
 			foreach (var notificationId in mNotifications.Keys)
 			{
 				if (mNotifications[notificationId].Equals(localNotification))
 				{
-					targetNotification = notificationId;
+					targetNotificationId = notificationId;
 
 					// Clear local notification
 					global::NativeToolkit.ClearLocalNotification(notificationId);
@@ -87,10 +87,10 @@ namespace peldador.NotificationServices.NativeToolkit
 				}
 			}
 
-			if (targetNotification != null)
+			if (targetNotificationId != null)
 			{
 				// Only the matched entry is removed. Nothing happens if no payload matched.
-				this.mNotifications.Remove(targetNotification.Value);
+				this.mNotifications.Remove(targetNotificationId.Value);
 			}
 		}
 
