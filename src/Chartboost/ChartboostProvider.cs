@@ -2,6 +2,7 @@ using peldador.Ads;
 using System;
 using ChartboostSDK;
 using UnityEngine;
+using peldador.Utils;
 
 namespace peldador.Chartboost
 {
@@ -56,7 +57,7 @@ namespace peldador.Chartboost
             // The handlers are attached to static SDK events. Each new provider adds another set,
             // so creating two providers answers every event twice.
             ChartboostSDK.Chartboost.didFailToLoadInterstitial += HandleDidFailToLoadInterstitialEvent;
-            ChartboostSDK.Chartboost.didDismissInterstitial += HandleDidDismissnterstitialEvent;
+            ChartboostSDK.Chartboost.didDismissInterstitial += HandleDidDismissInterstitialEvent;
             ChartboostSDK.Chartboost.didDisplayInterstitial += this.HandleDidDisplayInterstitial;
             ChartboostSDK.Chartboost.didClickInterstitial += this.HandleDidClickInterstitial;
 
@@ -84,10 +85,10 @@ namespace peldador.Chartboost
         }
 
         /// <summary>
-        /// Handles the did dismiss intestitial event.
+        /// Handles the did dismiss interstitial event.
         /// </summary>
         /// <param name="location">Location.</param>
-        private void HandleDidDismissnterstitialEvent(CBLocation location)
+        private void HandleDidDismissInterstitialEvent(CBLocation location)
         {
             // Dismissing without a click ends the show as a success without the clicked flag.
             if (this.mShowInterstitialCallback != null)
@@ -107,7 +108,7 @@ namespace peldador.Chartboost
             if (this.mShowInterstitialCallback != null)
             {
                 // Pauses only while one of this provider's interstitials is pending.
-                Time.timeScale = 0.0f;
+                Time.timeScale = Constants.PAUSED_TIME_SCALE;
             }
         }
 
